@@ -1,0 +1,82 @@
+using UnityEngine;
+
+/// <summary>
+/// Houses button; same hover, press and dim behaviour as the exit button, opening the houses window
+/// instead.
+/// </summary>
+[System.Serializable]
+public class sm_button_houses : MonoBehaviour {
+	
+	private float blockedTime;
+	private Vector4 darkLockedBtn = new Vector4 (1,1,1,1);
+	private int timeOnce;
+	
+public void OnMouseEnter () {
+	if (window_options.optionsLock == false) {
+		renderer.material.mainTexture = (Texture)Resources.Load("startmenu/textures/buttons/houses_active");
+		music_sounds_sm.numSoundSM = 1;
+	}
+}
+
+public void OnMouseExit () {
+	if (window_options.optionsLock == false) {
+		renderer.material.mainTexture = (Texture)Resources.Load("startmenu/textures/buttons/houses");
+	}
+}
+
+public void OnMouseDown () {
+	if (window_options.optionsLock == false) {
+		renderer.material.mainTexture = (Texture)Resources.Load("startmenu/textures/buttons/houses_pressed");
+		music_sounds_sm.numSoundSM = 2;
+	}
+}
+
+public void OnMouseUpAsButton () {
+	if (window_options.optionsLock == false) {
+		renderer.material.mainTexture = (Texture)Resources.Load("startmenu/textures/buttons/houses");
+		// Lock is set with the window flag so the other buttons stop reacting and start dimming.
+		window_options.optionsLock = true;
+		window_myHouses.wHouses = true;
+	}
+}
+
+public void Main () {
+	renderer.material.mainTexture = (Texture)Resources.Load("startmenu/textures/buttons/houses");
+}
+
+/// <summary>
+/// Each call adds another frame delta, so three calls per frame run the colour fade roughly three
+/// times faster.
+/// </summary>
+public float animBlocked (float n, float m)
+{
+	float darkLock;
+	blockedTime += Time.deltaTime;
+	darkLock = Mathf.Lerp(n, m, blockedTime);
+	return (darkLock);
+}
+
+public void Update ()
+{
+	bool yes = true;
+	// timeOnce remembers the last direction (1 dimming, 2 brightening) so blockedTime resets only
+	// when the direction flips.
+	if (window_options.optionsLock == yes && darkLockedBtn.x > 0.8f) {
+		if (timeOnce == 2 || timeOnce == 0) {
+			blockedTime = 0;
+			timeOnce = 1;
+		}
+		// Target tint is 0.8, 0.7, 0.95; the dim branch stops once x is no longer above 0.8.
+		darkLockedBtn = new Vector4(animBlocked(1, 0.8f), animBlocked(1, 0.7f), animBlocked(1, 0.95f), 1);
+		renderer.material.SetVector("_Color", darkLockedBtn);
+	}
+	else if (window_options.optionsLock == false && darkLockedBtn.x < 1) {
+		if (timeOnce == 1 || timeOnce == 0) {
+			blockedTime = 0;
+			timeOnce = 2;
+		}
+		darkLockedBtn = new Vector4(animBlocked(0.8f, 1), animBlocked(0.7f, 1), animBlocked(0.95f, 1), 1);
+		renderer.material.SetVector("_Color", darkLockedBtn);
+	}
+}
+}
