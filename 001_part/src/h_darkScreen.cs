@@ -1,4 +1,5 @@
 using UnityEngine;
+using Array = UnityScript.Lang.Array;
 
 [System.Serializable]
 public class h_darkScreen : MonoBehaviour
@@ -29,7 +30,7 @@ public class h_darkScreen : MonoBehaviour
 
         // When this option value is zero or less, the screen is never drawn, although the
         // animations still play.
-        if ((saveGame.PlayerOptions[32][1] <= 0))
+        if (System.Convert.ToDouble(((Array)saveGame.PlayerOptions[32])[1]) <= 0)
         {
             renderer.enabled = false;
         }

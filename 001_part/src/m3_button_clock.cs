@@ -18,6 +18,8 @@ public class m3_button_clock : MonoBehaviour
 	private bool onOnce;
 	[System.NonSerialized]
 	public static int canCreateHint;
+	[System.NonSerialized]
+	public static float clockAngle;
 	private bool buttonFX;
 	
 	public m3_button_clock()

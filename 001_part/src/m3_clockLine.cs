@@ -12,8 +12,6 @@ public class m3_clockLine : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		// clockAngle is read by name at runtime, so m3_button_clock needs a static with that name;
-		// with none, the lookup fails every frame.
 		if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", UnityRuntimeServices.GetProperty(typeof(m3_button_clock), "clockAngle"), 0)) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", UnityRuntimeServices.GetProperty(typeof(m3_button_clock), "clockAngle"), 40)))
 		{
 			Vector3 localPos = transform.localPosition;

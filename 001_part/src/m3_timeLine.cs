@@ -205,15 +205,13 @@ public class m3_timeLine : UnityEngine.MonoBehaviour
 		UnityEngine.Vector3 brightPosition = this.brightC.transform.localPosition;
 		brightPosition.y = -999f;
 		this.brightC.transform.localPosition = brightPosition;
-		// The saved option is stored with a one-character prefix that Substring(1) removes before
-		// parsing; the same applies to options 17 and 20.
-		this.numBack = global::System.Convert.ToInt32(saveGame.PlayerOptions[13].Substring(1));
+		// Each PlayerOptions row is a {name, value} pair; element 1 is the saved value.
+		this.numBack = global::System.Convert.ToInt32(((global::UnityScript.Lang.Array)saveGame.PlayerOptions[13])[1]);
 		this.background.renderer.material.mainTexture = (UnityEngine.Texture)UnityEngine.Resources.Load(new global::System.Text.StringBuilder().Append("match3/textures/back_0").Append(this.numBack).ToString());
 		this.HideSymbols();
 		m3_timeLine.freezeTime = 0f;
-		// The + 1 is added to the string, not the number, so "12" becomes "121" before it is
-		// parsed. The threshold of 25 is applied to that value.
-		int num = global::System.Convert.ToInt32(saveGame.PlayerOptions[17].Substring(1) + 1);
+		// The crystals held plus the one this level wins; over 25 the fountain is full.
+		int num = global::System.Convert.ToInt32(((global::UnityScript.Lang.Array)saveGame.PlayerOptions[17])[1]) + 1;
 		if (num > 25)
 		{
 			this.crystal_win.renderer.material.mainTexture = (UnityEngine.Texture)UnityEngine.Resources.Load("match3/textures/crystal_win2");
@@ -223,8 +221,8 @@ public class m3_timeLine : UnityEngine.MonoBehaviour
 		{
 			m3_timeLine.fullFountaun = false;
 		}
-		m3_timeLine.timeGameMode = global::System.Convert.ToInt32(saveGame.PlayerOptions[20].Substring(1));
-		this.timeModeOld = global::System.Convert.ToInt32(saveGame.PlayerOptions[20].Substring(1));
+		m3_timeLine.timeGameMode = global::System.Convert.ToInt32(((global::UnityScript.Lang.Array)saveGame.PlayerOptions[20])[1]);
+		this.timeModeOld = global::System.Convert.ToInt32(((global::UnityScript.Lang.Array)saveGame.PlayerOptions[20])[1]);
 		UnityEngine.Vector3 timerPosition = this.timer.transform.localPosition;
 		// The timer bar is parked off screen in move mode or when time mode is 0; the move counter
 		// is shown only in move mode.

@@ -391,9 +391,9 @@ public partial class match3 : MonoBehaviour
 				bonusLightningCount = -15;	
 			}
 			
-			if(m3_button_lightning.bonusBreak == 2){
+			if(m3_button_break.bonusBreak == 2){
 				bonusBreakCount = 0;
-				m3_button_lightning.bonusBreak = 0;
+				m3_button_break.bonusBreak = 0;
 			}
 			
 			// Glow marks the last few cells, below 4.

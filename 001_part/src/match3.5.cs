@@ -2,13 +2,6 @@ using System;
 
 public partial class match3 : UnityEngine.MonoBehaviour {
 
-/// <summary>
-/// grid, cellBlocksArray and spriteArray are indexed column first, then row: table[col][row].
-/// </summary>
-private static object cellAt(UnityScript.Lang.Array table, int col, int row) {
-		return ((System.Collections.IList)table[col])[row];
-}
-
 private static bool sameValue(object left, object right) {
 		return Boo.Lang.Runtime.RuntimeServices.EqualityOperator(left, right);
 }

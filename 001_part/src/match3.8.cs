@@ -15,9 +15,6 @@ public partial class match3 : MonoBehaviour{
 	private static bool sameAs(object a,object b) {
 		return RuntimeServices.EqualityOperator(a,b);
 	}
-	private static bool isSet(object value) {
-		return RuntimeServices.ToBool(value);
-	}
 	private static Object asUnityObject(object value) {
 		if(!(value is Object)) value=RuntimeServices.Coerce(value,typeof(Object));
 		return (Object)value;

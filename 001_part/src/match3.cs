@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using UnityEngine;
 [Serializable]
-public class match3 : MonoBehaviour
+public partial class match3 : MonoBehaviour
 {
     public match3()
     {

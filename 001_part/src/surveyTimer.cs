@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using UnityEngine;
+using Array = UnityScript.Lang.Array;
 [Serializable]
 public class surveyTimer : MonoBehaviour
 {
@@ -25,7 +26,7 @@ public class surveyTimer : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		surveyTimer.surveyTime = Convert.ToSingle(saveGame.PlayerOptions[32][1]);
+		surveyTimer.surveyTime = Convert.ToSingle(((Array)saveGame.PlayerOptions[32])[1]);
 		if (surveyTimer.surveyTime > this.maxTime)
 		{
 			surveyTimer.surveyTime = this.maxTime;
@@ -70,7 +71,7 @@ public class surveyTimer : MonoBehaviour
 				int num = (int)surveyTimer.surveyTime;
 				// Saved as a whole number, so up to a second is lost per save. Example: 123.7 is
 				// stored as 123.
-				saveGame.PlayerOptions[32][1] = num;
+				((Array)saveGame.PlayerOptions[32])[1] = num;
 				this.checkTime = Time.timeSinceLevelLoad;
 			}
 		}

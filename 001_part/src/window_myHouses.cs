@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Array = UnityScript.Lang.Array;
 [Serializable]
 public class window_myHouses : MonoBehaviour {
 	/// <summary>
@@ -198,7 +199,7 @@ public class window_myHouses : MonoBehaviour {
 	{
 		// Runs each time the window opens, so a house unlocked since the last visit shows up
 		// without a restart.
-		this.haveHousesHere = Convert.ToInt32(saveGame.PlayerOptions[6][1]);
+		this.haveHousesHere = Convert.ToInt32(((Array)saveGame.PlayerOptions[6])[1]);
 		if (this.haveHousesHere == 0)
 		{
 			this.myHouse2.renderer.material.mainTexture = (Texture)Resources.Load("windows_options/button_MyHouses_locked");
@@ -209,12 +210,12 @@ public class window_myHouses : MonoBehaviour {
 		else if (this.haveHousesHere == 1)
 		{
 			this.myHouse3.renderer.material.mainTexture = (Texture)Resources.Load("windows_options/button_MyHouses_locked");
-			((TextMesh)this.name02.GetComponent(typeof(TextMesh))).text = ((string)saveGame.PlayerOptions[2][1]);
+			((TextMesh)this.name02.GetComponent(typeof(TextMesh))).text = ((string)((Array)saveGame.PlayerOptions[2])[1]);
 		}
 		else if (this.haveHousesHere == 2)
 		{
-			((TextMesh)this.name02.GetComponent(typeof(TextMesh))).text = ((string)saveGame.PlayerOptions[2][1]);
-			((TextMesh)this.name03.GetComponent(typeof(TextMesh))).text = ((string)saveGame.PlayerOptions[3][1]);
+			((TextMesh)this.name02.GetComponent(typeof(TextMesh))).text = ((string)((Array)saveGame.PlayerOptions[2])[1]);
+			((TextMesh)this.name03.GetComponent(typeof(TextMesh))).text = ((string)((Array)saveGame.PlayerOptions[3])[1]);
 		}
 	}
 	
@@ -274,7 +275,7 @@ public class window_myHouses : MonoBehaviour {
 				if (this.haveHousesHere == 1)
 				{
 					((TextMesh)this.name02.GetComponent(typeof(TextMesh))).text = this.newName;
-					saveGame.PlayerOptions[2][1] = this.newName;
+					((Array)saveGame.PlayerOptions[2])[1] = this.newName;
 					this.newName = "Enter Name";
 					// A value of 4 in mustSave asks the save code to write the options out.
 					saveGame.mustSave = 4;
@@ -282,7 +283,7 @@ public class window_myHouses : MonoBehaviour {
 				else if (this.haveHousesHere == 2)
 				{
 					((TextMesh)this.name03.GetComponent(typeof(TextMesh))).text = this.newName;
-					saveGame.PlayerOptions[3][1] = this.newName;
+					((Array)saveGame.PlayerOptions[3])[1] = this.newName;
 					this.newName = "Enter Name";
 					saveGame.mustSave = 4;
 				}
@@ -428,7 +429,7 @@ public class window_myHouses : MonoBehaviour {
 				// the element pointer so the new house starts from its first element.
 				EnterYourName.currentHouse = 0;
 				music_sounds_sm.numSoundSM = 6;
-				saveGame.PlayerOptions[5][1] = 0;
+				((Array)saveGame.PlayerOptions[5])[1] = 0;
 				menu_element_globals.elementsPointer = 0;
 				saveGame.mustSave = 4;
 			}
@@ -438,7 +439,7 @@ public class window_myHouses : MonoBehaviour {
 				// A newly unlocked house holds the placeholder "Need Name" until named. In that
 				// case the menu stays open and the name prompt slides in at y = -210 instead of
 				// closing the window.
-				if (object.Equals(saveGame.PlayerOptions[2][1], "Need Name"))
+				if (object.Equals(((Array)saveGame.PlayerOptions[2])[1], "Need Name"))
 				{
 					int x = -210;
 					Vector3 vector = this.windowName.transform.position;
@@ -458,14 +459,14 @@ public class window_myHouses : MonoBehaviour {
 				// The house switch applies whether or not the prompt opened, so naming happens
 				// after the house is already selected.
 				EnterYourName.currentHouse = 1;
-				saveGame.PlayerOptions[5][1] = 1;
+				((Array)saveGame.PlayerOptions[5])[1] = 1;
 				menu_element_globals.elementsPointer = 0;
 				saveGame.mustSave = 4;
 			}
 			else if (ray1.origin.x > this.myHouse3.transform.position.x - 70 && (ray1.origin.x < this.myHouse3.transform.position.x + 70 && (ray1.origin.y > this.myHouse3.transform.position.y - 55 && (ray1.origin.y < this.myHouse3.transform.position.y + 55 && this.haveHousesHere > 1 && !this.enterNameLock))))
 			{
 				this.myHouse3.renderer.material.mainTexture = (Texture)Resources.Load("windows_options/button_MyHouses");
-				if (object.Equals(saveGame.PlayerOptions[3][1], "Need Name"))
+				if (object.Equals(((Array)saveGame.PlayerOptions[3])[1], "Need Name"))
 				{
 					int x3 = -210;
 					Vector3 vector3 = this.windowName.transform.position;
@@ -483,7 +484,7 @@ public class window_myHouses : MonoBehaviour {
 					music_sounds_sm.numSoundSM = 6;
 				}
 				EnterYourName.currentHouse = 2;
-				saveGame.PlayerOptions[5][1] = 2;
+				((Array)saveGame.PlayerOptions[5])[1] = 2;
 				menu_element_globals.elementsPointer = 0;
 				saveGame.mustSave = 4;
 			}

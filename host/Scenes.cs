@@ -1,0 +1,54 @@
+// The engine's host part: which scripts each scene holds, with the inspector values the scripts
+// need, and the prefabs (paths and the scripts each carries). Scenes' art is not here.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class Scenes
+{
+	static readonly string[] shopEntries = { "buy_clock", "buy_column", "buy_door", "buy_elements", "buy_flowers", "buy_ground", "buy_lamps", "buy_roof", "buy_stairs", "buy_steps", "buy_walls", "buy_window", "buy_wps", "buy_wps_ground" };
+
+	static readonly Dictionary<string, Type[]> table = new Dictionary<string, Type[]> {
+		{ "Loading_scene", new[] { typeof(Loading), typeof(music_sounds_load), typeof(saveGame), typeof(h_darkScreen), typeof(cursor), typeof(quit), typeof(soundCard), typeof(dontDestroy) } },
+		{ "startMenu_scene", new[] { typeof(sm_start_buton), typeof(sm_button_options), typeof(sm_button_houses), typeof(sm_button_exit), typeof(sm_wizard), typeof(EnterYourName), typeof(window_options), typeof(window_myHouses), typeof(window_exit), typeof(music_sounds_sm) } },
+		{ "story_scene", new[] { typeof(movie), typeof(music_sounds_story) } },
+		{ "house_loc_scene", new[] { typeof(h_menu_shop), typeof(h_wantBuy_window), typeof(h_button_start), typeof(h_button_up), typeof(h_button_down), typeof(h_button_menu), typeof(h_button_help), typeof(h_button_fireworks), typeof(h_button_fountain), typeof(h_button_pointerL), typeof(h_button_pointerR), typeof(door), typeof(h_wizard), typeof(h_anim_env), typeof(h_fireworks_window), typeof(h_hints_window), typeof(h_studying), typeof(gameMode_crystals), typeof(lamp_swing), typeof(music_sounds), typeof(surveyTimer) } },
+		{ "nextLevel_scene", new[] { typeof(nextlevel) } },
+		{ "match3_scene", new[] { typeof(match3), typeof(levels), typeof(darkScreen), typeof(m3_timeLine), typeof(m3_menu), typeof(m3_button_back), typeof(m3_button_question), typeof(m3_button_clock), typeof(m3_button_freeze), typeof(m3_button_lightning), typeof(m3_button_break), typeof(m3_window_Exit), typeof(m3_window_howPlay), typeof(m3_window_statistics), typeof(m3_window_tryAgain), typeof(m3_pointer1), typeof(m3_pointer2), typeof(m3_clockLine), typeof(m3_bonusFlow), typeof(h_studying), typeof(music_sounds_match3) } },
+		{ "fountain_scene", new[] { typeof(fountain_crystals), typeof(h_wizard), typeof(music_sounds_fount) } },
+		{ "room_scene", new[] { typeof(achivments), typeof(h_studying), typeof(music_sounds_room) } },
+		{ "survey_scene", new[] { typeof(surveyLink), typeof(mus_surv) } },
+	};
+
+	/// <summary>Art (textures, GUI pictures, the story's pages) is a blank texture; any other path is
+	/// a prefab, and these carry scripts.</summary>
+	public static Type[] PrefabScripts (string path)
+	{
+		if (path.Contains ("textures/") || path.Contains ("gui/") || path.StartsWith ("windows_options/") || path.StartsWith ("story/")) return null;
+		if (path.StartsWith ("match3/GemBomb")) return new[] { typeof(match3_gemBomb), typeof(m3_gem_soundMove) };
+		if (path.StartsWith ("match3/Gem")) return new[] { typeof(match3_gem), typeof(m3_gem_soundMove) };
+		if (path.StartsWith ("house_location/crystal0")) return new[] { typeof(gameMode_crystals_obj) };
+		return Type.EmptyTypes;
+	}
+
+	/// <summary>Builds a scene: one object for each script, named after it.</summary>
+	public static void Build (string name)
+	{
+		Type[] scripts;
+		if (!table.TryGetValue (name, out scripts)) throw new ArgumentException ("no scene " + name);
+		foreach (var script in scripts)
+			Engine.Create (script.Name, script);
+		if (name == "house_loc_scene")
+			for (int i = 0; i < shopEntries.Length; i++) {
+				var entry = (menu_element)Engine.Create (shopEntries[i], typeof(menu_element)).GetComponent (typeof(menu_element));
+				entry.elementTexture = new Texture2D (shopEntries[i]);
+				entry.elementTextureActive = new Texture2D (shopEntries[i] + "_active");
+				entry.elementTextureLocked = new Texture2D (shopEntries[i] + "_locked");
+				entry.curPos = i;
+				entry.curBr = i;
+				entry.price1 = 100 * (i + 1);
+				entry.price2 = 200 * (i + 1);
+				entry.price3 = 300 * (i + 1);
+			}
+	}
+}
