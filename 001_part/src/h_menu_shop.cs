@@ -121,6 +121,12 @@ public class h_menu_shop : MonoBehaviour
         {
             1
         }));
+        // Shows the parts bought for the current house: each shop row keeps them at slot
+        // currentHouse + 1.
+        for (int i = 0; i < 14; i++)
+        {
+            menu_element_globals.buyElements[i] = RuntimeServices.GetSlice(saveGame.shopOptions[i], "", new object[] { EnterYourName.currentHouse + 1 });
+        }
         // pCountNon and achHouseNon are true only while the matching achievement has not been
         // saved, which keeps the awards in Update from firing again.
         if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", RuntimeServices.GetSlice(saveGame.achOptions[9], "", new object[1]

@@ -261,7 +261,7 @@ namespace UnityEngine
 		internal static Object Instantiate (Object original, Vector3? position, Quaternion? rotation)
 		{
 			var source = original as GameObject ?? (original as Component)?.gameObject;
-			if (source == null) return original;
+			if ((object)source == null) return original;
 			var copy = Clone (source, null);
 			copy.name = source.name + "(Clone)";
 			if (position.HasValue) copy.transform.position = position.Value;
