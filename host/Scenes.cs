@@ -31,13 +31,23 @@ public static class Scenes
 		return Type.EmptyTypes;
 	}
 
+	/// <summary>The sounds and pictures a script's inspector points at: blank ones, named after the field.</summary>
+	static void Blank (Component script)
+	{
+		foreach (var field in script.GetType ().GetFields ())
+			if (field.GetValue (script) == null && field.FieldType == typeof(AudioClip))
+				field.SetValue (script, new AudioClip { name = field.Name });
+			else if (field.GetValue (script) == null && field.FieldType == typeof(Texture2D))
+				field.SetValue (script, new Texture2D (field.Name));
+	}
+
 	/// <summary>Builds a scene: one object for each script, named after it.</summary>
 	public static void Build (string name)
 	{
 		Type[] scripts;
 		if (!table.TryGetValue (name, out scripts)) throw new ArgumentException ("no scene " + name);
 		foreach (var script in scripts)
-			Engine.Create (script.Name, script);
+			Blank (Engine.Create (script.Name, script).GetComponent (script));
 		if (name == "house_loc_scene")
 			for (int i = 0; i < shopEntries.Length; i++) {
 				var entry = (menu_element)Engine.Create (shopEntries[i], typeof(menu_element)).GetComponent (typeof(menu_element));
@@ -49,6 +59,11 @@ public static class Scenes
 				entry.price1 = 100 * (i + 1);
 				entry.price2 = 200 * (i + 1);
 				entry.price3 = 300 * (i + 1);
+				// The entry's layout: the picture at the entry's origin, the three variant buttons
+				// to its right, top to bottom, where the entry's hit boxes look for them.
+				entry.transform.Find ("move").localPosition = Vector3.zero;
+				entry.transform.Find ("move/element").localPosition = Vector3.zero;
+				for (int n = 1; n <= 3; n++) entry.transform.Find ("move/small" + n).localPosition = new Vector3 (60, 44 - 22 * n, 0);
 			}
 	}
 }

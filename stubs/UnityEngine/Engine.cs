@@ -29,6 +29,7 @@ namespace UnityEngine
 		static AsyncOperation pendingOperation;
 		static int spots;
 		static GameObject hover, pressed;
+		static readonly HashSet<string> printed = new HashSet<string> ();
 
 		public static IEnumerable<GameObject> Objects { get { return objects.Where (o => !o.destroyed); } }
 		internal static void Register (GameObject go) { objects.Add (go); }
@@ -53,7 +54,7 @@ namespace UnityEngine
 		/// <summary>Clears every object and all state: a new run of the game in this process.</summary>
 		public static void Reset ()
 		{
-			objects.Clear (); coroutines.Clear (); doomed.Clear (); Errors.Clear ();
+			objects.Clear (); coroutines.Clear (); doomed.Clear (); Errors.Clear (); printed.Clear ();
 			pendingLevel = null; pendingOperation = null; hover = pressed = null; spots = 0;
 			Time.time = 0; Time.levelStart = 0; Input.Clear (); Input.mousePosition = Vector3.zero;
 			Application.loadedLevelName = ""; Application.quitRequested = false;
@@ -168,7 +169,9 @@ namespace UnityEngine
 		static void Fail (MonoBehaviour b, string message, Exception e)
 		{
 			Errors.Add (e);
-			Print ("error in " + b.GetType ().Name + "." + message + ": " + e.GetType ().Name + ": " + e.Message + " " + e.StackTrace?.Split ('\n').FirstOrDefault ()?.Trim ());
+			var line = "error in " + b.GetType ().Name + "." + message + ": " + e.GetType ().Name + ": " + e.Message + " " + e.StackTrace?.Split ('\n').FirstOrDefault ()?.Trim ();
+			// An error that repeats every frame is printed once.
+			if (printed.Add (line)) Print (line);
 		}
 
 		static readonly string[] mouseMessages = { "OnMouseEnter", "OnMouseOver", "OnMouseExit", "OnMouseDown", "OnMouseUp", "OnMouseUpAsButton" };
