@@ -67,7 +67,8 @@ public static class Program
 			var o = Engine.Find (rest);
 			if (o == null) { Console.WriteLine ("no object " + rest); break; }
 			var texture = o.renderer.material.mainTexture;
-			Console.WriteLine (rest + ": position " + o.transform.position + " texture " + (texture == null ? "none" : texture.name) + (o.renderer.enabled ? "" : " (hidden)") + " text \"" + o.GetComponent<TextMesh> ().text + "\"");
+			Console.WriteLine (rest + ": position " + o.transform.position + " texture " + (texture == null ? "none" : texture.name) + (o.renderer.enabled ? "" : " (hidden)") + " text \"" + o.GetComponent<TextMesh> ().text + "\""
+				+ (o.audio.isPlaying ? " sound " + (o.audio.clip == null ? "none" : o.audio.clip.name) + " volume " + o.audio.volume.ToString ("0.00", CultureInfo.InvariantCulture) : ""));
 			break;
 		case "quit":
 			Application.Quit ();

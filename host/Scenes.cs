@@ -20,6 +20,11 @@ public static class Scenes
 		{ "survey_scene", new[] { typeof(surveyLink), typeof(mus_surv) } },
 	};
 
+	/// <summary>Where the scenes place objects whose place the scripts rely on (world x, y, z).</summary>
+	static readonly Dictionary<string, Vector3> layout = new Dictionary<string, Vector3> {
+		{ "h_button_fountain", new Vector3 (570, 300, 0) },
+	};
+
 	/// <summary>Art (textures, GUI pictures, the story's pages) is a blank texture; any other path is
 	/// a prefab, and these carry scripts.</summary>
 	public static Type[] PrefabScripts (string path)
@@ -48,6 +53,11 @@ public static class Scenes
 		if (!table.TryGetValue (name, out scripts)) throw new ArgumentException ("no scene " + name);
 		foreach (var script in scripts)
 			Blank (Engine.Create (script.Name, script).GetComponent (script));
+		foreach (var place in layout) {
+			var path = place.Key.Split (new[] { '/' }, 2);
+			var root = Engine.Find (path[0]);
+			if (root != null) (path.Length == 1 ? root.transform : root.transform.Find (path[1])).position = place.Value;
+		}
 		if (name == "house_loc_scene")
 			for (int i = 0; i < shopEntries.Length; i++) {
 				var entry = (menu_element)Engine.Create (shopEntries[i], typeof(menu_element)).GetComponent (typeof(menu_element));

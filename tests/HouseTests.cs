@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class HouseTests
@@ -50,6 +52,91 @@ public class HouseTests
 			var output = host.Run (Saves.ToHouse + "; click buy_clock/move/element; wait 1; click buy_clock/move/small2; wait 1; show h_wantBuy_window; show h_menu_shop/pointsCount");
 			Assert.Contains ("text \"150\"", output);
 			Assert.Contains ("clock1=\"0\"", Saves.Player (host));
+		}
+	}
+
+	[Fact]
+	public void TheArrowsScrollTheStripAndALoweredPanelBuysNothing ()
+	{
+		using (var host = new Host ()) {
+			Saves.Write (host);
+			var output = host.Run (Saves.ToHouse + "; click h_button_pointerR; wait 1; show buy_column; click h_button_pointerL; wait 1; show buy_column; "
+				+ "click h_button_down; wait 1; click buy_clock/move/element; wait 1; click buy_clock/move/small1; wait 1; show h_wantBuy_window; "
+				+ "click h_button_up; wait 1; click buy_clock/move/element; wait 1; click buy_clock/move/small1; wait 1; show h_wantBuy_window");
+			Assert.Contains ("buy_column: position (-250.0, -316.0", output);
+			Assert.Contains ("buy_column: position (-132.0, -316.0", output);
+			// The confirm window comes down (y 0) only once the panel is up again.
+			var windows = Regex.Matches (output, @"h_wantBuy_window: position \([-\d.]+, ([-\d.]+),");
+			Assert.NotEqual ("0.0", windows[0].Groups[1].Value);
+			Assert.Equal ("0.0", windows[1].Groups[1].Value);
+		}
+	}
+
+	[Fact]
+	public void FireworksSpendTheirPointsAndAreRefusedWhenTooFewAreLeft ()
+	{
+		using (var host = new Host ()) {
+			Saves.Write (host, new Dictionary<int, object> { { 9, 100 }, { 10, 25 } });
+			var output = host.Run (Saves.ToHouse + "; click h_button_fireworks; wait 1; click h_fireworks_window/button2; wait 10; "
+				+ "click h_button_fireworks; wait 1; click h_fireworks_window/button1; wait 10; click h_button_fireworks; wait 1; click h_fireworks_window/button4; wait 5; "
+				+ "show h_fireworks_window/countAcorn; show h_fireworks_window/countBright");
+			Assert.Contains ("countAcorn: position", output);
+			Assert.Contains ("fwPoints=\"0\" fwBrights=\"5\"", Saves.Player (host));
+		}
+	}
+
+	[Fact]
+	public void TheHintsPageBothWaysAndOKClosesThem ()
+	{
+		using (var host = new Host ()) {
+			Saves.Write (host);
+			var output = host.Run (Saves.ToHouse + "; click h_button_help; wait 1; click h_hints_window/buttonR; wait 1; show h_hints_window/text_line1; "
+				+ "click h_hints_window/buttonL; wait 1; click h_hints_window/buttonL; wait 1; show h_hints_window/text_line1; click h_hints_window/OK; wait 1; click door; wait 3");
+			Assert.Contains ("text \"You can set off\"", output);
+			Assert.Contains ("text \"You can hide the menu\"", output);
+			Assert.Contains ("scene: room_scene", output);
+		}
+	}
+
+	[Fact]
+	public void TheHouseCompleteStepKeepsTheDoorLockedUntilItsOK ()
+	{
+		using (var host = new Host ()) {
+			Saves.Write (host);
+			File.WriteAllText (Path.Combine (host.SaveFolder, "Ann.xml"), Regex.Replace (Saves.Player (host), "([a-zA-Z]+)1=\"0\"", "${1}1=\"1\""));
+			var output = host.Run (Saves.ToHouse + "; wait 14; show h_studying/OK; click door; wait 3; show h_studying; click h_studying/OK; wait 3; click door; wait 3");
+			Assert.Contains ("h_studying: position (100.0, 50.0", output);
+			Assert.Contains ("scene: room_scene", output);
+			Assert.Contains ("house=\"1\"", Saves.Player (host));
+		}
+	}
+
+	[Fact]
+	public void TheHouseButtonsLeadToTheirScenes ()
+	{
+		using (var host = new Host ()) {
+			Saves.Write (host);
+			Assert.Contains ("scene: startMenu_scene", host.Run (Saves.ToHouse + "; click h_button_menu; wait 3").Split ("house_loc_scene")[1]);
+			Assert.Contains ("scene: nextLevel_scene\nscene: match3_scene", host.Run (Saves.ToHouse + "; click h_button_start; wait 4"));
+			Assert.Contains ("scene: fountain_scene", host.Run (Saves.ToHouse + "; click h_button_fountain; wait 3"));
+			// While the confirm window is open the door is locked.
+			var output = host.Run (Saves.ToHouse + "; click buy_clock/move/element; wait 1; click buy_clock/move/small1; wait 1; click door; wait 3; click h_wantBuy_window/Cancel; wait 1; click door; wait 3");
+			var cancel = output.IndexOf ("> click h_wantBuy_window/Cancel");
+			Assert.DoesNotContain ("room_scene", output.Substring (0, cancel));
+			Assert.Contains ("scene: room_scene", output.Substring (cancel));
+		}
+	}
+
+	[Fact]
+	public void TheHouseMusicAndSoundsFollowTheOptionsAndFadeOnExit ()
+	{
+		using (var host = new Host ()) {
+			Saves.Write (host);
+			var output = host.Run (Saves.ToHouse + "; show music_sounds/music; click h_button_help; wait 0.5; show music_sounds/windows; click h_hints_window/OK; wait 1; click h_button_menu; wait 1.5; show music_sounds/music");
+			Assert.Contains ("music: position", output);
+			Assert.Contains ("sound Maudio1 volume 0.50", output);
+			Assert.Contains ("sound audio7 volume 0.70", output);
+			Assert.Contains ("sound Maudio1 volume 0.00", output);
 		}
 	}
 }

@@ -284,7 +284,7 @@ namespace UnityEngine
 				var n = copy.AddComponent (c.GetType ());
 				foreach (var f in c.GetType ().GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 					if (f.DeclaringType != typeof(Component) && f.DeclaringType != typeof(Object) && f.DeclaringType != typeof(MonoBehaviour))
-						f.SetValue (n, f.GetValue (c));
+						f.SetValue (n, f.FieldType == typeof(Material) ? ((Material)f.GetValue (c)).Copy () : f.GetValue (c));
 			}
 			foreach (var child in source.transform.children) Clone (child.gameObject, copy.transform);
 			return copy;
@@ -413,7 +413,8 @@ namespace UnityEngine
 		public static Func<string, Type[]> PrefabScripts = path => null;
 
 		/// <summary>Art is not here: a blank texture named after the path's last part, or for a
-		/// prefab a template object that Instantiate clones; the same object for the same path.</summary>
+		/// prefab a template object that Instantiate clones, showing a blank texture of its name;
+		/// the same object for the same path.</summary>
 		public static Object Load (string path)
 		{
 			Object o;
@@ -425,6 +426,7 @@ namespace UnityEngine
 				go.persistent = true;
 				go.destroyed = true; // a template lives outside the scene
 				foreach (var t in scripts) go.AddComponent (t);
+				go.renderer.material.mainTexture = new Texture2D (name);
 				o = go;
 			} else {
 				o = new Texture2D (name);

@@ -188,6 +188,13 @@ namespace UnityEngine
 		public Vector2 mainTextureOffset;
 		public readonly Dictionary<string, Vector4> vectors = new Dictionary<string, Vector4> ();
 		public void SetVector (string property, Vector4 value) { vectors[property] = value; }
+		/// <summary>Each copy of an object gets a material of its own.</summary>
+		internal Material Copy ()
+		{
+			var m = new Material { mainTexture = mainTexture, mainTextureOffset = mainTextureOffset };
+			foreach (var v in vectors) m.vectors[v.Key] = v.Value;
+			return m;
+		}
 	}
 
 	public class Renderer : Component
