@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Array = UnityScript.Lang.Array;
 [Serializable]
-public class window_myHouses : MonoBehaviour {
+public partial class window_myHouses : MonoBehaviour {
 	/// <summary>
 	/// Set to true from outside to open the window; Update consumes it on the next frame and clears
 	/// it.

@@ -78,6 +78,12 @@ namespace UnityEngine
 		public Ray (Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
 	}
 
+	public struct Rect
+	{
+		public float x, y, width, height;
+		public Rect (float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+	}
+
 	public struct Resolution
 	{
 		public int width, height, refreshRate;

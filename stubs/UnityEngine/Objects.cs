@@ -249,6 +249,17 @@ namespace UnityEngine
 
 	public class GUIStyle { }
 
+	/// <summary>Draws nothing: a text field returns its text with this frame's keys applied (a
+	/// Backspace drops the last character, then the typed text is added).</summary>
+	public static class GUI
+	{
+		public static string TextField (Rect position, string text, GUIStyle style)
+		{
+			if (Input.GetKeyDown (KeyCode.Backspace) && text.Length > 0) text = text.Substring (0, text.Length - 1);
+			return text + Input.inputString;
+		}
+	}
+
 	[AttributeUsage (AttributeTargets.Class, AllowMultiple = true)]
 	public class RequireComponent : Attribute
 	{
