@@ -262,7 +262,8 @@ public class saveGame : MonoBehaviour {
 				}
 				
 			}
-			
+			// The house chosen last (row 5) is the current house again.
+			EnterYourName.currentHouse = Convert.ToInt32(((Array)PlayerOptions[5])[1]);
 			
 			nody = root.SelectSingleNode("shop");
 			lista = nody.Attributes;
