@@ -53,6 +53,20 @@ public static class Program
 			Input.ReleaseButton (0);
 			Frame ();
 			break;
+		case "drag":
+			var move = rest.Split (' ');
+			var held = move.Length == 3 ? Engine.Find (move[0]) : null;
+			float dx, dy;
+			if (held == null || !float.TryParse (move[1], NumberStyles.Float, CultureInfo.InvariantCulture, out dx) || !float.TryParse (move[2], NumberStyles.Float, CultureInfo.InvariantCulture, out dy)) { Console.WriteLine ("drag NAME DX DY"); break; }
+			Input.PointAt (held.transform.position.x, held.transform.position.y);
+			Frame ();
+			Input.PressButton (0);
+			Frame ();
+			Input.PointAt (held.transform.position.x + dx, held.transform.position.y + dy);
+			Frame ();
+			Input.ReleaseButton (0);
+			Frame ();
+			break;
 		case "key":
 			KeyCode key;
 			if (!Enum.TryParse (rest, true, out key)) { Console.WriteLine ("no key " + rest); break; }
@@ -73,7 +87,7 @@ public static class Program
 			Application.Quit ();
 			return false;
 		default:
-			Console.WriteLine ("unknown command: " + parts[0] + " (wait S, click NAME, click X Y, key K, type TEXT, show NAME, quit)");
+			Console.WriteLine ("unknown command: " + parts[0] + " (wait S, click NAME, click X Y, drag NAME DX DY, key K, type TEXT, show NAME, quit)");
 			break;
 		}
 		return true;

@@ -38,6 +38,12 @@ public static class Scenes
 		if (!table.TryGetValue (name, out scripts)) throw new ArgumentException ("no scene " + name);
 		foreach (var script in scripts)
 			Engine.Create (script.Name, script);
+		if (name == "startMenu_scene") {
+			// The options window's slider handles lie one above the other (their x follows their values).
+			var options = Engine.Find ("window_options").transform;
+			options.Find ("music").localPosition = new Vector3 (0, 40, 0);
+			options.Find ("sounds").localPosition = new Vector3 (0, -40, 0);
+		}
 		if (name == "house_loc_scene")
 			for (int i = 0; i < shopEntries.Length; i++) {
 				var entry = (menu_element)Engine.Create (shopEntries[i], typeof(menu_element)).GetComponent (typeof(menu_element));
