@@ -20,9 +20,13 @@ public static class Scenes
 		{ "survey_scene", new[] { typeof(surveyLink), typeof(mus_surv) } },
 	};
 
-	/// <summary>Where the scenes place objects whose place the scripts rely on (world x, y, z).</summary>
+	/// <summary>Where the scenes place objects whose place the scripts rely on (x, y, z in their
+	/// parent): the fountain button rests at y 300; the options window's slider handles lie one
+	/// above the other (their x follows their values).</summary>
 	static readonly Dictionary<string, Vector3> layout = new Dictionary<string, Vector3> {
 		{ "h_button_fountain", new Vector3 (570, 300, 0) },
+		{ "window_options/music", new Vector3 (0, 40, 0) },
+		{ "window_options/sounds", new Vector3 (0, -40, 0) },
 	};
 
 	/// <summary>Art (textures, GUI pictures, the story's pages) is a blank texture; any other path is
@@ -56,7 +60,7 @@ public static class Scenes
 		foreach (var place in layout) {
 			var path = place.Key.Split (new[] { '/' }, 2);
 			var root = Engine.Find (path[0]);
-			if (root != null) (path.Length == 1 ? root.transform : root.transform.Find (path[1])).position = place.Value;
+			if (root != null) (path.Length == 1 ? root.transform : root.transform.Find (path[1])).localPosition = place.Value;
 		}
 		if (name == "house_loc_scene")
 			for (int i = 0; i < shopEntries.Length; i++) {
