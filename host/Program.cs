@@ -68,6 +68,8 @@ public static class Program
 			if (o == null) { Console.WriteLine ("no object " + rest); break; }
 			var texture = o.renderer.material.mainTexture;
 			Console.WriteLine (rest + ": position " + o.transform.position + " texture " + (texture == null ? "none" : texture.name) + (o.renderer.enabled ? "" : " (hidden)") + " text \"" + o.GetComponent<TextMesh> ().text + "\"");
+			if (o.animation.lastPlayed != "" || o.audio.isPlaying) // what it last played, and a sound's volume
+				Console.WriteLine (rest + ":" + (o.animation.lastPlayed == "" ? "" : " animation " + o.animation.lastPlayed) + (o.audio.isPlaying ? " volume " + o.audio.volume.ToString ("0.00", CultureInfo.InvariantCulture) : ""));
 			break;
 		case "quit":
 			Application.Quit ();

@@ -15,8 +15,8 @@ public static class Scenes
 		{ "house_loc_scene", new[] { typeof(h_menu_shop), typeof(h_wantBuy_window), typeof(h_button_start), typeof(h_button_up), typeof(h_button_down), typeof(h_button_menu), typeof(h_button_help), typeof(h_button_fireworks), typeof(h_button_fountain), typeof(h_button_pointerL), typeof(h_button_pointerR), typeof(door), typeof(h_wizard), typeof(h_anim_env), typeof(h_fireworks_window), typeof(h_hints_window), typeof(h_studying), typeof(gameMode_crystals), typeof(lamp_swing), typeof(music_sounds), typeof(surveyTimer) } },
 		{ "nextLevel_scene", new[] { typeof(nextlevel) } },
 		{ "match3_scene", new[] { typeof(levels), typeof(match3), typeof(darkScreen), typeof(m3_timeLine), typeof(m3_menu), typeof(m3_button_back), typeof(m3_button_question), typeof(m3_button_clock), typeof(m3_button_freeze), typeof(m3_button_lightning), typeof(m3_button_break), typeof(m3_window_Exit), typeof(m3_window_howPlay), typeof(m3_window_statistics), typeof(m3_window_tryAgain), typeof(m3_pointer1), typeof(m3_pointer2), typeof(m3_clockLine), typeof(m3_bonusFlow), typeof(h_studying), typeof(music_sounds_match3) } },
-		{ "fountain_scene", new[] { typeof(fountain_crystals), typeof(h_wizard), typeof(music_sounds_fount) } },
-		{ "room_scene", new[] { typeof(achivments), typeof(h_studying), typeof(music_sounds_room) } },
+		{ "fountain_scene", new[] { typeof(fountain_crystals), typeof(h_wizard), typeof(music_sounds_fount), typeof(unloadResources) } },
+		{ "room_scene", new[] { typeof(achivments), typeof(h_studying), typeof(music_sounds_room), typeof(unloadResources) } },
 		{ "survey_scene", new[] { typeof(surveyLink), typeof(mus_surv) } },
 	};
 
@@ -38,6 +38,8 @@ public static class Scenes
 		if (!table.TryGetValue (name, out scripts)) throw new ArgumentException ("no scene " + name);
 		foreach (var script in scripts)
 			Engine.Create (script.Name, script);
+		// the house's fountain button rests at y 300 (its scripts put it back there after a press)
+		if (name == "house_loc_scene") Engine.Find ("h_button_fountain").transform.position = new Vector3 (0, 300, 0);
 		if (name == "house_loc_scene")
 			for (int i = 0; i < shopEntries.Length; i++) {
 				var entry = (menu_element)Engine.Create (shopEntries[i], typeof(menu_element)).GetComponent (typeof(menu_element));

@@ -243,6 +243,8 @@ namespace UnityEngine
 		public void CrossFade (string name) { Play (name); }
 		public void CrossFade (string name, float fadeLength) { Play (name); }
 		public bool IsPlaying (string name) { return playing == name && isPlaying; }
+		/// <summary>Host side: the clip last played (what the object shows once it has ended).</summary>
+		public string lastPlayed { get { return playing; } }
 		public void Stop () { playedAt = float.MinValue; }
 		public void Stop (string name) { if (playing == name) Stop (); }
 	}
