@@ -17,8 +17,8 @@ public class mus_surv : MonoBehaviour
 
     public void Start()
     {
-        window_options.optionsMusic = PlayerPrefs.GetInt("music");
-        window_options.optionsSound = PlayerPrefs.GetInt("sound");
+        window_options.optionsMusic = Convert.ToInt32(((UnityScript.Lang.Array)saveGame.optionsList[1])[1]);
+        window_options.optionsSound = Convert.ToInt32(((UnityScript.Lang.Array)saveGame.optionsList[2])[1]);
 
         clickHere = transform.Find("clickHere");
         music = transform.Find("music");
