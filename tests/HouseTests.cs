@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -9,7 +7,7 @@ public class HouseTests
 	public void TheStoryIsMarkedSeenAndItsStepsLeadToTheHouse ()
 	{
 		using (var host = new Host ()) {
-			Saves.Write (host, new Dictionary<int, object> { { 4, 0 } });
+			Saves.Write (host, "movie=0");
 			// The next button is locked for 4 s after each step: the quick second clicks do nothing.
 			var output = host.Run ("wait 10; click 0 0; wait 5; click sm_start_buton; wait 7.5; "
 				+ "click movie/button_next; wait 1; click movie/button_next; wait 4.5; click movie/button_next; wait 4.5; click movie/button_next; wait 1");
@@ -24,7 +22,7 @@ public class HouseTests
 	public void SkippingTheStoryGoesToTheHouse ()
 	{
 		using (var host = new Host ()) {
-			Saves.Write (host, new Dictionary<int, object> { { 4, 0 } });
+			Saves.Write (host, "movie=0");
 			Assert.Contains ("scene: house_loc_scene", host.Run ("wait 10; click 0 0; wait 5; click sm_start_buton; wait 3; click movie/button_cancel; wait 3"));
 		}
 	}
@@ -48,7 +46,7 @@ public class HouseTests
 	public void APartCostingMoreThanThePointsIsNotBought ()
 	{
 		using (var host = new Host ()) {
-			Saves.Write (host, new Dictionary<int, object> { { 7, 150 } });
+			Saves.Write (host, "allPoints=150");
 			var output = host.Run (Saves.ToHouse + "; click buy_clock/move/element; wait 1; click buy_clock/move/small2; wait 1; show h_wantBuy_window; show h_menu_shop/pointsCount");
 			Assert.Contains ("text \"150\"", output);
 			Assert.Contains ("clock1=\"0\"", Saves.Player (host));
@@ -76,7 +74,7 @@ public class HouseTests
 	public void FireworksSpendTheirPointsAndAreRefusedWhenTooFewAreLeft ()
 	{
 		using (var host = new Host ()) {
-			Saves.Write (host, new Dictionary<int, object> { { 9, 100 }, { 10, 25 } });
+			Saves.Write (host, "fwPoints=100 fwBrights=25");
 			var output = host.Run (Saves.ToHouse + "; click h_button_fireworks; wait 1; click h_fireworks_window/button2; wait 10; "
 				+ "click h_button_fireworks; wait 1; click h_fireworks_window/button1; wait 10; click h_button_fireworks; wait 1; click h_fireworks_window/button4; wait 5; "
 				+ "show h_fireworks_window/countAcorn; show h_fireworks_window/countBright");
@@ -102,8 +100,7 @@ public class HouseTests
 	public void TheHouseCompleteStepKeepsTheDoorLockedUntilItsOK ()
 	{
 		using (var host = new Host ()) {
-			Saves.Write (host);
-			File.WriteAllText (Path.Combine (host.SaveFolder, "Ann.xml"), Regex.Replace (Saves.Player (host), "([a-zA-Z]+)1=\"0\"", "${1}1=\"1\""));
+			Saves.Write (host, "clock1=1 column1=1 door1=1 elements1=1 flowers1=1 ground1=1 lamp1=1 roof1=1 stairs1=1 steps1=1 walls1=1 window1=1 wps1=1 wpsGround1=1");
 			var output = host.Run (Saves.ToHouse + "; wait 14; show h_studying/OK; click door; wait 3; show h_studying; click h_studying/OK; wait 3; click door; wait 3");
 			Assert.Contains ("h_studying: position (100.0, 50.0", output);
 			Assert.Contains ("scene: room_scene", output);
@@ -137,6 +134,20 @@ public class HouseTests
 			Assert.Contains ("sound Maudio1 volume 0.50", output);
 			Assert.Contains ("sound audio7 volume 0.70", output);
 			Assert.Contains ("sound Maudio1 volume 0.00", output);
+		}
+	}
+
+	[Fact]
+	public void EntriesPastTheFirstFourUnlockOnlyWhenEnoughPartsAreBought ()
+	{
+		using (var host = new Host ()) {
+			Saves.Write (host, "clock1=1 column1=2 door1=1");
+			Assert.Contains ("texture buy_flowers_locked", host.Run (Saves.ToHouse + "; show buy_flowers/move/element"));
+			Saves.Write (host, "clock1=1 column1=2 door1=1 elements1=3");
+			var output = host.Run (Saves.ToHouse + "; show buy_flowers/move/element; show buy_ground/move/element; show buy_lamps/move/element");
+			Assert.Contains ("texture buy_flowers text", output);
+			Assert.Contains ("texture buy_ground text", output);
+			Assert.Contains ("texture buy_lamps_locked", output);
 		}
 	}
 }

@@ -5,37 +5,20 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>The fountain, the trophy room, the survey and the helpers kept across scene loads,
-/// reached from a saved player "tom" who has seen the story and the house's hints.</summary>
+/// reached from a saved player who has seen the story and the house's hints.</summary>
 public class ScenesTests
 {
-	/// <summary>From the loading screen through Start into the house (it loads ~2 s into the last wait).</summary>
-	const string ToHouse = "wait 10; click 0 0; wait 5; click sm_start_buton; wait 4; ";
-
-	/// <summary>Writes the save files; changes ("crystalHave=2 clock=1 cursor=0") replace values
-	/// of the options, the player's main row or the achievements, found by name.</summary>
-	static void Save (Host host, string changes = "")
-	{
-		var values = changes.Split (' ', StringSplitOptions.RemoveEmptyEntries).Select (c => c.Split ('=')).ToDictionary (c => c[0], c => c[1]);
-		Func<string, string> attributes = list => string.Join (" ", list.Split (' ').Select (a => a.Split ('=')).Select (a => a[0] + "=\"" + (values.ContainsKey (a[0]) ? values[a[0]] : a[1]) + "\""));
-		Directory.CreateDirectory (host.SaveFolder);
-		File.WriteAllText (Path.Combine (host.SaveFolder, "PlayerOptions.xml"), "<PlayerOptions><options " + attributes ("music=50 sound=70 hints=1 fullScreen=1 cursor=1")
-			+ " /><players player0=\"tom\"" + string.Concat (Enumerable.Range (1, 9).Select (i => " player" + i + "=\"noName\"")) + " /><last lastPlayer=\"tom\" /></PlayerOptions>");
-		File.WriteAllText (Path.Combine (host.SaveFolder, "tom.xml"), "<data><main " + attributes ("house2=x house3=x movie=1 lastHouse=0 houseHave=0 allPoints=0 level=0 fwPoints=0 fwBrights=0 hiddenMode=0 hiddenLast=99 imageBack=1 gemLevel=0 wantBuyTick=0 addMode=0 crystalHave=0 crystalUsed=0 musicM3=1 timeMode=0 secondMode=0 match3Mode=0 Match3Mix=0 Bonus=0 studyCount=1111 studyRoom=0 studyBonus=0 studyCell=0 studyFreeze=0 studyBlocks=0 studyFallCr=0 survey=2700")
-			+ " /><shop" + string.Concat (Enumerable.Range (0, 42).Select (i => " s" + i + "=\"0\"")) + " /><ach "
-			+ attributes ("houses3=0 levels10=0 bombs50=0 clear=0 clock=0 crystal=0 fireworks=0 house=0 lamp=0 money=0 tree=0 houses3Stats=0 bombs50Stats=0 clearStats=0 crystalStats=0 fwStats=0") + " /></data>");
-	}
-
-	static string Saved (Host host) { return File.ReadAllText (Path.Combine (host.SaveFolder, "tom.xml")); }
+	const string ToHouse = Saves.ToHouse + "; ";
 
 	[Fact]
 	public void TheFountainPlacesTheNewCrystalAndItsButtonsWork ()
 	{
 		using (var host = new Host ()) {
-			Save (host, "crystalHave=2 crystalUsed=1");
+			Saves.Write (host, "crystalHave=2 crystalUsed=1");
 			var output = host.Run (ToHouse + "click h_button_fountain; wait 6; show crystal_02; show crystal_03; click button_fountain; show window_description; click window_description/OK; show window_description; click button_back; wait 3");
 			Assert.Contains ("scene: fountain_scene", output);
 			Assert.Matches (@"crystal_02: position \([^)]*\) texture none text(.|\n)*crystal_03: position \([^)]*\) texture none \(hidden\)", output);
-			Assert.Contains ("crystalUsed=\"2\"", Saved (host));
+			Assert.Contains ("crystalUsed=\"2\"", Saves.Player (host));
 			Assert.Matches ("window_description: animation w_fountain_1(.|\n)*window_description: animation w_fountain_2(.|\n)*scene: house_loc_scene", output);
 		}
 	}
@@ -44,18 +27,18 @@ public class ScenesTests
 	public void WithNoNewCrystalTheFountainOnlyShowsItsDescription ()
 	{
 		using (var host = new Host ()) {
-			Save (host);
+			Saves.Write (host);
 			var output = host.Run (ToHouse + "click h_button_fountain; wait 6; show window_description; show crystal_01");
 			Assert.Contains ("window_description: animation w_fountain_1", output);
 			Assert.Matches (@"crystal_01: position \([^)]*\) texture none \(hidden\)", output);
-			Assert.DoesNotContain ("file written: tom.xml", output);
+			Assert.DoesNotContain ("file written: Ann.xml", output);
 		}
 		using (var host = new Host ()) { // more than 25 earned, all 25 placed: nothing more flies
-			Save (host, "crystalHave=30 crystalUsed=25");
+			Saves.Write (host, "crystalHave=30 crystalUsed=25");
 			var output = host.Run (ToHouse + "click h_button_fountain; wait 6; show crystal_25; show window_description");
 			Assert.Matches (@"crystal_25: position \([^)]*\) texture none text", output);
 			Assert.DoesNotContain ("animation w_fountain", output);
-			Assert.DoesNotContain ("file written: tom.xml", output);
+			Assert.DoesNotContain ("file written: Ann.xml", output);
 		}
 	}
 
@@ -63,15 +46,15 @@ public class ScenesTests
 	public void TheRoomRevealsNewTrophiesAfterItsFirstVisitTutorial ()
 	{
 		using (var host = new Host ()) {
-			Save (host, "houses3=1 clock=2");
+			Saves.Write (host, "houses3=1 clock=2");
 			var output = host.Run (ToHouse + "click door; wait 4.5; show h_studying/window; show p_clock; show p_3houses; click h_studying/OK; wait 3; show p_3houses; show p_money; click button_back; wait 3");
 			Assert.Contains ("scene: room_scene", output);
 			Assert.Matches (@"h_studying/window: position \([^)]*\) texture study_trophyRoom", output);
 			Assert.Matches (@"p_clock: position \([\d.]+, -206\.6", output);
 			Assert.Matches (@"p_3houses: position \([\d.]+, 2222\.0(.|\n)*p_3houses: position \([\d.]+, -8\.0", output);
 			Assert.Matches (@"p_money: position \([\d.]+, 2222\.0", output);
-			Assert.Matches ("houses3=\"2\".*clock=\"2\"", Saved (host));
-			Assert.Contains ("studyRoom=\"1\"", Saved (host));
+			Assert.Matches ("houses3=\"2\".*clock=\"2\"", Saves.Player (host));
+			Assert.Contains ("studyRoom=\"1\"", Saves.Player (host));
 			Assert.EndsWith ("scene: house_loc_scene\n", output);
 		}
 	}
@@ -80,11 +63,11 @@ public class ScenesTests
 	public void OnALaterVisitTheRoomRevealsWithoutTheTutorial ()
 	{
 		using (var host = new Host ()) {
-			Save (host, "studyRoom=1 money=1");
+			Saves.Write (host, "studyRoom=1 money=1");
 			var output = host.Run (ToHouse + "click door; wait 4; show p_money; wait 1; show p_money; show h_studying/window");
 			Assert.Matches (@"p_money: position \([\d.]+, 2222\.0(.|\n)*p_money: position \([\d.]+, 140\.0", output);
 			Assert.Matches (@"h_studying/window: position \([^)]*\) texture none", output);
-			Assert.Contains ("money=\"2\"", Saved (host));
+			Assert.Contains ("money=\"2\"", Saves.Player (host));
 		}
 	}
 
@@ -92,12 +75,12 @@ public class ScenesTests
 	public void TheSurveyComesAfterThePlayTimeAndItsClickQuitsWithTheLink ()
 	{
 		using (var host = new Host ()) {
-			Save (host, "survey=6");
+			Saves.Write (host, "survey=6");
 			File.WriteAllText (Path.Combine (host.Home, "BelvaRa.xml"), "<link>http://survey.example/</link>");
-			// the house loads ~2 s into "wait 4": 6 s counted in 5 s steps run out at ~10 s, 2 s of fade
-			var output = host.Run (ToHouse + "wait 7; show h_darkScreen; wait 3.5; click 0 0; wait 2.5; show mus_surv/music; click 0 0; show mus_surv/clickHere; wait 1.9; show mus_surv/music; wait 1");
-			Assert.Matches ("h_darkScreen: animation dark_screen_animCloser\n> wait 3.5\nfile written: tom.xml\nscene: survey_scene\n> click 0 0", output);
-			Assert.Contains ("survey=\"0\"", Saved (host));
+			// the house loads ~2 s into the last wait of ToHouse: 6 s counted in 5 s steps run out at ~10 s, 2 s of fade
+			var output = host.Run (ToHouse + "wait 6; show h_darkScreen; wait 3.5; click 0 0; wait 2.5; show mus_surv/music; click 0 0; show mus_surv/clickHere; wait 1.9; show mus_surv/music; wait 1");
+			Assert.Matches ("h_darkScreen: animation dark_screen_animCloser\n> wait 3.5\nfile written: Ann.xml\nscene: survey_scene\n> click 0 0", output);
+			Assert.Contains ("survey=\"0\"", Saves.Player (host));
 			// the click in the first second does nothing; the next fades out and quits 2 s later
 			Assert.Matches (@"mus_surv/music: sound \S+ volume 0\.50\n> click 0 0(.|\n)*mus_surv/clickHere: sound \S+ volume 0\.70(.|\n)*mus_surv/music: sound \S+ volume 0\.00\n> wait 1\nopen url: http://survey.example/", output);
 		}
@@ -107,7 +90,7 @@ public class ScenesTests
 	public void TheHelpersFadeEachSceneShowTheDoorCursorAndFadeTheMusic ()
 	{
 		using (var host = new Host ()) {
-			Save (host);
+			Saves.Write (host);
 			var output = host.Run (ToHouse + "show h_darkScreen; show music_sounds/music; show door; click door; show cursor; show h_darkScreen; wait 1.9; show music_sounds/music; wait 2.1; show music_sounds_room/music; show h_darkScreen");
 			Assert.Matches (@"h_darkScreen: animation dark_screen_animCloser\n(.|\n)*music_sounds/music: sound \S+ volume 0\.50\n", output);
 			var door = Regex.Match (output, @"door: position \(([\d.]+),").Groups[1].Value;
@@ -116,7 +99,7 @@ public class ScenesTests
 			Assert.Matches (@"scene: room_scene(.|\n)*music_sounds_room/music: sound \S+ volume 0\.50\n(.|\n)*h_darkScreen: animation dark_screen_animCloser\n", output);
 		}
 		using (var host = new Host ()) { // the system cursor chosen: no door cursor
-			Save (host, "cursor=0");
+			Saves.Write (host, "cursor=0");
 			var output = host.Run (ToHouse + "click door; show cursor; wait 3");
 			Assert.Contains ("scene: room_scene", output);
 			Assert.DoesNotContain ("cursor: animation", output);
