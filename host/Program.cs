@@ -16,6 +16,9 @@ public static class Program
 	{
 		Engine.SceneBuilder = Scenes.Build;
 		Resources.PrefabScripts = Scenes.PrefabScripts;
+		Resources.PrefabParts = Scenes.PrefabParts;
+		Animation.ClipTime = Scenes.ClipTime;
+		Animation.ClipEndY = Scenes.ClipEndY;
 		Snapshot (false);
 		Engine.LoadLevel ("Loading_scene");
 		string line;
@@ -53,6 +56,19 @@ public static class Program
 			Input.ReleaseButton (0);
 			Frame ();
 			break;
+		case "drag":
+			var path = rest.Split (' ').Select (v => float.Parse (v, CultureInfo.InvariantCulture)).ToList ();
+			Input.PointAt (path[0], path[1]);
+			Frame ();
+			Input.PressButton (0);
+			for (int i = 2; i + 1 < path.Count; i += 2) {
+				Frame ();
+				Input.PointAt (path[i], path[i + 1]);
+			}
+			Frame ();
+			Input.ReleaseButton (0);
+			Frame ();
+			break;
 		case "key":
 			KeyCode key;
 			if (!Enum.TryParse (rest, true, out key)) { Console.WriteLine ("no key " + rest); break; }
@@ -64,19 +80,45 @@ public static class Program
 			Frame ();
 			break;
 		case "show":
+			var at = rest.Split (' ');
+			float sx = 0, sy = 0;
+			if (at.Length == 2 && float.TryParse (at[0], NumberStyles.Float, CultureInfo.InvariantCulture, out sx) && float.TryParse (at[1], NumberStyles.Float, CultureInfo.InvariantCulture, out sy)) {
+				// what is at a spot: the object the pointer would be over, then the others there
+				var under = Engine.At (sx, sy);
+				var root = under == null ? null : under.transform;
+				while (root != null && root.parent != null) root = root.parent;
+				if (under == null) Console.WriteLine ("nothing at " + rest);
+				else Show (rest + ": " + PathOf (under.transform), under);
+				foreach (var other in Engine.Objects.Where (g => g.transform.parent == null && g.transform.position.x == sx && g.transform.position.y == sy && g.transform != root).ToList ())
+					Show (rest + ": " + other.name, other);
+				break;
+			}
 			var o = Engine.Find (rest);
 			if (o == null) { Console.WriteLine ("no object " + rest); break; }
-			var texture = o.renderer.material.mainTexture;
-			Console.WriteLine (rest + ": position " + o.transform.position + " texture " + (texture == null ? "none" : texture.name) + (o.renderer.enabled ? "" : " (hidden)") + " text \"" + o.GetComponent<TextMesh> ().text + "\"");
+			Show (rest + ":", o);
 			break;
 		case "quit":
 			Application.Quit ();
 			return false;
 		default:
-			Console.WriteLine ("unknown command: " + parts[0] + " (wait S, click NAME, click X Y, key K, type TEXT, show NAME, quit)");
+			Console.WriteLine ("unknown command: " + parts[0] + " (wait S, click NAME, click X Y, drag X Y X Y..., key K, type TEXT, show NAME, quit)");
 			break;
 		}
 		return true;
+	}
+
+	/// <summary>Prints an object's position, texture name, "(hidden)" when its renderer is off, its
+	/// text, and the clip its sound plays and at what volume.</summary>
+	static void Show (string label, GameObject o)
+	{
+		var texture = o.renderer.material.mainTexture;
+		var sound = o.audio;
+		Console.WriteLine (label + " position " + o.transform.position + " texture " + (texture == null ? "none" : texture.name) + (o.renderer.enabled ? "" : " (hidden)") + " text \"" + o.GetComponent<TextMesh> ().text + "\"" + (sound.isPlaying ? " playing " + (sound.clip == null ? "none" : sound.clip.name) + " volume " + sound.volume.ToString ("0.###", CultureInfo.InvariantCulture) : ""));
+	}
+
+	static string PathOf (Transform t)
+	{
+		return t.parent == null ? t.name : PathOf (t.parent) + "/" + t.name;
 	}
 
 	static void Frame ()

@@ -25,10 +25,31 @@ public static class Scenes
 	public static Type[] PrefabScripts (string path)
 	{
 		if (path.Contains ("textures/") || path.Contains ("gui/") || path.StartsWith ("windows_options/") || path.StartsWith ("story/")) return null;
-		if (path.StartsWith ("match3/GemBomb")) return new[] { typeof(match3_gemBomb), typeof(m3_gem_soundMove) };
-		if (path.StartsWith ("match3/Gem")) return new[] { typeof(match3_gem), typeof(m3_gem_soundMove) };
+		if (path.StartsWith ("particles/match3/p_cell") && path.EndsWith ("_broke")) return new[] { typeof(m3_cellBroke) };
 		if (path.StartsWith ("house_location/crystal0")) return new[] { typeof(gameMode_crystals_obj) };
 		return Type.EmptyTypes;
+	}
+
+	/// <summary>A gem is a root, its "plane" that falls into place and plays the moves, and the
+	/// "plane/gem" picture that takes the clicks.</summary>
+	public static IDictionary<string, Type[]> PrefabParts (string path)
+	{
+		if (!path.StartsWith ("match3/Gem")) return null;
+		return new Dictionary<string, Type[]> { { "plane", new[] { typeof(m3_gem_soundMove) } }, { "plane/gem", new[] { path.StartsWith ("match3/GemBomb") ? typeof(match3_gemBomb) : typeof(match3_gem) } } };
+	}
+
+	/// <summary>Clip times the scripts count on: a gem's swap move is over before match3 looks for
+	/// matches 0.22 s after the swap.</summary>
+	public static float ClipTime (string clip)
+	{
+		return clip.StartsWith ("move_drag") ? 0.2f : Animation.PlayTime;
+	}
+
+	/// <summary>Where clips the scripts count on leave their object: the match-3 exit window's
+	/// closing clip carries it back above y 500, where m3_window_Exit takes it as closed.</summary>
+	public static float? ClipEndY (string clip)
+	{
+		return clip == "wExit_2" ? 999 : (float?)null;
 	}
 
 	/// <summary>Builds a scene: one object for each script, named after it.</summary>
@@ -38,6 +59,11 @@ public static class Scenes
 		if (!table.TryGetValue (name, out scripts)) throw new ArgumentException ("no scene " + name);
 		foreach (var script in scripts)
 			Engine.Create (script.Name, script);
+		if (name == "match3_scene") { // its sound manager's clips, named after their fields
+			var sounds = Engine.Find ("music_sounds_match3").GetComponent (typeof(music_sounds_match3));
+			foreach (var f in typeof(music_sounds_match3).GetFields ())
+				if (f.FieldType == typeof(AudioClip)) f.SetValue (sounds, new AudioClip { name = f.Name });
+		}
 		if (name == "house_loc_scene")
 			for (int i = 0; i < shopEntries.Length; i++) {
 				var entry = (menu_element)Engine.Create (shopEntries[i], typeof(menu_element)).GetComponent (typeof(menu_element));

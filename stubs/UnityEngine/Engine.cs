@@ -184,17 +184,24 @@ namespace UnityEngine
 			foreach (var b in o.Behaviours.ToList ()) if (b.enabled && b.started) Send (b, message);
 		}
 
-		/// <summary>The object under the pointer is the nearest live one with pointer messages.</summary>
-		static void Pointer ()
+		/// <summary>The object under the pointer at world x,y: the nearest live one with pointer
+		/// messages.</summary>
+		public static GameObject At (float x, float y)
 		{
-			var p = Camera.main.ScreenPointToRay (Input.mousePosition).origin;
 			GameObject best = null;
 			float bestDistance = PointerReach;
 			foreach (var o in Objects.Where (HasMouse).ToList ()) {
 				var q = o.transform.position;
-				var d = (float)Math.Sqrt ((q.x - p.x) * (q.x - p.x) + (q.y - p.y) * (q.y - p.y));
+				var d = (float)Math.Sqrt ((q.x - x) * (q.x - x) + (q.y - y) * (q.y - y));
 				if (d <= bestDistance) { best = o; bestDistance = d; }
 			}
+			return best;
+		}
+
+		static void Pointer ()
+		{
+			var p = Camera.main.ScreenPointToRay (Input.mousePosition).origin;
+			var best = At (p.x, p.y);
 			if (best != hover) {
 				SendAll (hover, "OnMouseExit");
 				hover = best;
@@ -408,6 +415,9 @@ namespace UnityEngine
 		/// <summary>For a prefab path, the scripts the prefab carries; null where the path is art
 		/// (set by the host).</summary>
 		public static Func<string, Type[]> PrefabScripts = path => null;
+		/// <summary>For a prefab path, the parts below its root that carry scripts of their own:
+		/// child path (e.g. "plane/gem") and scripts; null where there are none (set by the host).</summary>
+		public static Func<string, IDictionary<string, Type[]>> PrefabParts = path => null;
 
 		/// <summary>Art is not here: a blank texture named after the path's last part, or for a
 		/// prefab a template object that Instantiate clones; the same object for the same path.</summary>
@@ -422,11 +432,25 @@ namespace UnityEngine
 				go.persistent = true;
 				go.destroyed = true; // a template lives outside the scene
 				foreach (var t in scripts) go.AddComponent (t);
+				foreach (var part in PrefabParts (path) ?? new Dictionary<string, Type[]> ()) {
+					var child = go.transform.Find (part.Key);
+					foreach (var t in part.Value) child.gameObject.AddComponent (t);
+				}
+				Template (go.transform);
 				o = go;
 			} else {
 				o = new Texture2D (name);
 			}
 			return loaded[path] = o;
+		}
+		/// <summary>A template's parts live outside the scene too, at the root's spot.</summary>
+		static void Template (Transform t)
+		{
+			foreach (var child in t.children) {
+				child.localPosition = Vector3.zero;
+				child.gameObject.destroyed = true;
+				Template (child);
+			}
 		}
 		public static void UnloadUnusedAssets () { }
 		internal static void Clear () { loaded.Clear (); }

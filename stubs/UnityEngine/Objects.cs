@@ -221,13 +221,19 @@ namespace UnityEngine
 		public float speed = 1;
 	}
 
-	/// <summary>Keeps which clip was last played: it counts as playing for PlayTime seconds.</summary>
+	/// <summary>Keeps which clip was last played: it counts as playing for its clip time (PlayTime
+	/// where the host names none).</summary>
 	public class Animation : Behaviour
 	{
 		public const float PlayTime = 0.5f;
+		/// <summary>How long a clip plays, by clip name (set by the host).</summary>
+		public static Func<string, float> ClipTime = name => PlayTime;
+		/// <summary>The local y a clip leaves its object at, by clip name; null: it moves nothing
+		/// (set by the host).</summary>
+		public static Func<string, float?> ClipEndY = name => null;
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState> ();
 		string playing = "";
-		float playedAt = float.MinValue;
+		float playedAt = float.MinValue, playTime;
 		public AnimationClip clip = new AnimationClip ();
 
 		public AnimationState this[string name] {
@@ -237,9 +243,15 @@ namespace UnityEngine
 				return s;
 			}
 		}
-		public bool isPlaying { get { return Time.time - playedAt < PlayTime; } }
+		public bool isPlaying { get { return Time.time - playedAt < playTime; } }
 		public bool Play () { return Play (""); }
-		public bool Play (string name) { playing = name; playedAt = Time.time; return true; }
+		public bool Play (string name)
+		{
+			playing = name; playedAt = Time.time; playTime = ClipTime (name);
+			var y = ClipEndY (name);
+			if (y.HasValue) transform.localPosition = new Vector3 (transform.localPosition.x, y.Value, transform.localPosition.z);
+			return true;
+		}
 		public void CrossFade (string name) { Play (name); }
 		public void CrossFade (string name, float fadeLength) { Play (name); }
 		public bool IsPlaying (string name) { return playing == name && isPlaying; }
