@@ -34,7 +34,7 @@ public partial class match3 : MonoBehaviour
 				if (m3posClX>=0 && m3posClX<fieldCols && m3posLnY>=0 && m3posLnY<fieldRows) 
 					if ((string)((Array)grid[m3posClX])[m3posLnY] != "unUsed" &&
 				    (string)((Array)grid[m3posClX])[m3posLnY] != "GemBomb01" && (string)((Array)grid[m3posClX])[m3posLnY] != "GemBomb02" && (string)((Array)grid[m3posClX])[m3posLnY] != "GemBomb03" && (string)((Array)grid[m3posClX])[m3posLnY] != "GemBomb04" &&
-						(bool)((Array)cellBlocksArray[m3posClX])[m3posLnY] == false
+						!isSet(((Array)cellBlocksArray[m3posClX])[m3posLnY])
 				    ) {
 						// With addMode on, cells inside the locked rectangle cannot be chosen. The
 						// bounds are inclusive, so min-1 and max+1 act as strict limits.
@@ -82,10 +82,10 @@ public partial class match3 : MonoBehaviour
 						// The first usable cell seeds the first group. Unused and blocked cells
 						// never enter gridRemember, so the preview and restore below never touch
 						// them.
-						if (gridRemember.length==0 && (string)((Array)grid[gridCol])[gridRow] != "unUsed" && (bool)((Array)cellBlocksArray[gridCol])[gridRow] == false) {
+						if (gridRemember.length==0 && (string)((Array)grid[gridCol])[gridRow] != "unUsed" && !isSet(((Array)cellBlocksArray[gridCol])[gridRow])) {
 							gridRemember.Push (new Array ());
 							((Array)gridRemember[0]).Push (new Array(gridCol, gridRow, ((Array)grid[gridCol])[gridRow]));
-						} else if (gridRemember.length>0 && (string)((Array)grid[gridCol])[gridRow] != "unUsed" && (bool)((Array)cellBlocksArray[gridCol])[gridRow] == false) {
+						} else if (gridRemember.length>0 && (string)((Array)grid[gridCol])[gridRow] != "unUsed" && !isSet(((Array)cellBlocksArray[gridCol])[gridRow])) {
 							for (int m3numRem=0; m3numRem<gridRemember.length; m3numRem++) {
 								if ((string)((Array)grid[gridCol])[gridRow]==(string)((Array)((Array)gridRemember[m3numRem])[0])[2]) {
 									((Array)gridRemember[m3numRem]).Push (new Array(gridCol, gridRow, ((Array)grid[gridCol])[gridRow]));
@@ -122,7 +122,7 @@ public partial class match3 : MonoBehaviour
 				
 				gNameSwap1 = (string)((Array)grid[m3posClX])[m3posLnY];
 				if ((string)((Array)grid[m3posClX])[m3posLnY] != "unUsed" && (string)((Array)grid[m3posClX])[m3posLnY] != "GemBomb01" && (string)((Array)grid[m3posClX])[m3posLnY] != "GemBomb02" && (string)((Array)grid[m3posClX])[m3posLnY] != "GemBomb03" && (string)((Array)grid[m3posClX])[m3posLnY] != "GemBomb04" &&
-				    (bool)((Array)cellBlocksArray[m3posClX])[m3posLnY] == false 
+				    !isSet(((Array)cellBlocksArray[m3posClX])[m3posLnY]) 
 				    ) {
 					if (addMode==Tak && m3posClX>fieldLockedCmin-1 && m3posClX<fieldLockedCmax+1 && m3posLnY>fieldLockedRmin-1 && m3posLnY<fieldLockedRmax+1) {}
 					else {
@@ -232,7 +232,7 @@ public partial class match3 : MonoBehaviour
 				freezeGemPos = new Vector2 (m3posClX, m3posLnY);
 				
 				if (addMode==Tak && m3posClX>fieldLockedCmin-1 && m3posClX<fieldLockedCmax+1 && m3posLnY>fieldLockedRmin-1 && m3posLnY<fieldLockedRmax+1) numFreez=0;
-				else if ((bool)((Array)cellBlocksArray[m3posClX])[m3posLnY]==true) numFreez = 0;
+				else if (isSet(((Array)cellBlocksArray[m3posClX])[m3posLnY])) numFreez = 0;
 				else if ((string)((Array)grid[m3posClX])[m3posLnY] != "GemBomb01" && (string)((Array)grid[m3posClX])[m3posLnY] != "GemBomb02" && (string)((Array)grid[m3posClX])[m3posLnY] != "GemBomb03" && (string)((Array)grid[m3posClX])[m3posLnY] != "GemBomb04" && (string)((Array)grid[m3posClX])[m3posLnY] != "unUsed") {	//если пустое поле или блок-блок, то пропускаем
 					Transform f_FreezeObj = ((GameObject)((Array)spriteArray[m3posClX])[m3posLnY]).transform.Find("plane");	
 					// A plane with only one child has no freeze or highlight effect yet, so a gem

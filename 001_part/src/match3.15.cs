@@ -29,7 +29,7 @@ public partial class match3 : MonoBehaviour
 					h_menu_shop.newAcheve = true;
 				}
 				// dead man
-				int isDeadtimeCount = (int)((Array)saveGame.PlayerOptions[13])[1];
+				int isDeadtimeCount = ReadOption(saveGame.PlayerOptions[13]);
 				// Counter 13 is stored back reset to 1 once it passes 8; values up to 8 are kept
 				// as read.
 				if(isDeadtimeCount > 8) isDeadtimeCount = 1;
@@ -38,11 +38,11 @@ public partial class match3 : MonoBehaviour
 				int combo5 = 0;
 				// Counter 16 cycles 2, 3, 1, 2, 3...; zero means unset and starts at 2. Each wrap
 				// from 3 to 1 adds one to counter 17.
-				if((int)((Array)saveGame.PlayerOptions[16])[1] == 0) ((Array)saveGame.PlayerOptions[16])[1] = 2;
+				if(ReadOption(saveGame.PlayerOptions[16]) == 0) ((Array)saveGame.PlayerOptions[16])[1] = 2;
 				else{ // COMBO5
-					isDeadtimeCount = (int)((Array)saveGame.PlayerOptions[16])[1] + 1;
+					isDeadtimeCount = ReadOption(saveGame.PlayerOptions[16]) + 1;
 					if(isDeadtimeCount == 4){
-						combo5 = (int)((Array)saveGame.PlayerOptions[17])[1] + 1;
+						combo5 = ReadOption(saveGame.PlayerOptions[17]) + 1;
 						((Array)saveGame.PlayerOptions[17])[1] = combo5;
 						isDeadtimeCount = 1;};
 					((Array)saveGame.PlayerOptions[16])[1] = isDeadtimeCount;}
@@ -73,8 +73,8 @@ public partial class match3 : MonoBehaviour
 				((Array)saveGame.PlayerOptions[7])[1] = allPointsCount;
 				((Array)saveGame.PlayerOptions[14])[1] = gemsLevel;
 				int newCount;
-				if((int)((Array)saveGame.PlayerOptions[19])[1] != 0)
-					newCount = (int)((Array)saveGame.PlayerOptions[19])[1] + 1;
+				if(ReadOption(saveGame.PlayerOptions[19]) != 0)
+					newCount = ReadOption(saveGame.PlayerOptions[19]) + 1;
 				else newCount = 2;
 				// Counter 19 cycles 2 through 5 then back to 1; zero means unset and starts at 2.
 				if(newCount > 5) newCount = 1;
@@ -83,17 +83,17 @@ public partial class match3 : MonoBehaviour
 				// Cleared here, before the remaining counters, but all of them still run in this
 				// call because the whole block is already entered.
 				saveOnce = false;
-				if((int)((Array)saveGame.PlayerOptions[10])[1] != 0) newCount = (int)((Array)saveGame.PlayerOptions[10])[1] + BrightGemsCount;
+				if(ReadOption(saveGame.PlayerOptions[10]) != 0) newCount = ReadOption(saveGame.PlayerOptions[10]) + BrightGemsCount;
 				else newCount = BrightGemsCount;
 				((Array)saveGame.PlayerOptions[10])[1] = newCount;
 				
 				// Counter 21 climbs by one each level; at 4 or more it resets to 1 only when the
 				// level just played was the bright mode, so TheEnd switches into bright mode while
 				// it stays at 4 or above.
-				if((int)((Array)saveGame.PlayerOptions[21])[1] != 0){
-					if((int)((Array)saveGame.PlayerOptions[21])[1] < 4) newCount = (int)((Array)saveGame.PlayerOptions[21])[1] + 1;
-					else if((int)((Array)saveGame.PlayerOptions[21])[1] >= 4 && !addModeBright) newCount = (int)((Array)saveGame.PlayerOptions[21])[1] + 1;
-					else if((int)((Array)saveGame.PlayerOptions[21])[1] >= 4 && addModeBright == bb) newCount = 1;
+				if(ReadOption(saveGame.PlayerOptions[21]) != 0){
+					if(ReadOption(saveGame.PlayerOptions[21]) < 4) newCount = ReadOption(saveGame.PlayerOptions[21]) + 1;
+					else if(ReadOption(saveGame.PlayerOptions[21]) >= 4 && !addModeBright) newCount = ReadOption(saveGame.PlayerOptions[21]) + 1;
+					else if(ReadOption(saveGame.PlayerOptions[21]) >= 4 && addModeBright == bb) newCount = 1;
 					((Array)saveGame.PlayerOptions[21])[1] = newCount;
 				}
 				else ((Array)saveGame.PlayerOptions[21])[1] = 2;	
@@ -101,7 +101,7 @@ public partial class match3 : MonoBehaviour
 				// From level 7 counter 23 grows by one per level, capped below 14 in chain mode
 				// and below 4 otherwise; once at the cap it is not written again.
 				if(levels.Level >= 7){
-					if((int)((Array)saveGame.PlayerOptions[23])[1] != 0) newCount = (int)((Array)saveGame.PlayerOptions[23])[1] + 1;
+					if(ReadOption(saveGame.PlayerOptions[23]) != 0) newCount = ReadOption(saveGame.PlayerOptions[23]) + 1;
 					else newCount = 1;
 					if(M3Chaine == true && newCount < 14) ((Array)saveGame.PlayerOptions[23])[1] = newCount;
 					else if(!M3Chaine && newCount < 4) ((Array)saveGame.PlayerOptions[23])[1] = newCount;}
@@ -170,16 +170,16 @@ public partial class match3 : MonoBehaviour
 						for (int gy = 0; gy < fieldRows; gy++){
 							// checkCell counts non-null cells and is reset after use so the next
 							// recount starts from zero.
-							if (((Array)cellArray[gx])[gy] != null) checkCell++;}}
+							if ((UnityEngine.Object)((Array)cellArray[gx])[gy] != null) checkCell++;}}
 					cellList = checkCell;
 					if (cellList == 0){
 							// When the board is empty the counters saved last level pick the next
 							// phase: 3 in counter 16 refills the board, 4 or more in counter 21
 							// starts bright mode, otherwise allSymbols 16 ends the level.
-							if((int)((Array)saveGame.PlayerOptions[16])[1] == 3){
+							if(ReadOption(saveGame.PlayerOptions[16]) == 3){
 								allSymbols = 0;
 								addMode = bb;}
-							else if((int)((Array)saveGame.PlayerOptions[21])[1] >= 4) addModeBright = bb;
+							else if(ReadOption(saveGame.PlayerOptions[21]) >= 4) addModeBright = bb;
 							else{
 							allSymbols = 16;
 							addMode = false;}}

@@ -139,7 +139,6 @@ public partial class match3 : MonoBehaviour
         this.studyFreezeFirst = ReadOption(saveGame.PlayerOptions[29]);
         match3.addModeBright = false;
         match3.brightCount = 10;
-        match3.M3Chaine = false;
         match3.allSymbols = -1;
         match3.addMode = false;
         {
