@@ -16,6 +16,9 @@ public static class Program
 	{
 		Engine.SceneBuilder = Scenes.Build;
 		Resources.PrefabScripts = Scenes.PrefabScripts;
+		Resources.PrefabParts = Scenes.PrefabParts;
+		Animation.ClipTime = Scenes.ClipTime;
+		Animation.ClipEndY = Scenes.ClipEndY;
 		Snapshot (false);
 		Engine.LoadLevel ("Loading_scene");
 		string line;
@@ -54,15 +57,25 @@ public static class Program
 			Frame ();
 			break;
 		case "drag":
+			// drag NAME DX DY: from the object by DX,DY; drag X Y X Y ...: through world points
 			var move = rest.Split (' ');
-			var held = move.Length == 3 ? Engine.Find (move[0]) : null;
-			float dx, dy;
-			if (held == null || !float.TryParse (move[1], NumberStyles.Float, CultureInfo.InvariantCulture, out dx) || !float.TryParse (move[2], NumberStyles.Float, CultureInfo.InvariantCulture, out dy)) { Console.WriteLine ("drag NAME DX DY"); break; }
-			Input.PointAt (held.transform.position.x, held.transform.position.y);
+			var held = Engine.Find (move[0]);
+			var path = new List<float> ();
+			foreach (var v in move.Skip (held == null ? 0 : 1)) {
+				float value;
+				if (!float.TryParse (v, NumberStyles.Float, CultureInfo.InvariantCulture, out value)) { path.Clear (); break; }
+				path.Add (value);
+			}
+			if (held != null && path.Count == 2)
+				path = new List<float> { held.transform.position.x, held.transform.position.y, held.transform.position.x + path[0], held.transform.position.y + path[1] };
+			if (path.Count < 4 || path.Count % 2 == 1) { Console.WriteLine ("drag NAME DX DY, or drag X Y X Y ..."); break; }
+			Input.PointAt (path[0], path[1]);
 			Frame ();
 			Input.PressButton (0);
-			Frame ();
-			Input.PointAt (held.transform.position.x + dx, held.transform.position.y + dy);
+			for (int i = 2; i + 1 < path.Count; i += 2) {
+				Frame ();
+				Input.PointAt (path[i], path[i + 1]);
+			}
 			Frame ();
 			Input.ReleaseButton (0);
 			Frame ();
@@ -78,22 +91,46 @@ public static class Program
 			Frame ();
 			break;
 		case "show":
+			var at = rest.Split (' ');
+			float sx = 0, sy = 0;
+			if (at.Length == 2 && float.TryParse (at[0], NumberStyles.Float, CultureInfo.InvariantCulture, out sx) && float.TryParse (at[1], NumberStyles.Float, CultureInfo.InvariantCulture, out sy)) {
+				// what is at a spot: the object the pointer would be over, then the others there
+				var under = Engine.At (sx, sy);
+				var root = under == null ? null : under.transform;
+				while (root != null && root.parent != null) root = root.parent;
+				if (under == null) Console.WriteLine ("nothing at " + rest);
+				else Show (rest + ": " + PathOf (under.transform), under);
+				foreach (var other in Engine.Objects.Where (g => g.transform.parent == null && g.transform.position.x == sx && g.transform.position.y == sy && g.transform != root).ToList ())
+					Show (rest + ": " + other.name, other);
+				break;
+			}
 			var o = Engine.Find (rest);
 			if (o == null) { Console.WriteLine ("no object " + rest); break; }
-			var texture = o.renderer.material.mainTexture;
-			Console.WriteLine (rest + ": position " + o.transform.position + " texture " + (texture == null ? "none" : texture.name) + (o.renderer.enabled ? "" : " (hidden)") + " text \"" + o.GetComponent<TextMesh> ().text + "\"");
-			if (o.animation.lastPlayed != "" || o.audio.isPlaying) // what it last played, and the sound it plays
-				Console.WriteLine (rest + ":" + (o.animation.lastPlayed == "" ? "" : " animation " + o.animation.lastPlayed)
-					+ (o.audio.isPlaying ? " sound " + (o.audio.clip == null ? "none" : o.audio.clip.name) + " volume " + o.audio.volume.ToString ("0.00", CultureInfo.InvariantCulture) : ""));
+			Show (rest + ":", o);
 			break;
 		case "quit":
 			Application.Quit ();
 			return false;
 		default:
-			Console.WriteLine ("unknown command: " + parts[0] + " (wait S, click NAME, click X Y, drag NAME DX DY, key K, type TEXT, show NAME, quit)");
+			Console.WriteLine ("unknown command: " + parts[0] + " (wait S, click NAME, click X Y, drag NAME DX DY, drag X Y X Y..., key K, type TEXT, show NAME, show X Y, quit)");
 			break;
 		}
 		return true;
+	}
+
+	/// <summary>Prints an object's position, texture name, "(hidden)" when its renderer is off, its
+	/// text, and the clip its sound plays and at what volume; then the animation it last played.</summary>
+	static void Show (string label, GameObject o)
+	{
+		var texture = o.renderer.material.mainTexture;
+		var sound = o.audio;
+		Console.WriteLine (label + " position " + o.transform.position + " texture " + (texture == null ? "none" : texture.name) + (o.renderer.enabled ? "" : " (hidden)") + " text \"" + o.GetComponent<TextMesh> ().text + "\"" + (sound.isPlaying ? " playing " + (sound.clip == null ? "none" : sound.clip.name) + " volume " + sound.volume.ToString ("0.00", CultureInfo.InvariantCulture) : ""));
+		if (o.animation.lastPlayed != "") Console.WriteLine (label + " animation " + o.animation.lastPlayed);
+	}
+
+	static string PathOf (Transform t)
+	{
+		return t.parent == null ? t.name : PathOf (t.parent) + "/" + t.name;
 	}
 
 	static void Frame ()

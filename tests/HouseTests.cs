@@ -131,9 +131,9 @@ public class HouseTests
 			Saves.Write (host);
 			var output = host.Run (Saves.ToHouse + "; show music_sounds/music; click h_button_help; wait 0.5; show music_sounds/windows; click h_hints_window/OK; wait 1; click h_button_menu; wait 1.5; show music_sounds/music");
 			Assert.Contains ("music: position", output);
-			Assert.Contains ("sound Maudio1 volume 0.50", output);
-			Assert.Contains ("sound audio7 volume 0.70", output);
-			Assert.Contains ("sound Maudio1 volume 0.00", output);
+			Assert.Contains ("playing Maudio1 volume 0.50", output);
+			Assert.Contains ("playing audio7 volume 0.70", output);
+			Assert.Contains ("playing Maudio1 volume 0.00", output);
 		}
 	}
 

@@ -82,7 +82,7 @@ public class ScenesTests
 			Assert.Matches ("h_darkScreen: animation dark_screen_animCloser\n> wait 3.5\nfile written: Ann.xml\nscene: survey_scene\n> click 0 0", output);
 			Assert.Contains ("survey=\"0\"", Saves.Player (host));
 			// the click in the first second does nothing; the next fades out and quits 2 s later
-			Assert.Matches (@"mus_surv/music: sound \S+ volume 0\.50\n> click 0 0(.|\n)*mus_surv/clickHere: sound \S+ volume 0\.70(.|\n)*mus_surv/music: sound \S+ volume 0\.00\n> wait 1\nopen url: http://survey.example/", output);
+			Assert.Matches (@"mus_surv/music: position [^\n]* playing \S+ volume 0\.50\n> click 0 0(.|\n)*mus_surv/clickHere: position [^\n]* playing \S+ volume 0\.70(.|\n)*mus_surv/music: position [^\n]* playing \S+ volume 0\.00\n> wait 1\nopen url: http://survey.example/", output);
 		}
 	}
 
@@ -92,11 +92,11 @@ public class ScenesTests
 		using (var host = new Host ()) {
 			Saves.Write (host);
 			var output = host.Run (ToHouse + "show h_darkScreen; show music_sounds/music; show door; click door; show cursor; show h_darkScreen; wait 1.9; show music_sounds/music; wait 2.1; show music_sounds_room/music; show h_darkScreen");
-			Assert.Matches (@"h_darkScreen: animation dark_screen_animCloser\n(.|\n)*music_sounds/music: sound \S+ volume 0\.50\n", output);
+			Assert.Matches (@"h_darkScreen: animation dark_screen_animCloser\n(.|\n)*music_sounds/music: position [^\n]* playing \S+ volume 0\.50\n", output);
 			var door = Regex.Match (output, @"door: position \(([\d.]+),").Groups[1].Value;
 			Assert.Contains ("cursor: position (" + (float.Parse (door) + 11).ToString ("0.0") + ", 999.0, 0.0)", output);
-			Assert.Matches (@"cursor: animation cursor_anim\n(.|\n)*h_darkScreen: animation dark_screen_animCloserBack\n(.|\n)*music_sounds/music: sound \S+ volume 0\.00\n", output);
-			Assert.Matches (@"scene: room_scene(.|\n)*music_sounds_room/music: sound \S+ volume 0\.50\n(.|\n)*h_darkScreen: animation dark_screen_animCloser\n", output);
+			Assert.Matches (@"cursor: animation cursor_anim\n(.|\n)*h_darkScreen: animation dark_screen_animCloserBack\n(.|\n)*music_sounds/music: position [^\n]* playing \S+ volume 0\.00\n", output);
+			Assert.Matches (@"scene: room_scene(.|\n)*music_sounds_room/music: position [^\n]* playing \S+ volume 0\.50\n(.|\n)*h_darkScreen: animation dark_screen_animCloser\n", output);
 		}
 		using (var host = new Host ()) { // the system cursor chosen: no door cursor
 			Saves.Write (host, "cursor=0");
