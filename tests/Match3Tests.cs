@@ -13,17 +13,11 @@ public class Match3Tests
 {
 	const string ToLevel = "wait 10; click 0 0; wait 5; click sm_start_buton; wait 4; click h_button_start; wait 3";
 	const string Tools = "show m3_button_break; show m3_button_freeze; show m3_button_lightning";
-	const string Rows = "house2=H house3=H movie=1 lastHouse=0 houseHave=0 allPoints=0 level=0 fwPoints=0 fwBrights=0 hiddenMode=0 hiddenLast=99 imageBack=1 gemLevel=0 wantBuyTick=0 addMode=0 crystalHave=0 crystalUsed=0 musicM3=1 timeMode=0 secondMode=0 match3Mode=0 Match3Mix=0 Bonus=0 studyCount=1000 studyRoom=0 studyBonus=0 studyCell=0 studyFreeze=0 studyBlocks=0 studyFallCr=0 survey=2700";
-	/// <summary>A host with Ann's saves, some rows of her save changed (e.g. "level=1").</summary>
-	static Host Ann (string rows = "", string options = "music=\"50\" sound=\"70\" hints=\"0\"")
+	/// <summary>A host with Ann's saves (no hints, no points yet), some values changed (e.g. "level=1").</summary>
+	static Host Ann (string changes = "")
 	{
 		var host = new Host ();
-		Directory.CreateDirectory (host.SaveFolder);
-		var players = string.Join (" ", Enumerable.Range (0, 10).Select (i => $"player{i}=\"{(i == 0 ? "Ann" : "noName")}\""));
-		File.WriteAllText (Path.Combine (host.SaveFolder, "PlayerOptions.xml"), $"<PlayerOptions><options {options} fullScreen=\"1\" cursor=\"1\" /><players {players} /><last lastPlayer=\"Ann\" /></PlayerOptions>");
-		var main = (Rows + " " + rows).Split (' ', StringSplitOptions.RemoveEmptyEntries).Select (r => r.Split ('=')).GroupBy (r => r[0]).Select (g => $"{g.Key}=\"{g.Last ()[1]}\"");
-		Func<string, int, string> zeros = (n, k) => string.Join (" ", Enumerable.Range (0, k).Select (i => $"{n}{i}=\"0\""));
-		File.WriteAllText (Path.Combine (host.SaveFolder, "Ann.xml"), $"<data><main {string.Join (" ", main)} /><shop {zeros ("s", 42)} /><ach {zeros ("a", 16)} /></data>");
+		Saves.Write (host, "hints=0 allPoints=0 studyCount=1000 " + changes);
 		return host;
 	}
 
@@ -307,7 +301,7 @@ public class Match3Tests
 	[Fact]
 	public void TheSoundsAndTheMusicPlayAtTheOptionsVolumes ()
 	{
-		using (var host = Ann ("level=1 musicM3=2", "music=\"40\" sound=\"80\" hints=\"0\"")) {
+		using (var host = Ann ("level=1 musicM3=2 music=40 sound=80")) {
 			var output = host.Send (ToLevel + "; wait 9; show music_sounds_match3/music; click m3_button_back; show music_sounds_match3/buttons; show music_sounds_match3/other");
 			Assert.Contains ("playing audio48_m volume 0.40\n", output);
 			Assert.Contains ("playing audio2 volume 0.80\n", output);

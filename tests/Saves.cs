@@ -15,11 +15,11 @@ public static class Saves
 	public const string ToHouse = "wait 10; click 0 0; wait 5; click sm_start_buton; wait 5";
 
 	/// <summary>Writes PlayerOptions.xml (Ann the only and last player) and Ann.xml; changes such
-	/// as "movie=0 clock1=2 cursor=0" replace values of the options, the player's rows, the shop
+	/// as "movie=0 clock1=2 cursor=0" (the last of a name counts) replace values of the options, the player's rows, the shop
 	/// slots or the achievements, found by name.</summary>
 	public static void Write (Host host, string changes = "")
 	{
-		var values = changes.Split (' ', StringSplitOptions.RemoveEmptyEntries).Select (c => c.Split ('=')).ToDictionary (c => c[0], c => c[1]);
+		var values = changes.Split (' ', StringSplitOptions.RemoveEmptyEntries).Select (c => c.Split ('=')).GroupBy (c => c[0]).ToDictionary (g => g.Key, g => g.Last ()[1]);
 		Func<string, string> attributes = list => string.Join (" ", list.Split (' ').Select (a => a.Split ('=')).Select (a => a[0] + "=\"" + (values.ContainsKey (a[0]) ? values[a[0]] : a[1].Replace ('_', ' ')) + "\""));
 		Directory.CreateDirectory (host.SaveFolder);
 		File.WriteAllText (Path.Combine (host.SaveFolder, "PlayerOptions.xml"), "<PlayerOptions><options " + attributes (options) + " /><players player0=\"Ann\""
