@@ -150,4 +150,28 @@ public class HouseTests
 			Assert.Contains ("texture buy_lamps_locked", output);
 		}
 	}
+
+	/// <summary>Three match-3 levels lost on time, back to the house after each.</summary>
+	const string ThreeLevelsLost = "; click h_button_start; wait 9; click m3_window_Exit/window_Modes/timed; wait 360; click m3_window_tryAgain/back; wait 4"
+		+ "; click h_button_start; wait 9; click m3_window_Exit/window_Modes/timed; wait 360; click m3_window_tryAgain/back; wait 4"
+		+ "; click h_button_start; wait 9; click m3_window_Exit/window_Modes/timed; wait 360; click m3_window_tryAgain/back; wait 4";
+	const string PickCrystals = "; click crystal01(Clone); click crystal02(Clone); click crystal03(Clone); wait 0.5"
+		+ "; click crystal01(Clone); click crystal02(Clone); click crystal03(Clone); wait 0.5; show gameMode_crystals/panel/crystals_count";
+
+	[Fact]
+	public void AfterThreeLevelsTheCrystalRoundPaysThePickedCrystalsAndSkipPaysNone ()
+	{
+		using (var host = new Host ()) {
+			Saves.Write (host, "hints=0 allPoints=1000 studyFallCr=1");
+			var output = host.Run (Saves.ToHouse + ThreeLevelsLost + "; wait 12" + PickCrystals + "; wait 25; show h_menu_shop/pointsCount");
+			var points = int.Parse (Regex.Match (output, "crystals_count: [^\n]* text \" (\\d+)\"").Groups[1].Value);
+			Assert.InRange (points, 30, 300);
+			Assert.Contains ("pointsCount: position", output);
+			Assert.Contains ("text \"" + (1000 + points) + "\"", output);
+			Assert.Contains ("allPoints=\"" + (1000 + points) + "\"", Saves.Player (host));
+			output = host.Run (Saves.ToHouse + ThreeLevelsLost + "; wait 12" + PickCrystals + "; click gameMode_crystals/panel/skip; wait 30; show h_menu_shop/pointsCount");
+			Assert.Contains ("text \"" + (1000 + points) + "\"", output);
+			Assert.Contains ("allPoints=\"" + (1000 + points) + "\"", Saves.Player (host));
+		}
+	}
 }
