@@ -97,6 +97,20 @@ public class HouseTests
 	}
 
 	[Fact]
+	public void WithHintsOnTheFireworksStepLocksTheMenuUntilTheFireworksButtonEndsIt ()
+	{
+		using (var host = new Host ()) {
+			Saves.Write (host, "studyCount=1000 fwPoints=100");
+			var output = host.Run (Saves.ToHouse + "; wait 4; show h_studying; click h_button_menu; wait 3; click h_button_fireworks; wait 2; show h_studying; show h_fireworks_window");
+			Assert.Contains ("h_studying: position (-215.0, -130.0", output);
+			Assert.DoesNotContain ("startMenu_scene", output.Substring (output.IndexOf ("house_loc_scene")));
+			Assert.Contains ("h_studying: position (-215.0, 2222.0", output);
+			Assert.Contains ("h_fireworks_window: animation GUI_fw_in", output);
+			Assert.Contains ("studyCount=\"1100\"", Saves.Player (host));
+		}
+	}
+
+	[Fact]
 	public void TheHouseCompleteStepKeepsTheDoorLockedUntilItsOK ()
 	{
 		using (var host = new Host ()) {
