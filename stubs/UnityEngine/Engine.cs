@@ -17,8 +17,6 @@ namespace UnityEngine
 		public static Action<string> SceneBuilder = name => { };
 		/// <summary>Where the engine's own lines go (scene loads, URLs, files, script errors).</summary>
 		public static Action<string> Print = Console.WriteLine;
-		/// <summary>Each exception a script's message threw, printed and passed over as in Unity.</summary>
-		public static readonly List<Exception> Errors = new List<Exception> ();
 		/// <summary>How far from the pointer an object may be to count as under it.</summary>
 		public const float PointerReach = 250;
 
@@ -49,16 +47,6 @@ namespace UnityEngine
 		{
 			spots++;
 			return new Vector3 (2000 + 1000 * (spots % 40), 2000 + 1000 * (spots / 40), 0);
-		}
-
-		/// <summary>Clears every object and all state: a new run of the game in this process.</summary>
-		public static void Reset ()
-		{
-			objects.Clear (); coroutines.Clear (); doomed.Clear (); Errors.Clear (); printed.Clear ();
-			pendingLevel = null; pendingOperation = null; hover = pressed = null; spots = 0;
-			Time.time = 0; Time.levelStart = 0; Input.Clear (); Input.mousePosition = Vector3.zero;
-			Application.loadedLevelName = ""; Application.quitRequested = false;
-			Resources.Clear (); PlayerPrefs.DeleteAll ();
 		}
 
 		/// <summary>The live object at a path such as "window_all/OK": its name, then its parents'
@@ -168,7 +156,6 @@ namespace UnityEngine
 
 		static void Fail (MonoBehaviour b, string message, Exception e)
 		{
-			Errors.Add (e);
 			var line = "error in " + b.GetType ().Name + "." + message + ": " + e.GetType ().Name + ": " + e.Message + " " + e.StackTrace?.Split ('\n').FirstOrDefault ()?.Trim ();
 			// An error that repeats every frame is printed once.
 			if (printed.Add (line)) Print (line);
@@ -458,7 +445,6 @@ namespace UnityEngine
 			}
 		}
 		public static void UnloadUnusedAssets () { }
-		internal static void Clear () { loaded.Clear (); }
 	}
 
 	public static class PlayerPrefs
@@ -470,7 +456,6 @@ namespace UnityEngine
 		public static void SetString (string key, string value) { values[key] = value; }
 		public static bool HasKey (string key) { return values.ContainsKey (key); }
 		public static void DeleteKey (string key) { values.Remove (key); }
-		public static void DeleteAll () { values.Clear (); }
 	}
 
 	public static class Debug

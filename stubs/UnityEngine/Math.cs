@@ -47,7 +47,6 @@ namespace UnityEngine
 	{
 		public float x, y, z, w;
 		public Quaternion (float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-		public static Quaternion identity { get { return new Quaternion (0, 0, 0, 1); } }
 		public static Quaternion operator * (Quaternion a, Quaternion b)
 		{
 			return new Quaternion (a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y, a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,

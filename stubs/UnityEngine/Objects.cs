@@ -108,7 +108,7 @@ namespace UnityEngine
 		public IEnumerable<MonoBehaviour> Behaviours { get { return components.OfType<MonoBehaviour> (); } }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform> ();
@@ -139,8 +139,6 @@ namespace UnityEngine
 			set { eulerAngles = value.eulerAngles; }
 		}
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild (int i) { return children[i]; }
-		public IEnumerator GetEnumerator () { return children.ToList ().GetEnumerator (); }
 		internal Transform Root () { return parentTransform == null ? this : parentTransform.Root (); }
 
 		public void Rotate (float x, float y, float z) { Rotate (x, y, z, Space.Self); }
@@ -217,7 +215,6 @@ namespace UnityEngine
 	{
 		public float volume = 1;
 		public AudioClip clip;
-		public bool loop;
 		public bool isPlaying { get; private set; }
 		public void Play () { isPlaying = true; }
 		public void Stop () { isPlaying = false; }
