@@ -128,7 +128,10 @@ public class HouseTests
 		using (var host = new Host ()) {
 			Saves.Write (host);
 			Assert.Contains ("scene: startMenu_scene", host.Run (Saves.ToHouse + "; click h_button_menu; wait 3").Split ("house_loc_scene")[1]);
-			Assert.Contains ("scene: nextLevel_scene\nscene: match3_scene", host.Run (Saves.ToHouse + "; click h_button_start; wait 4"));
+			var start = host.Run (Saves.ToHouse + "; click h_button_start; wait 0.5; click h_button_up; wait 0.5; click h_button_start; wait 3");
+			Assert.Contains ("scene: nextLevel_scene\nscene: match3_scene", start);
+			// The up button leaves the start's lock be: a second click during the exit does nothing.
+			Assert.DoesNotContain ("file written", start.Split ("> click h_button_start")[2].Split ("scene: nextLevel_scene")[0]);
 			Assert.Contains ("scene: fountain_scene", host.Run (Saves.ToHouse + "; click h_button_fountain; wait 3"));
 			// While the confirm window is open the door is locked.
 			var output = host.Run (Saves.ToHouse + "; click buy_clock/move/element; wait 1; click buy_clock/move/small1; wait 1; click door; wait 3; click h_wantBuy_window/Cancel; wait 1; click door; wait 3");
@@ -177,7 +180,9 @@ public class HouseTests
 	{
 		using (var host = new Host ()) {
 			Saves.Write (host, "hints=0 allPoints=1000 studyFallCr=1");
-			var output = host.Run (Saves.ToHouse + ThreeLevelsLost + "; wait 12" + PickCrystals + "; wait 25; show h_menu_shop/pointsCount");
+			var output = host.Run (Saves.ToHouse + ThreeLevelsLost + "; wait 12" + PickCrystals + "; show music_sounds/music2; wait 25; show h_menu_shop/pointsCount");
+			// The round's music follows the music option (50), not the sound option (70).
+			Assert.Contains ("playing Maudio2 volume 0.50", output);
 			var points = int.Parse (Regex.Match (output, "crystals_count: [^\n]* text \" (\\d+)\"").Groups[1].Value);
 			Assert.InRange (points, 30, 300);
 			Assert.Contains ("pointsCount: position", output);

@@ -156,6 +156,34 @@ public class StartMenuTests
 	}
 
 	[Fact]
+	public void WithTwoHousesOwnedTheNameGoesToTheHouseWhosePromptOpened ()
+	{
+		using (var host = new Host ()) {
+			Players (host, "Ann", "Ann");
+			Player (host, "Ann", houseHave: 2);
+			var output = host.Run (Menu + "click sm_button_houses; wait 0.5; click window_Houses/myHouse2; wait 0.5; " + Erase + "type Villa; click window_name/OK; wait 0.5; show window_Houses/name02; show window_Houses/name03");
+			Assert.Equal ("Villa", Texts (output, "window_Houses/name02").Single ());
+			Assert.Equal ("Need Name", Texts (output, "window_Houses/name03").Single ());
+			Assert.Contains ("house2=\"Villa\" house3=\"Need Name\"", Saved (host, "Ann.xml"));
+		}
+	}
+
+	[Fact]
+	public void ANewProfileStartsFromTheDefaultsAfterAnotherWasMadeAndOneLoaded ()
+	{
+		using (var host = new Host ()) {
+			Players (host, "Bob", "Bob");
+			Player (host, "Bob", house2: "Tower", houseHave: 1);
+			var bob = At (host.Run (Menu + "show window_Players/text_player1"), "text_player1");
+			var create = "click text_clickHere; wait 0.5; click window_Players/plus; wait 0.5; " + Erase;
+			host.Run (Menu + create + "type Ann; click window_all/OK; wait 0.5; click text_clickHere; wait 0.5; click " + bob[0] + " " + (bob[1] + 10) + "; click window_Players/OK; wait 0.5; "
+				+ create + "type Cid; click window_all/OK; wait 0.5");
+			Assert.Contains ("house2=\"Need Name\" house3=\"Need Name\" movie=\"0\" lastHouse=\"0\" houseHave=\"0\"", Saved (host, "Cid.xml"));
+			Assert.Contains ("house2=\"Tower\"", Saved (host, "Bob.xml"));
+		}
+	}
+
+	[Fact]
 	public void ExitCancelsOrQuitsOpeningTheLinkFromBelvaRa ()
 	{
 		using (var host = new Host ()) {

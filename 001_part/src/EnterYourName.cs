@@ -176,8 +176,8 @@ public partial class EnterYourName : MonoBehaviour
 		// every character i equals character i + 4, so the name becomes "Anna".
 		int length = (int)(newName.Length * 0.5f);
 		int num1 = 0;
-		string text1 = null;
-		string text2 = null;
+		string text1 = string.Empty;
+		string text2 = string.Empty;
 		int num;
 		if(length * 2 == newName.Length)
 		{
@@ -239,6 +239,7 @@ public partial class EnterYourName : MonoBehaviour
 		if(File.Exists(text1))
 		{
 			warningsAnim = 1;
+			checkLock = true;
 			num = 0;
 		}
 		else

@@ -126,7 +126,7 @@ public class gameMode_crystals_obj : MonoBehaviour
         {
             animation.Play("crystal_anim_fade");
         }
-        else if (!(timeLife <= 3.3f))
+        else if (!(timeLife <= 3.3f) && timeLife <= 4f)
         {
             fade = true;
         }

@@ -42,8 +42,12 @@ public class h_button_down : MonoBehaviour
 			h_menu_shop.menuMoveDown = true;
 			yield return new WaitForSeconds(0.6f);
 			h_menu_shop.menuShopLock = true;
+			menuDown = true;
 		}
 	}
+	
+	/// <summary>True while the shop lock is the one this button set, which the up button clears.</summary>
+	public static bool menuDown;
 	
 	public virtual void Main()
 	{

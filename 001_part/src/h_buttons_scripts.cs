@@ -85,10 +85,15 @@ public class h_button_up : MonoBehaviour
     {
         renderer.material.mainTexture = (Texture)Resources.Load("house_location/textures/gui/button_up_active");
         // Clearing the shop lock after this short wait makes the start button respond again once
-        // the scroll has been requested.
+        // the scroll has been requested. Only the down button's lock is cleared, so a scene exit
+        // in progress keeps its own.
         h_menu_shop.menuMoveUp = true;
         yield return new WaitForSeconds(0.1f);
-        h_menu_shop.menuShopLock = false;
+        if (h_button_down.menuDown)
+        {
+            h_button_down.menuDown = false;
+            h_menu_shop.menuShopLock = false;
+        }
     }
     public virtual void Main()
     {

@@ -117,7 +117,7 @@ public class h_fireworks_window : MonoBehaviour
 		}
 		if (!(Time.timeSinceLevelLoad <= enoughSpeak))
 		{
-			if (FWpointsCount > 70 || FWbrCount >= 20)
+			if (FWpointsCount >= 70 || FWbrCount >= 20)
 			{
 				if (gameMode_crystals.GMCrystals < 3 && h_wizard.wizardSpeak == 0)
 				{
@@ -396,7 +396,7 @@ public class h_fireworks_window : MonoBehaviour
 				}
 			}
 		}
-		if (Input.GetMouseButtonUp(0))
+		if (Input.GetMouseButtonUp(0) && click)
 		{
 			if (!(ray1.origin.x <= btn1.transform.position.x - 27) && !(ray1.origin.x >= btn1.transform.position.x + 27) && !(ray1.origin.y <= btn1.transform.position.y - 26) && !(ray1.origin.y >= btn1.transform.position.y + 26))
 			{

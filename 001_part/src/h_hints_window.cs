@@ -242,7 +242,7 @@ public class h_hints_window : MonoBehaviour {
 				pos.z = zValue;
 				newPos = pos;
 				text03_shad.transform.localPosition = newPos;
-			} else if (!(animTime <= 0.3f) && !(animTime >= 0.4f)) {
+			} else if (!(animTime <= 0.3f)) {
 				text04.animation.Play("text_fadeIn");
 				text04_shad.animation.Play("text_fadeIn_half");
 				
@@ -261,8 +261,7 @@ public class h_hints_window : MonoBehaviour {
 				pos.z = zValue;
 				newPos = pos;
 				text04_shad.transform.localPosition = newPos;
-				// The cycle ends only here. If no frame's total falls between 0.3 and 0.4,
-				// animTextOnce stays true and the time keeps growing.
+				// The cycle ends here, on the first frame past 0.3 s.
 				animTextOnce = false;
 				animTextStop = true;
 				animTime = 0;

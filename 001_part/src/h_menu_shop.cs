@@ -340,8 +340,7 @@ public class h_menu_shop : MonoBehaviour
             changeTextCount = false;
             pCText_plus.animation.Play("text_plus");
             ((TextMesh)pCText_plus.GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition("+ ", moneyPlus);
-            // soundOnce is never reset, so the bonus sound plays only on the first bonus in the
-            // lifetime of this component.
+            // soundOnce keeps the bonus sound to one play for each bonus.
             if (soundOnce != 1)
             {
                 music_sounds.numSound = 14;
@@ -353,6 +352,7 @@ public class h_menu_shop : MonoBehaviour
             moneyPlus = 0;
             changeTextCount = true;
             changeTime = 0;
+            soundOnce = 0;
         }
     }
 

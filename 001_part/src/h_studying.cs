@@ -62,7 +62,7 @@ public class h_studying : MonoBehaviour {
 			studyNow = true;
 			yield break;
 		} else if (study == 2 && gameMode_crystals.gameModeCrystals == 0) {
-			var k2R9 = (Camera.main.pixelWidth/Camera.main.pixelHeight)*9/16;
+			var k2R9 = ((float)Camera.main.pixelWidth/Camera.main.pixelHeight)*9/16;
 			animation.Play("studying_1");
 			transform.position = new Vector3(240*k2R9,220,50);
 			arrow.transform.localPosition = new Vector3(240,40,-5);

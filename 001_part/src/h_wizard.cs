@@ -885,7 +885,7 @@ public class h_wizard : MonoBehaviour
 				dream = false;
 				animOnce = 9;
 			}
-			else if (!dream && animOnce != 10)
+			else if (!dream && animOnce != 10 && animOnce != 9)
 			{
 				fxGlow1.animation.Stop();
 				wizardSpeak = 6;

@@ -87,7 +87,7 @@ else if (swing == false) {
 	else if (Xoutput - Xinput < 0) {
 		addAngle = Mathf.LerpAngle(0, -20, (Time.time - timeOut) * 5);
 	}
-	a = 1.41f * fading * lastAngle * Mathf.Sin((Time.time - timeOut) * 5 + 45);
+	a = 1.41f * fading * lastAngle * Mathf.Sin((Time.time - timeOut) * 5 + 45 * Mathf.PI / 180);
 	float c = a;
 	Vector3 d = transform.eulerAngles;
 	d.z = c;

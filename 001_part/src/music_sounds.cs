@@ -349,7 +349,7 @@ public class music_sounds : MonoBehaviour
         else
             if (numSound2 == 200)
         {
-            SoundPlay(music2, Maudio2, 1, 1);
+            SoundPlay(music2, Maudio2, 1, 2);
             numSound2 = 0;
         }
         else

@@ -88,9 +88,9 @@ public void SoundPlay (Transform t, AudioClip c, float a, int b)
 		}
 
 /// <summary>
-/// Fades music, fire, clock and fireworks together with one lerp. Clock and fireworks stay at 10%
-/// and 7% of music volume, so with music at 100 and the fade complete, the clock is 0.1 and
-/// fireworks 0.07.
+/// Fades music, fire, clock and fireworks together with one lerp. Fire, clock and fireworks follow
+/// the sound option, as they were started; clock and fireworks stay at 10% and 7% of it, so with
+/// sound at 100 and the fade complete, the clock is 0.1 and fireworks 0.07.
 /// </summary>
 public void sFade ()
 		{
@@ -122,11 +122,11 @@ public void sFade ()
 			// window.
 			float aa = Mathf.Lerp (fadeAmpl.x, fadeAmpl.y, 0.75f * fadeTime);
 			music.audio.volume = window_options.optionsMusic * 0.01f * aa;
-			fire.audio.volume = window_options.optionsMusic * 0.01f * aa;
+			fire.audio.volume = window_options.optionsSound * 0.01f * aa;
 			
-			clock.audio.volume = 0.1f * window_options.optionsMusic * 0.01f * aa;
+			clock.audio.volume = 0.1f * window_options.optionsSound * 0.01f * aa;
 			
-			fw.audio.volume = 0.07f * window_options.optionsMusic * 0.01f * aa;
+			fw.audio.volume = 0.07f * window_options.optionsSound * 0.01f * aa;
 			}
 		
 		// After the window ends, volumes are no longer rewritten, so a later options change does

@@ -114,11 +114,9 @@ public class music_sounds_story : UnityEngine.MonoBehaviour {
 				env3_water.audio.volume = window_options.optionsSound * 0.01f * this.soundVolume;
 				env4_wind.audio.volume = window_options.optionsSound * 0.01f * this.soundVolume;
 				env5_storm.audio.volume = window_options.optionsSound * 0.01f * this.soundVolume;
-				// The second to fourth storm layers follow sVolume, not soundVolume, so they keep
-				// whatever the storm fade last set.
-				env5_storm2.audio.volume = window_options.optionsSound * 0.01f * this.sVolume;
-				env5_storm3.audio.volume = window_options.optionsSound * 0.01f * this.sVolume;
-				env5_storm4.audio.volume = window_options.optionsSound * 0.01f * this.sVolume;
+				env5_storm2.audio.volume = window_options.optionsSound * 0.01f * this.soundVolume;
+				env5_storm3.audio.volume = window_options.optionsSound * 0.01f * this.soundVolume;
+				env5_storm4.audio.volume = window_options.optionsSound * 0.01f * this.soundVolume;
 				env6_wood.audio.volume = window_options.optionsSound * 0.01f * this.soundVolume;
 				music.audio.volume = window_options.optionsMusic * 0.01f * this.soundVolume;
 			}
@@ -137,8 +135,8 @@ public class music_sounds_story : UnityEngine.MonoBehaviour {
     }
     
     /// <summary>
-    /// Once started, fades all ambience from 1 to 0, full silence at about 1.33 s. fadeStormTime is
-    /// never reset, so a second request after the first finishes ends at 0 in its first frame.
+    /// Once started, fades all ambience from 1 to 0, full silence at about 1.33 s. Each request
+    /// starts the fade from its beginning.
     /// </summary>
     public virtual void stormFade() {
         bool _true = true;
@@ -244,6 +242,7 @@ public class music_sounds_story : UnityEngine.MonoBehaviour {
 												// the thunder repeats, which still play at full
 												// option volume.
 												this.stormFading = true;
+												this.fadeStormTime = 0;
 												music_sounds_story.numSoundStory = 0;
 											}
 											else {

@@ -353,6 +353,15 @@ public class saveGame : MonoBehaviour {
 		
 	}	
 	
+	// A copy of a table whose rows are copied too.
+	Array copyTable (Array table) {
+		
+		Array copy = new Array();
+		foreach (Array row in table) copy.Push(new Array(new System.Collections.ArrayList(row).ToArray()));
+		return copy;
+		
+	}
+	
 	public virtual void deleteFile (string file) {
 		
 		System.IO.File.Delete(file);
@@ -374,11 +383,11 @@ public class saveGame : MonoBehaviour {
 			} else if (mustSave == 3){ 
 				
 				((Array)PlayerOptionsDefault[1])[1] = ((Array)PlayerOptions[1])[1];
-				// The default tables are assigned by reference, not copied; later changes to the
-				// player tables also change these defaults.
-				PlayerOptions = PlayerOptionsDefault;
-				shopOptions = shopOptionsDefault;
-				achOptions = achOptionsDefault;
+				// The player tables get copies of the defaults, so that later play leaves the
+				// defaults as they are.
+				PlayerOptions = copyTable(PlayerOptionsDefault);
+				shopOptions = copyTable(shopOptionsDefault);
+				achOptions = copyTable(achOptionsDefault);
 				
 				WritePlayerXml();
 				

@@ -136,7 +136,7 @@ public class window_exit : MonoBehaviour
 
 			}
 			
-			else {click = false;}
+			click = false;
 		}
 	}
 }

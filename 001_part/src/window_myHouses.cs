@@ -111,8 +111,8 @@ public partial class window_myHouses : MonoBehaviour {
 		// Half the length, rounded down; only even lengths go on to the repeat check.
 		int num = (int)(this.newName.Length * 0.5f);
 		int num2 = 0;
-		var empty = (String)null;
-		var empty2 = (String)null;
+		var empty = String.Empty;
+		var empty2 = String.Empty;
 		if (num * 2 == this.newName.Length)
 		{
 			int length;
@@ -270,9 +270,9 @@ public partial class window_myHouses : MonoBehaviour {
 				var vector2 = this.windowName.transform.position = vector;
 				this.enterNameLock = false;
 				music_sounds_sm.numSoundSM = 6;
-				// The name goes to whichever house was unlocked last: slot 2 when one extra house
-				// is owned, slot 3 when two are owned.
-				if (this.haveHousesHere == 1)
+				// The name goes to the house whose prompt opened, the current one: slot 2 for
+				// house 2, slot 3 for house 3.
+				if (EnterYourName.currentHouse == 1)
 				{
 					((TextMesh)this.name02.GetComponent(typeof(TextMesh))).text = this.newName;
 					((Array)saveGame.PlayerOptions[2])[1] = this.newName;
@@ -280,7 +280,7 @@ public partial class window_myHouses : MonoBehaviour {
 					// A value of 4 in mustSave asks the save code to write the options out.
 					saveGame.mustSave = 4;
 				}
-				else if (this.haveHousesHere == 2)
+				else if (EnterYourName.currentHouse == 2)
 				{
 					((TextMesh)this.name03.GetComponent(typeof(TextMesh))).text = this.newName;
 					((Array)saveGame.PlayerOptions[3])[1] = this.newName;
@@ -408,7 +408,7 @@ public partial class window_myHouses : MonoBehaviour {
 			}
 		}
 		// Releases are checked without the click flag. A release over a button acts even if the
-		// press began elsewhere, and a release over none clears click.
+		// press began elsewhere, and every release clears click.
 		if (Input.GetMouseButtonUp(0))
 		{
 			if (ray1.origin.x > this.Cancel.transform.position.x - 43 && (ray1.origin.x < this.Cancel.transform.position.x + 43 && (ray1.origin.y > this.Cancel.transform.position.y - 25 && (ray1.origin.y < this.Cancel.transform.position.y + 25 && !this.enterNameLock))))
@@ -488,10 +488,7 @@ public partial class window_myHouses : MonoBehaviour {
 				menu_element_globals.elementsPointer = 0;
 				saveGame.mustSave = 4;
 			}
-			else
-			{
-				this.click = false;
-			}
+			this.click = false;
 		}
 	}
 	
