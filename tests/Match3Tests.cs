@@ -89,6 +89,30 @@ public class Match3Tests
 	static string Saved (Host host) { return File.ReadAllText (Path.Combine (host.SaveFolder, "Ann.xml")); }
 
 	[Fact]
+	public void InChainModeADragRoundASquareBackToItsFirstGemClearsAllFour ()
+	{
+		using (var host = Ann ("level=1 match3Mode=3")) {
+			host.Send (ToLevel + "; wait 4");
+			// four like gems in a square, low in a column that no wall or corner cuts (a new board until one has it)
+			Cell? square = null;
+			var board = Board (host);
+			for (int i = 0; i < 10 && square == null; i++) {
+				square = board.Keys.Where (p => p.Item1 >= 2 && p.Item1 <= 8 && p.Item2 <= 7).OrderBy (p => p.Item2)
+					.Where (p => new Cell[] { (p.Item1 + 1, p.Item2), (p.Item1 + 1, p.Item2 + 1), (p.Item1, p.Item2 + 1) }.All (q => board[q] == board[p])).Select (p => (Cell?)p).FirstOrDefault ();
+				if (square == null) {
+					host.Send ("click m3_button_back; wait 0.5; click m3_window_Exit/window_Exit/restart; wait 7");
+					board = Board (host);
+				}
+			}
+			var (x, y) = square.Value;
+			host.Send (Drag (new Cell[] { (x, y), (x + 1, y), (x + 1, y + 1), (x, y + 1), (x, y) }) + "; wait 2");
+			// both gems of the square's left column went, so the ones above fell two rows
+			var after = Board (host);
+			Assert.Equal (Enumerable.Range (y + 2, 10 - y).Select (r => board[(x, r)]), Enumerable.Range (y, 10 - y).Select (r => after[(x, r)]));
+		}
+	}
+
+	[Fact]
 	public void ALevelStartsFullWithTheSavedLevelsBoardAndNoRun ()
 	{
 		using (var host = Ann ("level=1")) {

@@ -129,8 +129,12 @@ public partial class match3 : MonoBehaviour
                                 bgGemChaine = (Transform)RuntimeServices.Coerce(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(spriteArray[cellx], string.Empty, new object[] { celly }), "transform"), "Find", new object[] { "plane" }, typeof(MonoBehaviour)), typeof(Transform));
                                 chaineListAnim.Push(bgGemChaine);
                             }
-                            else if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", UnityRuntimeServices.GetProperty(chaineList[0], "length"), 1)))
+                            else if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", UnityRuntimeServices.GetProperty(chaineList[0], "length"), 1))
+                                && RuntimeServices.EqualityOperator(cellx, UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(chaineListInd[0], string.Empty, new object[] { RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(chaineListInd[0], "length"), 2) }), "x"))
+                                && RuntimeServices.EqualityOperator(celly, UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(chaineListInd[0], string.Empty, new object[] { RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(chaineListInd[0], "length"), 2) }), "y")))
                             {
+                                // Only a step back onto the gem before the tail shortens the
+                                // chain, so the entered cell is then the new last gem.
                                 // The tint is cleared on the tail gem before its index is removed,
                                 // because the index is needed to find the sprite.
                                 bgGemChaine = (Transform)RuntimeServices.Coerce(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(spriteArray[RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(chaineListInd[0], string.Empty, new object[] { RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(chaineListInd[0], "length"), 1) }), "x"))], string.Empty, new object[] { UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(chaineListInd[0], string.Empty, new object[] { RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(chaineListInd[0], "length"), 1) }), "y") }), "transform"), "Find", new object[] { "plane/gem" }, typeof(MonoBehaviour)), typeof(Transform));
