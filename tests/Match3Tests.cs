@@ -243,7 +243,7 @@ public class Match3Tests
 	[Fact]
 	public void ClearingEveryCellWinsSavesTheNextLevelAndTheStatisticsOkGoesOn ()
 	{
-		using (var host = Ann ("allPoints=1900")) {
+		using (var host = Ann ("allPoints=1900 fwPoints=500")) {
 			host.Send (ToLevel + "; wait 6; click m3_window_Exit/window_Modes/relaxed; wait 1");
 			for (int i = 0; i < 100 && !host.Send ("show darkScreen/text").Contains ("text_levelComplete"); i++) {
 				var cells = new HashSet<Cell> ();
@@ -261,6 +261,8 @@ public class Match3Tests
 			var score = Score (host);
 			Assert.Contains ("level=\"1\"", Saved (host));
 			Assert.Contains ($"allPoints=\"{1900 + score}\"", Saved (host));
+			// a tenth of the gems cleared adds to the fireworks points she had
+			Assert.True (int.Parse (Regex.Match (Saved (host), "fwPoints=\"(\\d+)\"").Groups[1].Value) >= 504);
 			var output = host.Send ("wait 8; show m3_window_statistics/countTotal; show m3_window_statistics/text/countC");
 			Assert.Contains ($"texture none text \"{score}\"", output);
 			Assert.Matches ("countC: .* text \"x(4\\d)\"", output); // the 40 cells, and any born since

@@ -210,7 +210,8 @@ public partial class match3 : MonoBehaviour
     /// </summary>
     public virtual void getStatistics()
     {
-        this.FWpointsCount = ReadOption(saveGame.PlayerOptions[9]);
+        // The saved value is a tenth of the counter (see saveStatistics), so it is scaled back up.
+        this.FWpointsCount = ReadOption(saveGame.PlayerOptions[9]) * 10;
         this.Cbombs = ReadOption(saveGame.achOptions[12]);
         // The bomb achievement counts as earned once the lifetime bomb total reaches 350.
         // saveStatistics uses the same threshold.
