@@ -21,7 +21,7 @@ public partial class match3 : MonoBehaviour
 		object spritePosition;
 		object plane;
 		Vector3 planePosition;
-		if (n + 1 >= 0 && n + 1 < fieldCols - 1 && h + 1 > 0 && h + 1 < fieldRows && c == 0 && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n + 1], string.Empty, new object[] { h + 1 }), "null") && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n + 1], string.Empty, new object[] { h + 1 }), "unUsed") && RuntimeServices.ToBool(RuntimeServices.GetSlice(spriteArray[n], string.Empty, new object[] { h })) && RuntimeServices.ToBool(RuntimeServices.GetSlice(spriteArray[n + 1], string.Empty, new object[] { h + 1 })))
+		if (n + 1 >= 0 && n + 1 < fieldCols && h + 1 > 0 && h + 1 < fieldRows && c == 0 && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n + 1], string.Empty, new object[] { h + 1 }), "null") && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n + 1], string.Empty, new object[] { h + 1 }), "unUsed") && RuntimeServices.ToBool(RuntimeServices.GetSlice(spriteArray[n], string.Empty, new object[] { h })) && RuntimeServices.ToBool(RuntimeServices.GetSlice(spriteArray[n + 1], string.Empty, new object[] { h + 1 })))
 		{
 			// Order matters: the piece's value is copied into (n, h) before its old cell is set to
 			// the "null" marker, and the sprite reference follows the same path.
