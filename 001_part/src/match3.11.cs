@@ -232,9 +232,9 @@ public partial class match3 : MonoBehaviour
                 newGemsMaxAmpl.Push(new Vector2(i, j));
         }
         
-        // This is an alias, not a copy, so sorting it reorders newGemsListAmpl itself. This breaks
-        // the pairing of each height with its gem in newGemsList.
-        Array tempArr = newGemsListAmpl;
+        // This is a copy, so sorting it leaves each height in newGemsListAmpl paired with its gem
+        // in newGemsList.
+        Array tempArr = new Array(new System.Collections.ArrayList(newGemsListAmpl).ToArray());
         if (tempArr.length > 0)
         {
             tempArr.Sort();
