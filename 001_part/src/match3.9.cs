@@ -70,6 +70,8 @@ public partial class match3 : MonoBehaviour {
 								moveDownList.Push (plane);
 								moveDownAmplList.Push (amplit);
 								maxAmpl = amplit;
+								// Counted as listed, so the push below does not add it twice.
+								flag++;
 
 							}
 							if (flag > 0) {
