@@ -222,6 +222,7 @@ public class m3_window_Exit : MonoBehaviour
                 }
                 else if (match3.MoveCountMode)
                 {
+                    this.animation.Play("wExit_2");
                     this.darkBack.animation.Play("wExit_back_2");
                     this.dsk = true;
                     this.btnPressed = true;
