@@ -365,12 +365,13 @@ public class m3_window_statistics : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// A click skips the count-up and writes every final value at once. It only works after 3.2 s
-	/// from level end, so the click that ends the level or the early setup cannot skip it. It also
-	/// only works while the window's y position is below 100.
+	/// A click skips the count-up and writes every final value at once. It only works once the
+	/// setup has run, 0.3 s after the 4 s (7 s in addMode) start delay, so neither the click that
+	/// ends the level nor an early click can skip the setup. It also only works while the window's
+	/// y position is below 100.
 	/// </summary>
 	public void stopAnimStats() {
-		if(Input.GetMouseButtonDown(0) && match3.endLevel == true && !stopAnim && endDelay > 3.2f) {
+		if(Input.GetMouseButtonDown(0) && match3.endLevel == true && !stopAnim && endDelay > (match3.addMode ? 7 : 4) + 0.3f) {
 			if(transform.position.y < 100) {
 				
 				countBomb1.GetComponent<TextMesh>().text = ""+5 * PointsStat(2);
