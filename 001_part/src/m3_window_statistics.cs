@@ -165,10 +165,10 @@ public class m3_window_statistics : MonoBehaviour {
 			else posCount = 4;
 			
 			timeStartAnim += Time.deltaTime;
-			// This setup runs on every frame inside a 0.3 second window, not just once. The
-			// animation and the text are simply set again each time, and enoughPoints does nothing
-			// once newBuy is set.
-			if(timeStartAnim > posCount && timeStartAnim < posCount + 0.3f) {
+			// This setup runs on every frame inside a 0.3 second window, not just once, and on a
+			// long frame that passes over it. The animation and the text are simply set again each
+			// time, and enoughPoints does nothing once newBuy is set.
+			if(timeStartAnim > posCount && timeStartAnim - Time.deltaTime < posCount + 0.3f) {
 				gameObject.animation.Play("wStats_1");
 				raysFX1.particleSystem.enableEmission = true;
 				raysFX2.particleSystem.enableEmission = true;
