@@ -451,7 +451,7 @@ public class m3_window_statistics : MonoBehaviour {
 		}
 		// A release outside the box cancels the press. A release inside fades the screen and the
 		// music, waits 2 s, then loads the next scene.
-		if(Input.GetMouseButtonUp(0) && !btnPressed) {
+		if(Input.GetMouseButtonUp(0) && click && !btnPressed) {
 			if(ray1.origin.x > backBtn.transform.position.x - 50 && ray1.origin.x < backBtn.transform.position.x + 50 && ray1.origin.y > backBtn.transform.position.y - 25 && ray1.origin.y < backBtn.transform.position.y + 25) {
 				backBtn.renderer.material.mainTexture = Resources.Load("windows_options/button_OK") as Texture;
 				
