@@ -115,13 +115,14 @@ public class darkScreen : MonoBehaviour
 		}
 		
 		// Start sequence: darken from 0.1 to 0.5 s, show "Start" from 1.2 to 1.5 s, unlock the
-		// board from 2.5 to 2.8 s. Each window is measured from pauseLoad.
-		if (!(timeTime <= 0.1f + pauseLoad) && !(timeTime >= 0.5f + pauseLoad)) {
+		// board from 2.5 to 2.8 s. Each window is measured from pauseLoad, and a frame that starts
+		// before a window's end and ends after its start falls in it, so a long frame skips none.
+		if (!(timeTime <= 0.1f + pauseLoad) && !(timeTime - Time.deltaTime >= 0.5f + pauseLoad)) {
 			match3.darkScreenLock = true;
 			Dark.animation.Play ("dark_screen_anim");
 			DarkHalf.animation.Play ("dark_screen_anim_halfOpacity");
 			soundOnce = true;
-		} else if (!(timeTime <= 1.2f + pauseLoad) && !(timeTime >= 1.5f + pauseLoad) && animLock == false) {
+		} else if (!(timeTime <= 1.2f + pauseLoad) && !(timeTime - Time.deltaTime >= 1.5f + pauseLoad) && animLock == false) {
 			TextObj.animation.Play ("text_anim_Start");
 			DarkHalf.animation ["dark_screen_anim_halfOpacity"].speed = -1;
 			DarkHalf.animation.Play ("dark_screen_anim_halfOpacity");
@@ -131,7 +132,7 @@ public class darkScreen : MonoBehaviour
 			}
 			
 			animLock = true;
-		} else if (!(timeTime <= 2.5f + pauseLoad) && animLock == gameCursorBool && !(timeTime >= 2.8f + pauseLoad)) {
+		} else if (!(timeTime <= 2.5f + pauseLoad) && animLock == gameCursorBool && !(timeTime - Time.deltaTime >= 2.8f + pauseLoad)) {
 			match3.darkScreenLock = false;
 			animLock = false;
 		}
