@@ -92,16 +92,15 @@ public class m3_button_freeze : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Needs BonusHave &gt;= 2 and studyBonusHave &gt; 1. The first-frame lock tests
-	/// bonusFreezeCount against bonusFNeed, but the unlock below tests bonusSwapCount against
-	/// bonusSNeed.
+	/// Needs BonusHave &gt;= 2 and studyBonusHave &gt; 1. The first-frame lock and the unlock
+	/// below both test bonusSwapCount against bonusSNeed.
 	/// </summary>
 	public virtual void Update()
 	{
 		bool isOn = true;
 		// Unlike the break button, sinceStart is cleared only when this lock fires, so the test
 		// repeats while the counter is full.
-		if (match3.bonusFreezeCount < m3_menu.bonusFNeed && m3_menu.BonusHave >= 2 && m3_menu.studyBonusHave > 1 && sinceStart == isOn)
+		if (match3.bonusSwapCount < m3_menu.bonusSNeed && m3_menu.BonusHave >= 2 && m3_menu.studyBonusHave > 1 && sinceStart == isOn)
 		{
 			hintEnable = false;
 			renderer.material.mainTexture = (Texture) Resources.Load("match3/gui/bonus_swap_locked");
