@@ -601,9 +601,9 @@ public class m3_timeLine : UnityEngine.MonoBehaviour
 		if (match3.allSymbols != this.symbolNum && match3.allSymbols > 0)
 		{
 			this.symbolNum++;
-			// On level 2 the fourth symbol is held back for the tutorial; study() shows it later
-			// through SymbolsBorn(4).
-			if (global::levels.Level == 2 && this.symbolNum == 4)
+			// On level 2 with hints on the fourth symbol is held back for the tutorial; study() shows
+			// it later through SymbolsBorn(4).
+			if (global::levels.Level == 2 && this.symbolNum == 4 && window_options.optionsHints == 1)
 			{
 				this.studyReady = true;
 			}
