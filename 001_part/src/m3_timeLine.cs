@@ -578,6 +578,10 @@ public class m3_timeLine : UnityEngine.MonoBehaviour
 		{
 			text = "00000";
 		}
+		else if (points < 10 && points > 0)
+		{
+			text = new global::System.Text.StringBuilder().Append("0000").Append(points).ToString();
+		}
 		else if (points < 100 && points > 0)
 		{
 			text = new global::System.Text.StringBuilder().Append("000").Append(points).ToString();
