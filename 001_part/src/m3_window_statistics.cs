@@ -165,10 +165,10 @@ public class m3_window_statistics : MonoBehaviour {
 			else posCount = 4;
 			
 			timeStartAnim += Time.deltaTime;
-			// This setup runs on every frame inside a 0.3 second window, not just once. The
-			// animation and the text are simply set again each time, and enoughPoints does nothing
-			// once newBuy is set.
-			if(timeStartAnim > posCount && timeStartAnim < posCount + 0.3f) {
+			// This setup runs on every frame inside a 0.3 second window, not just once, and on a
+			// long frame that passes over it. The animation and the text are simply set again each
+			// time, and enoughPoints does nothing once newBuy is set.
+			if(timeStartAnim > posCount && timeStartAnim - Time.deltaTime < posCount + 0.3f) {
 				gameObject.animation.Play("wStats_1");
 				raysFX1.particleSystem.enableEmission = true;
 				raysFX2.particleSystem.enableEmission = true;
@@ -365,12 +365,13 @@ public class m3_window_statistics : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// A click skips the count-up and writes every final value at once. It only works after 3.2 s
-	/// from level end, so the click that ends the level or the early setup cannot skip it. It also
-	/// only works while the window's y position is below 100.
+	/// A click skips the count-up and writes every final value at once. It only works once the
+	/// setup has run, 0.3 s after the 4 s (7 s in addMode) start delay, so neither the click that
+	/// ends the level nor an early click can skip the setup. It also only works while the window's
+	/// y position is below 100.
 	/// </summary>
 	public void stopAnimStats() {
-		if(Input.GetMouseButtonDown(0) && match3.endLevel == true && !stopAnim && endDelay > 3.2f) {
+		if(Input.GetMouseButtonDown(0) && match3.endLevel == true && !stopAnim && endDelay > (match3.addMode ? 7 : 4) + 0.3f) {
 			if(transform.position.y < 100) {
 				
 				countBomb1.GetComponent<TextMesh>().text = ""+5 * PointsStat(2);
@@ -450,7 +451,7 @@ public class m3_window_statistics : MonoBehaviour {
 		}
 		// A release outside the box cancels the press. A release inside fades the screen and the
 		// music, waits 2 s, then loads the next scene.
-		if(Input.GetMouseButtonUp(0) && !btnPressed) {
+		if(Input.GetMouseButtonUp(0) && click && !btnPressed) {
 			if(ray1.origin.x > backBtn.transform.position.x - 50 && ray1.origin.x < backBtn.transform.position.x + 50 && ray1.origin.y > backBtn.transform.position.y - 25 && ray1.origin.y < backBtn.transform.position.y + 25) {
 				backBtn.renderer.material.mainTexture = Resources.Load("windows_options/button_OK") as Texture;
 				
