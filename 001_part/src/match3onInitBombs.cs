@@ -76,13 +76,16 @@ public partial class match3 : MonoBehaviour
                 bombDelList.Push(text);
                 bombDelListInd.Push(value);
                 int i = 0;
-                for (; i < array2.length; i++)
+                // The partner's cells are pushed as offsets from the centre, for the loop below;
+                // only the eight around the centre are walked here.
+                int ringLength = array2.length;
+                for (; i < ringLength; i++)
                 {
-                    int otherCol = RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(array2[i], "x"), col), col2));
-                    int otherRow = RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(array2[i], "y"), row), row2));
-                    if (!RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[otherCol], string.Empty, new object[] { otherRow }), "unUsed") && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[otherCol], string.Empty, new object[] { otherRow }), "null"))
+                    int otherCol = RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(array2[i], "x"), col2));
+                    int otherRow = RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(array2[i], "y"), row2));
+                    if (otherCol >= 0 && otherCol < fieldCols && otherRow >= 0 && otherRow < fieldRows && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[otherCol], string.Empty, new object[] { otherRow }), "unUsed") && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[otherCol], string.Empty, new object[] { otherRow }), "null"))
                     {
-                        Vector2 offset = new Vector2(otherCol, otherRow);
+                        Vector2 offset = new Vector2(otherCol - (int)col, otherRow - (int)row);
                         array2.Push(offset);
                     }
                 }
