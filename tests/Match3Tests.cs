@@ -310,4 +310,22 @@ public class Match3Tests
 			Assert.Contains ("playing audio48_m volume 0.12\n", host.Send ("click m3_window_Exit/window_Exit/resume; wait 1; click darkScreen/btn_pause; wait 3; show music_sounds_match3/music"));
 		}
 	}
+
+	[Fact]
+	public void TheLightningCanStrikeTheLastColumnAndTheLastRow ()
+	{
+		// level 15: walls and dark cells keep the level going while the lightning charges again
+		using (var host = Ann ("level=14 match3Mode=3 Bonus=3 studyBonus=3")) {
+			host.Send (ToLevel + "; wait 4");
+			var edge = string.Join ("; ", from c in Enumerable.Range (0, 14) from r in Enumerable.Range (0, 12) where c == 13 || r == 11 select "show " + At ((c, r), -280));
+			// a strike leaves its mark on the gem's spot; a lightning strikes 10 of some 140 gems,
+			// 13 of them on the edge, so ten lightnings all miss it about once in 20000 runs
+			for (int i = 0, lightnings = 0; i < 400 && lightnings < 10 && !host.Send (edge).Contains ("bonusLightning(Clone)"); i++)
+				if (host.Send ("show m3_button_lightning").Contains ("texture bonus_lightning ")) {
+					host.Send ("click m3_button_lightning; wait 2");
+					lightnings++;
+				} else host.Send (Drag (Chain (Board (host, 14, 12, -280), p => true), -280) + "; wait 1.5");
+			Assert.Contains ("bonusLightning(Clone)", host.Send (edge));
+		}
+	}
 }

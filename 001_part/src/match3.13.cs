@@ -54,8 +54,8 @@ public partial class match3 : MonoBehaviour
 			// 0 retries the draw. If no free spot exists, it never ends.
 			for (int h = 0; h<2; h++){
 			//recalc the bubble's location
-			a = Random.Range(0, fieldCols - 1);
-			b = Random.Range(0, fieldRows - 1);
+			a = Random.Range(0, fieldCols);
+			b = Random.Range(0, fieldRows);
 			
 			//check for busy or empty
 			if (!RuntimeServices.ToBool(((JsArray)cellArray[a])[b]) && //нашли пустое место в массиве ячеек - cellArray
@@ -125,10 +125,10 @@ public partial class match3 : MonoBehaviour
 		
 		for (int i = 0; i<lighteningBonus; i++)
 		{			
-			// The int overload of Random.Range excludes its maximum, so the last column and the
-			// last row are never picked here.
-			int randomX = Random.Range(0 , fieldCols - 1);
-			int randomY = Random.Range(0 , fieldRows - 1);
+			// The int overload of Random.Range excludes its maximum, so fieldCols and fieldRows let
+			// the last column and the last row be picked too.
+			int randomX = Random.Range(0 , fieldCols);
+			int randomY = Random.Range(0 , fieldRows);
 			int arrayChecker = 0;
 			
 		//exclude Gems&Blocks in Add geom pos	&& exclude Bombs&unUsed		
