@@ -225,10 +225,10 @@ public partial class match3 : MonoBehaviour
 			// attempt over, and 50 ends it. A board with no usable cell would never leave this
 			// loop.
 			for (int numFreez=0; numFreez<2; numFreez++) {
-				// The int overload of Random.Range excludes its upper bound, so the last column
-				// and row are never picked.
-				int m3posClX = Random.Range (0,fieldCols-1);
-				int m3posLnY = Random.Range (0,fieldRows-1);
+				// The int overload of Random.Range excludes its upper bound, so fieldCols and
+				// fieldRows let the last column and row be picked too.
+				int m3posClX = Random.Range (0,fieldCols);
+				int m3posLnY = Random.Range (0,fieldRows);
 				freezeGemPos = new Vector2 (m3posClX, m3posLnY);
 				
 				if (addMode==Tak && m3posClX>fieldLockedCmin-1 && m3posClX<fieldLockedCmax+1 && m3posLnY>fieldLockedRmin-1 && m3posLnY<fieldLockedRmax+1) numFreez=0;
@@ -292,8 +292,8 @@ public partial class match3 : MonoBehaviour
 					// As in the freeze search, this retries until an unmarked gem is found, and
 					// would never end on a board without one.
 					for (int numBrightGem=0; numBrightGem<2; numBrightGem++) {
-						int m3posClX = Random.Range (0,fieldCols-1);
-						int m3posLnY = Random.Range (0,fieldRows-1);
+						int m3posClX = Random.Range (0,fieldCols);
+						int m3posLnY = Random.Range (0,fieldRows);
 						
 						if (addMode==Tak && m3posClX>fieldLockedCmin-1 && m3posClX<fieldLockedCmax+1 && m3posLnY>fieldLockedRmin-1 && m3posLnY<fieldLockedRmax+1) numBrightGem=0;
 						else if ((string)((Array)grid[m3posClX])[m3posLnY] != "GemBomb01" && (string)((Array)grid[m3posClX])[m3posLnY] != "GemBomb02" && (string)((Array)grid[m3posClX])[m3posLnY] != "GemBomb03" && (string)((Array)grid[m3posClX])[m3posLnY]!= "GemBomb04" && (string)((Array)grid[m3posClX])[m3posLnY]!="unUsed") {	//если пустое поле или блок-блок, то пропускаем
