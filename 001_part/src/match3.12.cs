@@ -29,9 +29,9 @@ public partial class match3 : MonoBehaviour
 			
    if (this.hintGemsList.length > 0)
    {
-    // Random.Range with int arguments excludes the upper bound, so with length - 1 the last entry
-    // is never picked; with a single entry, Range(0, 0) returns 0, so that entry is still shown.
-    i = Random.Range(0, this.hintGemsList.length - 1);
+    // Random.Range with int arguments excludes the upper bound, so with length every entry can be
+    // picked, the last one too.
+    i = Random.Range(0, this.hintGemsList.length);
 				//hint !!!
 				if(!M3Chaine)
 				{
@@ -120,10 +120,9 @@ public partial class match3 : MonoBehaviour
 			if (this.hintGemsList.length > 0)
 			{
 				match3.hintDelete = false;
-				// Random.Range with int arguments excludes the upper bound, so the last hint
-				// candidate is never chosen unless it is the only one; for a list of 4, indices 0
-				// to 2 can come out.
-				i = Random.Range(0, this.hintGemsList.length - 1);
+				// Random.Range with int arguments excludes the upper bound, so with length every
+				// hint candidate can be chosen; for a list of 4, indices 0 to 3 can come out.
+				i = Random.Range(0, this.hintGemsList.length);
 				//hint !!!
 				if(!M3Chaine)
 				{
