@@ -328,4 +328,23 @@ public class Match3Tests
 			Assert.Contains ("bonusLightning(Clone)", host.Send (edge));
 		}
 	}
+
+	[Fact]
+	public void TheLightningRightAfterTheBreakStillStrikesAndSounds ()
+	{
+		using (var host = Ann ("level=14 match3Mode=3 Bonus=3 studyBonus=3")) {
+			host.Send (ToLevel + "; wait 4");
+			// the gem picked for the break goes 0.1 s later; a lightning in between strikes ten
+			// gems of its own (most lightnings draw a spot they skip, such as a blocked corner)
+			int rounds = 0;
+			for (int i = 0; i < 300 && rounds < 3; i++)
+				if (Regex.Matches (host.Send ("show m3_button_break; show m3_button_lightning"), "texture bonus_[a-z]+ ").Count == 2) {
+					var board = Board (host, 14, 12, -280);
+					var gem = board.Keys.First (p => !board[p].StartsWith ("GemBomb"));
+					Assert.Contains ("playing audio64", host.Send ($"click m3_button_break; wait 0.5; click {At (gem, -280)}; click m3_button_lightning; wait 0.1; show music_sounds_match3/bonus; wait 2"));
+					rounds++;
+				} else host.Send (Drag (Chain (Board (host, 14, 12, -280), p => true), -280) + "; wait 1.5");
+			Assert.Equal (3, rounds);
+		}
+	}
 }

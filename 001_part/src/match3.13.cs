@@ -159,10 +159,10 @@ public partial class match3 : MonoBehaviour
 				else if (arrayChecker > 0) arrayChecker = 0;
 			}
 			
-			// On the last pass, if fewer than ten positions are queued, the counter steps back and
-			// picks again. The check uses the total length of bombDelListInd, so entries queued
-			// earlier also count toward the ten.
-			if (i == lighteningBonus -1  && bombDelListInd.length < lighteningBonus) i--;
+			// On the last pass, if fewer than ten positions of this lightning are queued, the counter
+			// steps back and picks again, so the sorting below always finds ten. Entries queued
+			// earlier, such as a blast still going off, do not count toward the ten.
+			if (i == lighteningBonus -1  && lighteningDelList.length < lighteningBonus) i--;
 			
 		}
 			
