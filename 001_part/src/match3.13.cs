@@ -144,7 +144,7 @@ public partial class match3 : MonoBehaviour
 			for (int e = 0; e<bombDelListInd.length; e++){//exclude to delete twice
 				  if (randomX == ((Vector2)bombDelListInd[e]).x && randomY == ((Vector2)bombDelListInd[e]).y){
 					 arrayChecker ++;
-					 e = 50;					
+					 e = bombDelListInd.length;					
 				  }
 			}
 			
