@@ -17,7 +17,7 @@ public partial class match3 : MonoBehaviour
         // Both selection slots start at column fieldCols + 1, past the last column (fieldCols -
         // 1), so neither one matches a cell. fieldCols is static, so the value it has when this
         // object is built is the one used.
-        this.selectGems = new UnityScript.Lang.Array(new object[] {new Vector2((float) (fieldCols + 1), (float) (fieldCols + 1)), new Vector2((float) (fieldCols + 1), (float) (fieldCols + 1))});
+        this.selectGems = new UnityScript.Lang.Array(new object[] {new Vector2(fieldCols + 1, fieldCols + 1), new Vector2(fieldCols + 1, fieldCols + 1)});
         this.clickOne = true;
         this.noClickGems = new UnityScript.Lang.Array();
         this.clickNoDrag = true;
@@ -70,8 +70,6 @@ public partial class match3 : MonoBehaviour
 
     public virtual void Start()
     {
-        bool a;
-        a = true;
         h_menu_shop.menuShopLock = false;
         // The selection markers start off the board in column fieldCols + 1 and carry the
         // "unselect" state.
@@ -142,28 +140,28 @@ public partial class match3 : MonoBehaviour
         match3.allSymbols = -1;
         match3.addMode = false;
         {
-            int a_1;
-            a_1 = 0;
-            while (a_1 < fieldCols)
+            int col;
+            col = 0;
+            while (col < fieldCols)
             {
                 {
-                    int b;
-                    b = fieldRows - 1;
-                    while (b > 0)
+                    int row;
+                    row = fieldRows - 1;
+                    while (row > 0)
                     {
                         {
                             // HeightArray is indexed by column and grows as it is written. It must
                             // be filled before the grids are set up below.
-                            this.HeightArray[a_1] = b;
-                            if (!object.Equals(((IList) levels.currentLevelcell[a_1])[b], "blocked"))
+                            this.HeightArray[col] = row;
+                            if (!object.Equals(((IList) levels.currentLevelcell[col])[row], "blocked"))
                             {
-                                b = 0;
+                                row = 0;
                             }
                         }
-                        --b;
+                        --row;
                     }
                 }
-                ++a_1;
+                ++col;
             }
         }
         // The cell grid is built before the gem grid, and both are built before HintPossibles.
@@ -175,7 +173,7 @@ public partial class match3 : MonoBehaviour
         }
         else
         {
-            if (match3.M3Chaine == a)
+            if (match3.M3Chaine)
             {
                 // Chain boards use 4 gem types instead of the default 6 set in the constructor.
                 this.numGems = 4;
@@ -196,7 +194,7 @@ public partial class match3 : MonoBehaviour
         match3.endLevel = false;
         h_studying.study = 0;
         // A position of (99, 99) is used as the "no frozen gem" value.
-        match3.freezeGemPos = new Vector2((float) 99, (float) 99);
+        match3.freezeGemPos = new Vector2(99, 99);
         match3.bonusFreezeCount = 0;
         match3.MoveCount = 50;
         match3.BrightGemsCount = 0;
@@ -258,47 +256,47 @@ public partial class match3 : MonoBehaviour
     }
 
     /// <summary>
-    /// Call this once for each gem removed at column aa, row bb, and call it before that grid entry
+    /// Call this once for each gem removed at cell (col, row), and call it before that grid entry
     /// is cleared. Only the names listed below add to a type counter; Gem02 and the other names add
     /// nothing. FWpointsCount goes up on every call, whatever the gem.
     /// </summary>
-    public virtual void rememberStatistics(int aa, int bb)
+    public virtual void rememberStatistics(int col, int row)
     {
-        if (object.Equals(((IList) this.grid[aa])[bb], "Gem01"))
+        if (object.Equals(((IList) this.grid[col])[row], "Gem01"))
         {
             ++this.Cacorn;
         }
-        if (object.Equals(((IList) this.grid[aa])[bb], "Gem03"))
+        if (object.Equals(((IList) this.grid[col])[row], "Gem03"))
         {
             ++this.Cberry;
         }
-        if (object.Equals(((IList) this.grid[aa])[bb], "Gem04"))
+        if (object.Equals(((IList) this.grid[col])[row], "Gem04"))
         {
             ++this.Cbutterfly;
         }
-        if (object.Equals(((IList) this.grid[aa])[bb], "Gem05"))
+        if (object.Equals(((IList) this.grid[col])[row], "Gem05"))
         {
             ++this.Ccherry;
         }
-        if (object.Equals(((IList) this.grid[aa])[bb], "Gem06"))
+        if (object.Equals(((IList) this.grid[col])[row], "Gem06"))
         {
             ++this.Ccrystal;
         }
-        if (object.Equals(((IList) this.grid[aa])[bb], "Gem07"))
+        if (object.Equals(((IList) this.grid[col])[row], "Gem07"))
         {
             ++this.Cflower;
         }
-        if (object.Equals(((IList) this.grid[aa])[bb], "Gem08"))
+        if (object.Equals(((IList) this.grid[col])[row], "Gem08"))
         {
             ++this.Cladybird;
         }
-        if (object.Equals(((IList) this.grid[aa])[bb], "Gem09"))
+        if (object.Equals(((IList) this.grid[col])[row], "Gem09"))
         {
             ++this.Cleaf;
         }
         // All four bomb variants count as one kind. They raise both the lifetime total and the
         // total for this level.
-        if (object.Equals(((IList) this.grid[aa])[bb], "GemBomb01") || object.Equals(((IList) this.grid[aa])[bb], "GemBomb02") || object.Equals(((IList) this.grid[aa])[bb], "GemBomb03") || object.Equals(((IList) this.grid[aa])[bb], "GemBomb04"))
+        if (object.Equals(((IList) this.grid[col])[row], "GemBomb01") || object.Equals(((IList) this.grid[col])[row], "GemBomb02") || object.Equals(((IList) this.grid[col])[row], "GemBomb03") || object.Equals(((IList) this.grid[col])[row], "GemBomb04"))
         {
             ++this.Cbombs;
             ++this.CbombsLevel;
@@ -312,16 +310,14 @@ public partial class match3 : MonoBehaviour
     /// </summary>
     public virtual void saveAcheves()
     {
-        bool a;
-        a = true;
-        if (this.CbombsLevel >= 25 && this.CbombsLevelNon == a)
+        if (this.CbombsLevel >= 25 && this.CbombsLevelNon)
         {
             WriteOption(saveGame.achOptions[8], 1);
             this.CbombsLevelNon = false;
             h_menu_shop.newAcheve = true;
         }
         // This achievement is not granted on level 0, even when the count is reached.
-        if (this.C15chips >= 35 && this.C15chipsNon == a && levels.Level > 0)
+        if (this.C15chips >= 35 && this.C15chipsNon && levels.Level > 0)
         {
             WriteOption(saveGame.achOptions[10], 1);
             this.C15chipsNon = false;
@@ -335,22 +331,20 @@ public partial class match3 : MonoBehaviour
     /// </summary>
     public virtual void saveStatistics()
     {
-        bool a;
-        a = true;
         WriteOption(saveGame.achOptions[12], this.Cbombs);
         // The threshold is checked against the flag from getStatistics. A total that first crosses
         // 350 during this level grants the achievement here. The flag is not cleared in this
         // method.
-        if (this.Cbombs >= 350 && this.CbombsNon == a)
+        if (this.Cbombs >= 350 && this.CbombsNon)
         {
             WriteOption(saveGame.achOptions[2], 1);
             h_menu_shop.newAcheve = true;
         }
-        int b;
+        int storedCount;
         // The counter is scaled down to a tenth and truncated toward zero. For example, 57 stores
         // 5 and 9 stores 0.
-        b = unchecked((int) (this.FWpointsCount * 0.1f));
-        WriteOption(saveGame.PlayerOptions[9], b);
+        storedCount = unchecked((int) (this.FWpointsCount * 0.1f));
+        WriteOption(saveGame.PlayerOptions[9], storedCount);
     }
 
     [NonSerialized]
@@ -579,7 +573,7 @@ public partial class match3 : MonoBehaviour
     public bool testActive;
     private float BornCellsDelay;
     [NonSerialized]
-    public static Vector2 freezeGemPos = new Vector2((float) 99, (float) 99);
+    public static Vector2 freezeGemPos = new Vector2(99, 99);
     private float delayClick;
     private int bonusLOnce;
     private float timedPlayingTime;
