@@ -160,10 +160,9 @@ public partial class match3 : MonoBehaviour
 
 	}
 
-	public virtual void addSymbols(int n, int m)
+	public virtual void addSymbols(int col, int row)
 	{
-		bool canBeSell = true;
-		if (symbolCan == canBeSell) {
+		if (symbolCan) {
 			int currentSymb = 0;
 			// allSymbols picks the target gem as an offset from gemsLevel. For example, 4 to 7
 			// gives +2, or +1 when M3Chaine is set. From 17 on no tier applies and currentSymb
@@ -191,7 +190,7 @@ public partial class match3 : MonoBehaviour
 			}
 			// A symbol is counted only when cellList is 0 and the matched gem equals the current
 			// target.
-			if (cellList == 0 && Equals(allGems[currentSymb], ((Array)grid[n])[m])) {
+			if (cellList == 0 && Equals(allGems[currentSymb], ((Array)grid[col])[row])) {
 				allSymbols++;
 			}
 		}
@@ -199,7 +198,6 @@ public partial class match3 : MonoBehaviour
 
 	public virtual Array lookForMatches(int colmin, int colmax, int rowmin, int rowmax)
 	{
-		bool canBeBomb = true;
 		Array matchGemList = new Array();
 		matchGemIndList = new Array();
 		BombList = new Array();
@@ -217,7 +215,7 @@ public partial class match3 : MonoBehaviour
 			for (int x = colmin; x < colmax - 2; x++) {
 				// While addMode is true, the locked area is skipped, widened by two columns to the
 				// left so no run starting there reaches into it.
-				if (x > fieldLockedCmin - 3 && x < fieldLockedCmax + 1 && y > fieldLockedRmin - 1 && y < fieldLockedRmax + 1 && addMode == canBeBomb) {
+				if (x > fieldLockedCmin - 3 && x < fieldLockedCmax + 1 && y > fieldLockedRmin - 1 && y < fieldLockedRmax + 1 && addMode) {
 					continue;
 				}
 				Array gemIndHor = getMatchHoriz(x, y);
@@ -235,7 +233,7 @@ public partial class match3 : MonoBehaviour
 		for (int x = colmin; x < colmax; x++) {
 			for (int y = rowmin; y < rowmax - 2; y++) {
 				// Same exclusion for columns, widened by two rows below the locked area.
-				if (x > fieldLockedCmin - 1 && x < fieldLockedCmax + 1 && y > fieldLockedRmin - 3 && y < fieldLockedRmax + 1 && addMode == canBeBomb) {
+				if (x > fieldLockedCmin - 1 && x < fieldLockedCmax + 1 && y > fieldLockedRmin - 3 && y < fieldLockedRmax + 1 && addMode) {
 					continue;
 				}
 				Array gemIndVert = getMatchVert(x, y);
@@ -262,7 +260,7 @@ public partial class match3 : MonoBehaviour
 				else if (BombList.length == 0)
 					canAdd = true;
 				// At most one bomb is made per run, on its last index.
-				if (canAdd == canBeBomb && gemInd.length >= 4 && n == gemInd.length - 1) {
+				if (canAdd && gemInd.length >= 4 && n == gemInd.length - 1) {
 					if (gemInd.length == 4) {
 						// Both selected gems share a column and are not the reset marker: the bomb
 						// goes in that column, at the row of gemInd[2]. The next branch does the
