@@ -11,31 +11,31 @@ using Array = UnityScript.Lang.Array;
 public partial class match3 : MonoBehaviour
 {
     /// <summary>
-    /// Compares entry j of matchGemIndList[i] against every entry of matchGemIndList[i + a] and
-    /// looks for a shared cell position, meaning the two runs cross. Both i and i + a must be valid
-    /// indices. When the runs cross, a bomb entry is pushed onto BombList and the method returns
-    /// false. The bomb strength depends on the combined size of the two runs.
+    /// Compares entry j of matchGemIndList[i] against every entry of matchGemIndList[i + offset]
+    /// and looks for a shared cell position, meaning the two runs cross. Both i and i + offset must
+    /// be valid indices. When the runs cross, a bomb entry is pushed onto BombList and the method
+    /// returns false. The bomb strength depends on the combined size of the two runs.
     /// </summary>
-    public virtual bool checkSame(int i, int j, int a)
+    public virtual bool checkSame(int i, int j, int offset)
     {
-        Array temp = null;
+        Array bombEntry = null;
         bool result = false;
         // A cross stops the scan by setting k to 99. That only works while the second run has
         // fewer than 99 entries. A longer run would keep scanning and could push more bombs.
-        for (int k = 0; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", k, UnityRuntimeServices.GetProperty(matchGemIndList[i + a], "length"))); k++)
+        for (int k = 0; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", k, UnityRuntimeServices.GetProperty(matchGemIndList[i + offset], "length"))); k++)
         {
             // Two cells match only when both x and y agree. The positions are read through dynamic
             // property access, so each entry must expose x and y.
-            if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(matchGemIndList[i], string.Empty, new object[] { j }), "x"), UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(matchGemIndList[i + a], string.Empty, new object[] { k }), "x")) && RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(matchGemIndList[i], string.Empty, new object[] { j }), "y"), UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(matchGemIndList[i + a], string.Empty, new object[] { k }), "y")))
+            if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(matchGemIndList[i], string.Empty, new object[] { j }), "x"), UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(matchGemIndList[i + offset], string.Empty, new object[] { k }), "x")) && RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(matchGemIndList[i], string.Empty, new object[] { j }), "y"), UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(matchGemIndList[i + offset], string.Empty, new object[] { k }), "y")))
             {
                 // The shared cell appears in both runs, so it is counted once. For example, a run
                 // of 3 crossing a run of 2 gives 3 + 2 - 1 = 4, which places GemBomb01.
-                if (RuntimeServices.EqualityOperator((object)RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(matchGemIndList[i], "length"), UnityRuntimeServices.GetProperty(matchGemIndList[i + a], "length")), 1), 4))
+                if (RuntimeServices.EqualityOperator(RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(matchGemIndList[i], "length"), UnityRuntimeServices.GetProperty(matchGemIndList[i + offset], "length")), 1), 4))
                 {
                     // The bomb goes at the crossing cell, taken from run i at index j. The entry
                     // holds x, y and the bomb name.
-                    temp = new Array(new object[] { UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(matchGemIndList[i], string.Empty, new object[] { j }), "x"), UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(matchGemIndList[i], string.Empty, new object[] { j }), "y"), "GemBomb01" });
-                    BombList.Push(temp);
+                    bombEntry = new Array(new object[] { UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(matchGemIndList[i], string.Empty, new object[] { j }), "x"), UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(matchGemIndList[i], string.Empty, new object[] { j }), "y"), "GemBomb01" });
+                    BombList.Push(bombEntry);
                     // Setting k to 99 ends the loop after this pass, so at most one bomb is pushed
                     // for this j.
                     k = 99;
@@ -43,29 +43,29 @@ public partial class match3 : MonoBehaviour
                     // loop has stopped, so nothing can set it back to true.
                     result = false;
                 }
-                else if (RuntimeServices.EqualityOperator((object)RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(matchGemIndList[i], "length"), UnityRuntimeServices.GetProperty(matchGemIndList[i + a], "length")), 1), 5))
+                else if (RuntimeServices.EqualityOperator(RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(matchGemIndList[i], "length"), UnityRuntimeServices.GetProperty(matchGemIndList[i + offset], "length")), 1), 5))
                 {
                     // A combined size of 5 places GemBomb02. For example, 3 + 3 - 1 = 5.
-                    temp = new Array(new object[] { UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(matchGemIndList[i], string.Empty, new object[] { j }), "x"), UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(matchGemIndList[i], string.Empty, new object[] { j }), "y"), "GemBomb02" });
-                    BombList.Push(temp);
+                    bombEntry = new Array(new object[] { UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(matchGemIndList[i], string.Empty, new object[] { j }), "x"), UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(matchGemIndList[i], string.Empty, new object[] { j }), "y"), "GemBomb02" });
+                    BombList.Push(bombEntry);
                     k = 99;
                     result = false;
                 }
-                else if (RuntimeServices.EqualityOperator((object)RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(matchGemIndList[i], "length"), UnityRuntimeServices.GetProperty(matchGemIndList[i + a], "length")), 1), 6))
+                else if (RuntimeServices.EqualityOperator(RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(matchGemIndList[i], "length"), UnityRuntimeServices.GetProperty(matchGemIndList[i + offset], "length")), 1), 6))
                 {
                     // A combined size of 6 places GemBomb03. For example, 4 + 3 - 1 = 6.
-                    temp = new Array(new object[] { UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(matchGemIndList[i], string.Empty, new object[] { j }), "x"), UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(matchGemIndList[i], string.Empty, new object[] { j }), "y"), "GemBomb03" });
-                    BombList.Push(temp);
+                    bombEntry = new Array(new object[] { UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(matchGemIndList[i], string.Empty, new object[] { j }), "x"), UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(matchGemIndList[i], string.Empty, new object[] { j }), "y"), "GemBomb03" });
+                    BombList.Push(bombEntry);
                     k = 99;
                     result = false;
                 }
-                else if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(matchGemIndList[i], "length"), UnityRuntimeServices.GetProperty(matchGemIndList[i + a], "length")), 1), 6)))
+                else if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(matchGemIndList[i], "length"), UnityRuntimeServices.GetProperty(matchGemIndList[i + offset], "length")), 1), 6)))
                 {
                     // Any combined size above 6 places GemBomb04. For example, 4 + 4 - 1 = 7.
                     // Combined sizes below 4 match none of these branches, so a cross that small
                     // pushes nothing and does not stop the loop.
-                    temp = new Array(new object[] { UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(matchGemIndList[i], string.Empty, new object[] { j }), "x"), UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(matchGemIndList[i], string.Empty, new object[] { j }), "y"), "GemBomb04" });
-                    BombList.Push(temp);
+                    bombEntry = new Array(new object[] { UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(matchGemIndList[i], string.Empty, new object[] { j }), "x"), UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(matchGemIndList[i], string.Empty, new object[] { j }), "y"), "GemBomb04" });
+                    BombList.Push(bombEntry);
                     k = 99;
                     result = false;
                 }
@@ -74,7 +74,7 @@ public partial class match3 : MonoBehaviour
             {
                 // A non-crossing entry sets result to true only while BombList is empty. BombList
                 // is shared state, so a bomb pushed by an earlier call keeps this call at false
-                // even with no cross here. A run i + a with no entries leaves result false.
+                // even with no cross here. A run i + offset with no entries leaves result false.
                 result = true;
             }
         }
@@ -90,7 +90,6 @@ public partial class match3 : MonoBehaviour
     /// </summary>
     public virtual Array getMatchHoriz(object col, object row)
     {
-        bool lockedMode = true;
         // The start cell's grid value seeds the returned Array through coercion. Later matches are
         // pushed onto that same object.
         object cellValue = RuntimeServices.GetSlice(grid[RuntimeServices.UnboxInt32(col)], string.Empty, new object[] { row });
@@ -99,7 +98,7 @@ public partial class match3 : MonoBehaviour
             cellValue = RuntimeServices.Coerce(cellValue, typeof(Array));
         }
 
-        Array tempArr = (Array)cellValue;
+        Array run = (Array)cellValue;
         // matchIndHor is replaced on every call, so it only ever reflects the most recent
         // horizontal scan.
         matchIndHor = new Array(new object[] { new Vector2(RuntimeServices.UnboxSingle(col), RuntimeServices.UnboxSingle(row)) });
@@ -144,29 +143,29 @@ public partial class match3 : MonoBehaviour
                             // When addMode equals true and the neighbour lies within the locked
                             // column and row bounds (inclusive), the run stops before that cell.
                             // The bounds are checked inclusively through the - 1 and + 1 offsets.
-                            if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", RuntimeServices.InvokeBinaryOperator("op_Addition", col, i), fieldLockedCmin - 1)) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", RuntimeServices.InvokeBinaryOperator("op_Addition", col, i), fieldLockedCmax + 1)) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", row, fieldLockedRmin - 1)) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", row, fieldLockedRmax + 1)) && RuntimeServices.EqualityOperator(addMode, lockedMode))
+                            if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", RuntimeServices.InvokeBinaryOperator("op_Addition", col, i), fieldLockedCmin - 1)) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", RuntimeServices.InvokeBinaryOperator("op_Addition", col, i), fieldLockedCmax + 1)) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", row, fieldLockedRmin - 1)) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", row, fieldLockedRmax + 1)) && addMode)
                             {
-                                return tempArr;
+                                return run;
                             }
 
-                            tempArr.Push(RuntimeServices.GetSlice(grid[RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Addition", col, i))], string.Empty, new object[] { row }));
+                            run.Push(RuntimeServices.GetSlice(grid[RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Addition", col, i))], string.Empty, new object[] { row }));
                             matchIndHor.Push(new Vector2(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", col, i)), RuntimeServices.UnboxSingle(row)));
                         }
                         else
                         {
-                            return tempArr;
+                            return run;
                         }
                     }
                     else
                     {
-                        return tempArr;
+                        return run;
                     }
                 }
                 else
                 {
                     // A neighbour without a sprite bypasses the blocked, animation and locked-area
                     // checks entirely.
-                    tempArr.Push(RuntimeServices.GetSlice(grid[RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Addition", col, i))], string.Empty, new object[] { row }));
+                    run.Push(RuntimeServices.GetSlice(grid[RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Addition", col, i))], string.Empty, new object[] { row }));
                     matchIndHor.Push(new Vector2(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", col, i)), RuntimeServices.UnboxSingle(row)));
                 }
                 // Only a matching neighbour continues the loop. Every other path returns the run
@@ -174,10 +173,10 @@ public partial class match3 : MonoBehaviour
                 continue;
             }
 
-            return tempArr;
+            return run;
         }
 
-        return tempArr;
+        return run;
     }
 
     /// <summary>
@@ -186,14 +185,13 @@ public partial class match3 : MonoBehaviour
     /// </summary>
     public virtual Array getMatchVert(object col, object row)
     {
-        bool lockedMode = true;
         object cellValue = RuntimeServices.GetSlice(grid[RuntimeServices.UnboxInt32(col)], string.Empty, new object[] { row });
         if (!(cellValue is Array))
         {
             cellValue = RuntimeServices.Coerce(cellValue, typeof(Array));
         }
 
-        Array tempArr = (Array)cellValue;
+        Array run = (Array)cellValue;
         matchIndVert = new Array(new object[] { new Vector2(RuntimeServices.UnboxSingle(col), RuntimeServices.UnboxSingle(row)) });
         // row + i must stay below fieldRows. A start cell in the last row returns only the seed.
         for (int i = 1; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", RuntimeServices.InvokeBinaryOperator("op_Addition", row, i), fieldRows)); i++)
@@ -226,37 +224,37 @@ public partial class match3 : MonoBehaviour
                         {
                             // The locked-area test here uses the neighbour's row together with the
                             // fixed column. It applies only when addMode equals true.
-                            if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", RuntimeServices.InvokeBinaryOperator("op_Addition", row, i), fieldLockedRmin - 1)) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", RuntimeServices.InvokeBinaryOperator("op_Addition", row, i), fieldLockedRmax + 1)) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", col, fieldLockedCmin - 1)) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", col, fieldLockedCmax + 1)) && RuntimeServices.EqualityOperator(addMode, lockedMode))
+                            if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", RuntimeServices.InvokeBinaryOperator("op_Addition", row, i), fieldLockedRmin - 1)) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", RuntimeServices.InvokeBinaryOperator("op_Addition", row, i), fieldLockedRmax + 1)) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", col, fieldLockedCmin - 1)) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", col, fieldLockedCmax + 1)) && addMode)
                             {
-                                return tempArr;
+                                return run;
                             }
 
-                            tempArr.Push(RuntimeServices.GetSlice(grid[RuntimeServices.UnboxInt32(col)], string.Empty, new object[] { RuntimeServices.InvokeBinaryOperator("op_Addition", row, i) }));
+                            run.Push(RuntimeServices.GetSlice(grid[RuntimeServices.UnboxInt32(col)], string.Empty, new object[] { RuntimeServices.InvokeBinaryOperator("op_Addition", row, i) }));
                             matchIndVert.Push(new Vector2(RuntimeServices.UnboxSingle(col), RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", row, i))));
                         }
                         else
                         {
-                            return tempArr;
+                            return run;
                         }
                     }
                     else
                     {
-                        return tempArr;
+                        return run;
                     }
                 }
                 else
                 {
                     // A neighbour without a sprite is added without the blocked, animation or
                     // locked-area checks.
-                    tempArr.Push(RuntimeServices.GetSlice(grid[RuntimeServices.UnboxInt32(col)], string.Empty, new object[] { RuntimeServices.InvokeBinaryOperator("op_Addition", row, i) }));
+                    run.Push(RuntimeServices.GetSlice(grid[RuntimeServices.UnboxInt32(col)], string.Empty, new object[] { RuntimeServices.InvokeBinaryOperator("op_Addition", row, i) }));
                     matchIndVert.Push(new Vector2(RuntimeServices.UnboxSingle(col), RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", row, i))));
                 }
                 continue;
             }
 
-            return tempArr;
+            return run;
         }
 
-        return tempArr;
+        return run;
     }
 }
