@@ -22,8 +22,7 @@ private static UnityEngine.Transform planeOf(object sprite) {
 }
 
 virtual public void clickGem () {
-		bool jm= true;
-		if (UnityEngine.Input.GetMouseButtonUp(0) && clickNoDrag ==jm) {
+		if (UnityEngine.Input.GetMouseButtonUp(0) && clickNoDrag) {
 			isDragging = true;
 			UnityEngine.Ray ray = UnityEngine.Camera.main.ScreenPointToRay (UnityEngine.Input.mousePosition);
 			bool isInBoard=true;
@@ -55,12 +54,12 @@ virtual public void clickGem () {
 							// selected.
 							if (i > fieldLockedCmin - 1 && i < fieldLockedCmax + 1) {
 								if (j > fieldLockedRmin - 1 && j < fieldLockedRmax + 1) {
-									if (addMode == jm) {
+									if (addMode) {
 										isInBoard = false;
 									}					
 								}
 							}					
-							if (isInBoard == jm) {
+							if (isInBoard) {
 								selectGem01 = new UnityScript.Lang.Array(new object[]{i,j,gridType});	
 								gemSelection=true;
 								// Tapping the same cell twice in a row, including its gem type,
@@ -120,13 +119,13 @@ virtual public void clickGem () {
 			// Reached only when the release falls outside the board; any pending selection is
 			// dropped.
 			gemSelection=false;
-		}else if (gemActive ==jm) {
+		}else if (gemActive) {
 			UnityEngine.Ray ray = UnityEngine.Camera.main.ScreenPointToRay (UnityEngine.Input.mousePosition);
-			int r=0;
-			int p=0;
+			int colStep=0;
+			int rowStep=0;
 			// The press position is captured once per gesture in posMouse, so the whole drag is
 			// measured from where it started.
-			if (clickOne==jm){
+			if (clickOne){
 				posMouse = new UnityEngine.Vector2(ray.origin.x, ray.origin.y);
 				clickOne=false;	
 			}			
@@ -150,56 +149,56 @@ virtual public void clickGem () {
 							}
 							if (i > fieldLockedCmin - 1 && i < fieldLockedCmax + 1) {
 								if (j > fieldLockedRmin - 1 && j < fieldLockedRmax + 1) {
-									if (addMode == jm) {
+									if (addMode) {
 										isInBoard = false;
 									}					
 								}
 							}							
 							// A drag counts as horizontal when x moved more than 10 units and y
-							// less than 10; the sign of the x difference sets r to -1 or +1. The
-							// same rule with axes swapped sets p. The drag end is read from ray2,
-							// not from this frame's ray.
+							// less than 10; the sign of the x difference sets colStep to -1 or +1.
+							// The same rule with axes swapped sets rowStep. The drag end is read
+							// from ray2, not from this frame's ray.
 							if (!(UnityEngine.Mathf.Abs (posMouse.x - ray2.origin.x) <= 10) && !(UnityEngine.Mathf.Abs (posMouse.y - ray2.origin.y) >= 10)){
 								if(!(posMouse.x - ray2.origin.x <= 0)){
-									r=-1;
+									colStep=-1;
 								}else if(!(posMouse.x - ray2.origin.x >= 0)){
-									r=1;
-								}p=0;
+									colStep=1;
+								}rowStep=0;
 								secondDrag=true;
 							} else if (!(UnityEngine.Mathf.Abs (posMouse.x - ray2.origin.x) >= 10) && !(UnityEngine.Mathf.Abs (posMouse.y - ray2.origin.y) <= 10)){
 								if(!(posMouse.y - ray2.origin.y <= 0)){
-									p=-1;
+									rowStep=-1;
 								}else if(!(posMouse.y - ray2.origin.y >= 0)){
-									p=1;
-								}r=0;
+									rowStep=1;
+								}colStep=0;
 								secondDrag=true;
 							}
 							// The target cell is checked against the same locked rectangle as the
 							// source while addMode is on.
-							if (i + r  > fieldLockedCmin - 1 && i + r < fieldLockedCmax + 1) {
-								if (j + p > fieldLockedRmin - 1 && j + p < fieldLockedRmax + 1) {
-									if (addMode == jm) {
+							if (i + colStep  > fieldLockedCmin - 1 && i + colStep < fieldLockedCmax + 1) {
+								if (j + rowStep > fieldLockedRmin - 1 && j + rowStep < fieldLockedRmax + 1) {
+									if (addMode) {
 										secondDrag = false;
 									}					
 								}
 							}														
 							// The neighbour must lie inside the board, be in use, be unblocked and
 							// have its plane at z >= -5; otherwise no swap happens.
-							if (i + r < 0 || i + r > fieldCols - 1 || j + p < 0 || j + p > fieldRows-1
-								|| sameValue(cellAt(grid, i + r, j + p), "unUsed")
-								|| isSet(cellAt(cellBlocksArray, i + r, j + p))) {
+							if (i + colStep < 0 || i + colStep > fieldCols - 1 || j + rowStep < 0 || j + rowStep > fieldRows-1
+								|| sameValue(cellAt(grid, i + colStep, j + rowStep), "unUsed")
+								|| isSet(cellAt(cellBlocksArray, i + colStep, j + rowStep))) {
 								secondDrag=false;
-							} else if (isSet(cellAt(spriteArray, i + r, j + p))){	
-									UnityEngine.Transform plane= planeOf(cellAt(spriteArray, i + r, j + p));
+							} else if (isSet(cellAt(spriteArray, i + colStep, j + rowStep))){	
+									UnityEngine.Transform plane= planeOf(cellAt(spriteArray, i + colStep, j + rowStep));
 									if (!(plane.transform.localPosition.z>=-5)){secondDrag=false;}				
 							}							
-							if (isInBoard == jm && secondDrag == jm ) {				
+							if (isInBoard && secondDrag ) {				
 								selectGem01 = new UnityScript.Lang.Array(new object[]{i,j,gridType});	
 								hintDelete=true;
 								hintlastTime=UnityEngine.Time.timeSinceLevelLoad;
-								if ((Convert.ToInt32(selectGem01[0]) + r < fieldCols) && (Convert.ToInt32(selectGem01[0]) + r >= 0) && (Convert.ToInt32(selectGem01[1]) + p < fieldRows) && (Convert.ToInt32(selectGem01[1]) + p >= 0)) {
-									int iNew=Convert.ToInt32(selectGem01[0]) + r;
-									int jNew=Convert.ToInt32(selectGem01[1]) + p;
+								if ((Convert.ToInt32(selectGem01[0]) + colStep < fieldCols) && (Convert.ToInt32(selectGem01[0]) + colStep >= 0) && (Convert.ToInt32(selectGem01[1]) + rowStep < fieldRows) && (Convert.ToInt32(selectGem01[1]) + rowStep >= 0)) {
+									int iNew=Convert.ToInt32(selectGem01[0]) + colStep;
+									int jNew=Convert.ToInt32(selectGem01[1]) + rowStep;
 									if (!sameValue(cellAt(spriteArray, iNew, jNew), null)) {
 										selectGem02[0] = iNew;
 										selectGem02[1] = jNew;
