@@ -13,12 +13,9 @@ public partial class match3 : MonoBehaviour
     /// </summary>
     public virtual void clickGemChaine()
     {
-        bool jt = true;
         int cellx;
-        cellx = default(int);
 
         int celly;
-        celly = default(int);
 
         Transform bgGemChaine = null;
         string gemColorChaine;
@@ -34,7 +31,7 @@ public partial class match3 : MonoBehaviour
                 // The locked rectangle only rejects a cell when addMode is on, because the addMode
                 // test sits inside the negated group. Cells marked "unUsed", cells with no sprite
                 // and cells under a block are always rejected.
-                if (!(((cellx > fieldLockedCmin - 1 && cellx < fieldLockedCmax + 1) && celly > fieldLockedRmin - 1) && celly < fieldLockedRmax + 1 && addMode == jt)
+                if (!(((cellx > fieldLockedCmin - 1 && cellx < fieldLockedCmax + 1) && celly > fieldLockedRmin - 1) && celly < fieldLockedRmax + 1 && addMode)
                     && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[cellx], string.Empty, new object[] { celly }), "unUsed")
                     && RuntimeServices.ToBool(RuntimeServices.GetSlice(spriteArray[cellx], string.Empty, new object[] { celly }))
                     && !RuntimeServices.ToBool(RuntimeServices.GetSlice(cellBlocksArray[cellx], string.Empty, new object[] { celly })))
@@ -42,7 +39,7 @@ public partial class match3 : MonoBehaviour
                     // While this flag is 1, the held branch below keeps extending the chain until
                     // the button is released.
                     clickChaine = 1;
-                    lastGemChaine = new Vector2((float)cellx, (float)celly);
+                    lastGemChaine = new Vector2(cellx, celly);
                     gemColorChaine = (string)RuntimeServices.Coerce(RuntimeServices.GetSlice(grid[cellx], string.Empty, new object[] { celly }), typeof(string));
                     // chaineList and chaineListInd each gain one inner Array. Index [0] is that
                     // array, so everything later reads the chain through [0]. All three lists are
@@ -64,14 +61,12 @@ public partial class match3 : MonoBehaviour
             }
         }
 
-        int currCellx9;
-        int currCelly9;
-        int osx;
-        int osy = 0;
-        int nchaineAnim1z;
+        int stepX;
+        int stepY;
+        int timesInChain;
+        int index = 0;
         int particleSpawnPosx;
         int particleSpawnPosy;
-        int nchaineAnim0z;
         object chaineAnimItem;
         object chaineAnimTransform;
         object chaineAnimPosition;
@@ -87,13 +82,13 @@ public partial class match3 : MonoBehaviour
             celly = (int)Mathf.Ceil((ray2.origin.y - offsetY - 0.5f * spacing) / spacing);
             if (((cellx >= 0 && cellx < fieldCols) && celly >= 0) && celly < fieldRows)
             {
-                if (!(((cellx > fieldLockedCmin - 1 && cellx < fieldLockedCmax + 1) && celly > fieldLockedRmin - 1) && celly < fieldLockedRmax + 1 && addMode == jt)
+                if (!(((cellx > fieldLockedCmin - 1 && cellx < fieldLockedCmax + 1) && celly > fieldLockedRmin - 1) && celly < fieldLockedRmax + 1 && addMode)
                     && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[cellx], string.Empty, new object[] { celly }), "unUsed")
                     && RuntimeServices.ToBool(RuntimeServices.GetSlice(spriteArray[cellx], string.Empty, new object[] { celly }))
                     && !RuntimeServices.ToBool(RuntimeServices.GetSlice(cellBlocksArray[cellx], string.Empty, new object[] { celly })))
                 {
-                    currCellx9 = (int)(cellx - lastGemChaine.x);
-                    currCelly9 = (int)(celly - lastGemChaine.y);
+                    stepX = (int)(cellx - lastGemChaine.x);
+                    stepY = (int)(celly - lastGemChaine.y);
                     // Nothing happens while the pointer stays inside the last gem's cell. A step
                     // is taken only when it enters a different cell.
                     if (cellx != lastGemChaine.x || celly != lastGemChaine.y)
@@ -102,26 +97,26 @@ public partial class match3 : MonoBehaviour
                         // never diagonally, and its grid value must equal the last gem's. Colour
                         // is therefore compared neighbour to neighbour, not against the colour
                         // stored when the chain started.
-                        if ((Mathf.Abs((float)currCellx9) == 1 && Mathf.Abs((float)currCelly9) == 0 || Mathf.Abs((float)currCellx9) == 0 && Mathf.Abs((float)currCelly9) == 1) && RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[(int)lastGemChaine.x], string.Empty, new object[] { lastGemChaine.y }), RuntimeServices.GetSlice(grid[cellx], string.Empty, new object[] { celly })))
+                        if ((Mathf.Abs((float)stepX) == 1 && Mathf.Abs((float)stepY) == 0 || Mathf.Abs((float)stepX) == 0 && Mathf.Abs((float)stepY) == 1) && RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[(int)lastGemChaine.x], string.Empty, new object[] { lastGemChaine.y }), RuntimeServices.GetSlice(grid[cellx], string.Empty, new object[] { celly })))
                         {
-                            osx = 0;
-                            osy = 0;
+                            timesInChain = 0;
+                            index = 0;
                             // Counts how many times the entered cell already appears in the chain.
-                            // osx stays 0 only for a cell not yet in it, so no cell can be added
-                            // twice.
-                            for (; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", osy, UnityRuntimeServices.GetProperty(chaineListInd[0], "length"))); osy++)
+                            // timesInChain stays 0 only for a cell not yet in it, so no cell can be
+                            // added twice.
+                            for (; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", index, UnityRuntimeServices.GetProperty(chaineListInd[0], "length"))); index++)
                             {
-                                if (RuntimeServices.EqualityOperator(cellx, UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(chaineListInd[0], string.Empty, new object[] { osy }), "x")) && RuntimeServices.EqualityOperator(celly, UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(chaineListInd[0], string.Empty, new object[] { osy }), "y")))
+                                if (RuntimeServices.EqualityOperator(cellx, UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(chaineListInd[0], string.Empty, new object[] { index }), "x")) && RuntimeServices.EqualityOperator(celly, UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(chaineListInd[0], string.Empty, new object[] { index }), "y")))
                                 {
-                                    osx++;
+                                    timesInChain++;
                                 }
                             }
                             // A fresh cell is appended in the same order to the colour list, the
                             // index list and the animation list. Later code depends on position i
                             // meaning the same gem in all three lists.
-                            if (osx == 0)
+                            if (timesInChain == 0)
                             {
-                                lastGemChaine = new Vector2((float)cellx, (float)celly);
+                                lastGemChaine = new Vector2(cellx, celly);
                                 UnityRuntimeServices.Invoke(chaineList[0], "Push", new object[] { RuntimeServices.GetSlice(grid[cellx], string.Empty, new object[] { celly }) }, typeof(MonoBehaviour));
                                 UnityRuntimeServices.Invoke(chaineListInd[0], "Push", new object[] { lastGemChaine }, typeof(MonoBehaviour));
                                 bgGemChaine = (Transform)RuntimeServices.Coerce(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(spriteArray[cellx], string.Empty, new object[] { celly }), "transform"), "Find", new object[] { "plane/gem" }, typeof(MonoBehaviour)), typeof(Transform));
@@ -141,15 +136,14 @@ public partial class match3 : MonoBehaviour
                                 bgGemChaine.renderer.material.SetVector("_Color", new Vector4(1f, 1f, 1f, 1f));
                                 UnityRuntimeServices.Invoke(chaineList[0], "RemoveAt", new object[] { RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(chaineList[0], "length"), 1) }, typeof(MonoBehaviour));
                                 UnityRuntimeServices.Invoke(chaineListInd[0], "RemoveAt", new object[] { RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(chaineListInd[0], "length"), 1) }, typeof(MonoBehaviour));
-                                lastGemChaine = new Vector2((float)cellx, (float)celly);
+                                lastGemChaine = new Vector2(cellx, celly);
                                 // The dropped tile's x and z offsets are set back to 0 before it
                                 // leaves chaineListAnim. Once it leaves, the wobble no longer
                                 // touches it, so any offset left on it would stay in place.
-                                nchaineAnim1z = 0;
                                 chaineAnimItem = chaineListAnim[chaineListAnim.length - 1];
                                 chaineAnimTransform = UnityRuntimeServices.GetProperty(chaineAnimItem, "transform");
                                 chaineAnimPosition = UnityRuntimeServices.GetProperty(chaineAnimTransform, "localPosition");
-                                RuntimeServices.SetProperty(chaineAnimPosition, "x", nchaineAnim1z);
+                                RuntimeServices.SetProperty(chaineAnimPosition, "x", 0);
                                 // localPosition is a Vector3 value copy. Setting x on the copy
                                 // does nothing until this writes it back to the transform.
                                 UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[]
@@ -157,11 +151,10 @@ public partial class match3 : MonoBehaviour
                                     new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(chaineAnimTransform, "localPosition", chaineAnimPosition),
                                     new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(chaineAnimItem, "transform", chaineAnimTransform)
                                 });
-                                nchaineAnim0z = 0;
                                 chaineAnimItem = chaineListAnim[chaineListAnim.length - 1];
                                 chaineAnimTransform = UnityRuntimeServices.GetProperty(chaineAnimItem, "transform");
                                 chaineAnimPosition = UnityRuntimeServices.GetProperty(chaineAnimTransform, "localPosition");
-                                RuntimeServices.SetProperty(chaineAnimPosition, "z", nchaineAnim0z);
+                                RuntimeServices.SetProperty(chaineAnimPosition, "z", 0);
                                 UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[]
                                 {
                                     new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(chaineAnimTransform, "localPosition", chaineAnimPosition),
@@ -175,8 +168,6 @@ public partial class match3 : MonoBehaviour
             }
         }
 
-        int ncellp0;
-        int ncellp1;
         // Release always ends drawing and empties all three lists afterwards. A chain of one or
         // two gems is therefore discarded with no move spent and no effect.
         if (Input.GetMouseButtonUp(0))
@@ -186,28 +177,26 @@ public partial class match3 : MonoBehaviour
             // invalid cell.
             if (chaineList.length > 0)
             {
-                osy = 0;
+                index = 0;
                 // Every gem in the chain gets its tint cleared and its tile put back at local x
                 // and z 0, whatever the chain's length.
-                for (; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", osy, UnityRuntimeServices.GetProperty(chaineList[0], "length"))); osy++)
+                for (; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", index, UnityRuntimeServices.GetProperty(chaineList[0], "length"))); index++)
                 {
-                    bgGemChaine = (Transform)RuntimeServices.Coerce(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(spriteArray[RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(chaineListInd[0], string.Empty, new object[] { osy }), "x"))], string.Empty, new object[] { UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(chaineListInd[0], string.Empty, new object[] { osy }), "y") }), "transform"), "Find", new object[] { "plane/gem" }, typeof(MonoBehaviour)), typeof(Transform));
+                    bgGemChaine = (Transform)RuntimeServices.Coerce(UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(spriteArray[RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(chaineListInd[0], string.Empty, new object[] { index }), "x"))], string.Empty, new object[] { UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(chaineListInd[0], string.Empty, new object[] { index }), "y") }), "transform"), "Find", new object[] { "plane/gem" }, typeof(MonoBehaviour)), typeof(Transform));
                     bgGemChaine.renderer.material.SetVector("_Color", new Vector4(1f, 1f, 1f, 1f));
-                    ncellp0 = 0;
-                    chaineAnimItem = chaineListAnim[osy];
+                    chaineAnimItem = chaineListAnim[index];
                     chaineAnimTransform = UnityRuntimeServices.GetProperty(chaineAnimItem, "transform");
                     chaineAnimPosition = UnityRuntimeServices.GetProperty(chaineAnimTransform, "localPosition");
-                    RuntimeServices.SetProperty(chaineAnimPosition, "x", ncellp0);
+                    RuntimeServices.SetProperty(chaineAnimPosition, "x", 0);
                     UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[]
                     {
                         new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(chaineAnimTransform, "localPosition", chaineAnimPosition),
                         new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(chaineAnimItem, "transform", chaineAnimTransform)
                     });
-                    ncellp1 = 0;
-                    chaineAnimItem = chaineListAnim[osy];
+                    chaineAnimItem = chaineListAnim[index];
                     chaineAnimTransform = UnityRuntimeServices.GetProperty(chaineAnimItem, "transform");
                     chaineAnimPosition = UnityRuntimeServices.GetProperty(chaineAnimTransform, "localPosition");
-                    RuntimeServices.SetProperty(chaineAnimPosition, "z", ncellp1);
+                    RuntimeServices.SetProperty(chaineAnimPosition, "z", 0);
                     UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[]
                     {
                         new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(chaineAnimTransform, "localPosition", chaineAnimPosition),
@@ -230,7 +219,7 @@ public partial class match3 : MonoBehaviour
                         music_sounds_match3.numSoundM3b = 1;
                         bonusFreezeCount++;
                         bonusBreakCount++;
-                        if (MoveCountMode == jt || addModeBright == jt)
+                        if (MoveCountMode || addModeBright)
                         {
                             MoveCountAdd++;
                             m3_timeLine.delayMovesView = 0;
@@ -285,8 +274,8 @@ public partial class match3 : MonoBehaviour
     /// </summary>
     public virtual void animRndChaine()
     {
-        float winchaine2x;
-        float winchaine2z;
+        float wobbleX;
+        float wobbleZ;
         object chaineAnimItem;
         object chaineAnimTransform;
         object chaineAnimPosition;
@@ -316,16 +305,16 @@ public partial class match3 : MonoBehaviour
                     }
                 }
             }
-            for (int winchaine1i = 0; winchaine1i < chaineListAnim.length; winchaine1i++)
+            for (int i = 0; i < chaineListAnim.length; i++)
             {
                 // 21.99115 is 7π and 34.55752 is 11π. Each tile's phase shifts by 0.3π per chain
                 // index, which sends a ripple along the chain. The product of sine and cosine
                 // keeps each offset within plus or minus chaineAnimAmpl.
-                winchaine2x = chaineAnimAmpl * Mathf.Sin(21.99115f * Time.timeSinceLevelLoad + winchaine1i * Mathf.PI * 0.3f) * Mathf.Cos(34.55752f * Time.timeSinceLevelLoad);
-                chaineAnimItem = chaineListAnim[winchaine1i];
+                wobbleX = chaineAnimAmpl * Mathf.Sin(21.99115f * Time.timeSinceLevelLoad + i * Mathf.PI * 0.3f) * Mathf.Cos(34.55752f * Time.timeSinceLevelLoad);
+                chaineAnimItem = chaineListAnim[i];
                 chaineAnimTransform = UnityRuntimeServices.GetProperty(chaineAnimItem, "transform");
                 chaineAnimPosition = UnityRuntimeServices.GetProperty(chaineAnimTransform, "localPosition");
-                RuntimeServices.SetProperty(chaineAnimPosition, "x", winchaine2x);
+                RuntimeServices.SetProperty(chaineAnimPosition, "x", wobbleX);
                 UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[]
                 {
                     new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(chaineAnimTransform, "localPosition", chaineAnimPosition),
@@ -333,11 +322,11 @@ public partial class match3 : MonoBehaviour
                 });
                 // 12.566371 is 4π and 47.12389 is 15π. The z axis uses different rates from x, so
                 // the tiles do not just move back and forth along one line.
-                winchaine2z = chaineAnimAmpl * Mathf.Sin(12.566371f * Time.timeSinceLevelLoad + winchaine1i * Mathf.PI * 0.3f) * Mathf.Cos(47.12389f * Time.timeSinceLevelLoad);
-                chaineAnimItem = chaineListAnim[winchaine1i];
+                wobbleZ = chaineAnimAmpl * Mathf.Sin(12.566371f * Time.timeSinceLevelLoad + i * Mathf.PI * 0.3f) * Mathf.Cos(47.12389f * Time.timeSinceLevelLoad);
+                chaineAnimItem = chaineListAnim[i];
                 chaineAnimTransform = UnityRuntimeServices.GetProperty(chaineAnimItem, "transform");
                 chaineAnimPosition = UnityRuntimeServices.GetProperty(chaineAnimTransform, "localPosition");
-                RuntimeServices.SetProperty(chaineAnimPosition, "z", winchaine2z);
+                RuntimeServices.SetProperty(chaineAnimPosition, "z", wobbleZ);
                 UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[]
                 {
                     new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(chaineAnimTransform, "localPosition", chaineAnimPosition),
