@@ -149,14 +149,14 @@ public partial class match3 : MonoBehaviour
 		// swapGems a second time restores both.
 		RuntimeServices.SetSlice(grid[a1], string.Empty, new object[2] { b1, selectGem01[2] });
 		RuntimeServices.SetSlice(grid[a2], string.Empty, new object[2] { b2, selectGem02[2] });
-		object slice = RuntimeServices.GetSlice(spriteArray[a2], string.Empty, new object[1] { b2 });
-		if (!(slice is GameObject))
+		object spriteObj = RuntimeServices.GetSlice(spriteArray[a2], string.Empty, new object[1] { b2 });
+		if (!(spriteObj is GameObject))
 		{
-			slice = RuntimeServices.Coerce(slice, typeof(GameObject));
+			spriteObj = RuntimeServices.Coerce(spriteObj, typeof(GameObject));
 		}
-		GameObject gameObject = (GameObject)slice;
+		GameObject sprite = (GameObject)spriteObj;
 		RuntimeServices.SetSlice(spriteArray[a2], string.Empty, new object[2] { b2, RuntimeServices.GetSlice(spriteArray[a1], string.Empty, new object[1] { b1 }) });
-		RuntimeServices.SetSlice(spriteArray[a1], string.Empty, new object[2] { b1, gameObject });
+		RuntimeServices.SetSlice(spriteArray[a1], string.Empty, new object[2] { b1, sprite });
 		// This makes moveGems look up the two "plane" transforms once, on its next call. When the
 		// swap is undone, swapGems runs twice, and the lookup then sees the sprites already back
 		// in their first cells.
@@ -165,17 +165,16 @@ public partial class match3 : MonoBehaviour
 
 	public virtual void moveGems()
 	{
-		bool yes = true;
 		// Setting a1 to fieldCols below makes this check fail, so the swap animation block stays
 		// idle until the next swap sets a1 again.
 		if (a1 < fieldCols && b1 < fieldRows && b2 < fieldRows && a2 < fieldCols)
 		{
 			madeMove = false;
-			if (moveFindGems == yes)
+			if (moveFindGems)
 			{
 				object plane01 = UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(spriteArray[a1], string.Empty, new object[1]
 				{
-					(object)b1
+					b1
 				}), "transform"), "Find", new object[1] { "plane" }, typeof(MonoBehaviour));
 				if (!(plane01 is Transform))
 				{
@@ -184,7 +183,7 @@ public partial class match3 : MonoBehaviour
 				moveGem01 = (Transform)plane01;
 				object plane02 = UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(spriteArray[a2], string.Empty, new object[1]
 				{
-					(object)b2
+					b2
 				}), "transform"), "Find", new object[1] { "plane" }, typeof(MonoBehaviour));
 				if (!(plane02 is Transform))
 				{
@@ -356,26 +355,26 @@ public partial class match3 : MonoBehaviour
 			// firing again.
 			if (!(elapsed <= 0.22f) && swappingDone == 1)
 			{
-				isSwapping = yes;
+				isSwapping = true;
 				soundOnce = 0;
 				swappingDone = 2;
 			}
 			else if (!(elapsed <= 0.4f) && (!madeMove || !isSwapping))
 			{
-				madeMove = yes;
-				isSwapping = yes;
+				madeMove = true;
+				isSwapping = true;
 				a1 = fieldCols;
 			}
 		}
 		// Gems that are still dropping are handled first, and only after a move has finished.
 		// Either path is skipped while lockDelete is set, or once 2 s have passed since the last
 		// swap.
-		if (isDropping == yes && madeMove == yes && !lockDelete && !(dontLookTime >= 2f))
+		if (isDropping && madeMove && !lockDelete && !(dontLookTime >= 2f))
 		{
 			isDropping = false;
 			findAndRemoveMatches();
 		}
-		else if (isSwapping == yes && !lockDelete && !(dontLookTime >= 2f))
+		else if (isSwapping && !lockDelete && !(dontLookTime >= 2f))
 		{
 			isSwapping = false;
 			findAndRemoveMatches();
@@ -383,7 +382,7 @@ public partial class match3 : MonoBehaviour
 		dontLookTime += Time.deltaTime;
 		// Past 2 s the pending flags are cleared. afterDont alternates, so this clearing happens
 		// on every other frame rather than on each one.
-		if (!(dontLookTime <= 2f) && afterDont == yes)
+		if (!(dontLookTime <= 2f) && afterDont)
 		{
 			isSwapping = false;
 			isDropping = false;
@@ -391,7 +390,7 @@ public partial class match3 : MonoBehaviour
 		}
 		else
 		{
-			afterDont = yes;
+			afterDont = true;
 		}
 	}
 
