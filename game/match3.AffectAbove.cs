@@ -15,18 +15,17 @@ public partial class match3 : MonoBehaviour {
 
 			for (int i = 0; i < affectAboveListInd.length; i++) {
 
-				var ind = System.Convert.ToInt32 (affectAboveListInd [i]);
+				var col = System.Convert.ToInt32 (affectAboveListInd [i]);
 
-				UnityScript.Lang.Array diag = null;
-				var flg=0;
+				var noClickCount=0;
 				// Columns enter noClickGems once, so repeated calls don't add duplicates.
 				for (var h = 0; h < noClickGems.length; h++) {
-					if (object.Equals (ind, noClickGems [h])) {
-						flg++;
+					if (object.Equals (col, noClickGems [h])) {
+						noClickCount++;
 					}
 				}
-				if (flg==0) {
-					noClickGems.Push (ind);
+				if (noClickCount==0) {
+					noClickGems.Push (col);
 				}
 
 
@@ -34,21 +33,20 @@ public partial class match3 : MonoBehaviour {
 				// repeated calls to finish.
 				for (int k = 0; k < fieldRows - 1; k++) {
 
-					var column = (UnityScript.Lang.Array)grid [ind];
-					var sprites = (UnityScript.Lang.Array)spriteArray [ind];
+					var column = (UnityScript.Lang.Array)grid [col];
+					var sprites = (UnityScript.Lang.Array)spriteArray [col];
 
 					if (object.Equals (column [k], "null") && !object.Equals (column [k + 1], "null") && !object.Equals (column [k + 1], "unUsed")) {
 
-						var l = 0;
-						if (((k + 1 + l) < fieldRows) && !object.Equals (column [k + 1 + l], "null")) {
-							column [k] = column [k + 1 + l];
-							column [k + 1 + l] = "null";
-							sprites [k] = sprites [k + 1 + l];
+						if (((k + 1) < fieldRows) && !object.Equals (column [k + 1], "null")) {
+							column [k] = column [k + 1];
+							column [k + 1] = "null";
+							sprites [k] = sprites [k + 1];
 							var sprite = (GameObject)sprites [k];
 							Vector3 spritePos = sprite.transform.position;
 							spritePos.y -= spacing;
 							sprite.transform.position = spritePos;
-							var flag = 0;
+							var listedCount = 0;
 							var plane = sprite.transform.Find("plane");
 							plane.animation.Stop();
 							var amplit = 1;
@@ -60,7 +58,7 @@ public partial class match3 : MonoBehaviour {
 									// A gem already listed gets its fall distance raised by one
 									// instead of a new entry, e.g. falling three rows gives 3.
 									if (object.Equals (plane, moveDownList [j])) {
-										flag++;
+										listedCount++;
 										var amp = System.Convert.ToInt32 (moveDownAmplList [j]);
 										amp = amp + 1;
 										moveDownAmplList [j] = amp;
@@ -71,12 +69,12 @@ public partial class match3 : MonoBehaviour {
 								moveDownAmplList.Push (amplit);
 								maxAmpl = amplit;
 								// Counted as listed, so the push below does not add it twice.
-								flag++;
+								listedCount++;
 
 							}
-							if (flag > 0) {
-								flag = 0;
-							} else if (flag == 0) {
+							if (listedCount > 0) {
+								listedCount = 0;
+							} else if (listedCount == 0) {
 								moveDownList.Push (plane);
 								moveDownAmplList.Push (amplit);
 								if (maxAmpl < amplit) {
@@ -84,8 +82,8 @@ public partial class match3 : MonoBehaviour {
 								}
 							}
 						}
-					} else if (object.Equals (column [k], "null") && !object.Equals (column [k + 1], "null") && object.Equals (column [k + 1], "unUsed") && (k < fieldRows - 3) && (k < System.Convert.ToDouble (HeightArray [ind]))) {
-						diag = diagonalAbove (ind, k, i, affectAboveListCur);
+					} else if (object.Equals (column [k], "null") && !object.Equals (column [k + 1], "null") && object.Equals (column [k + 1], "unUsed") && (k < fieldRows - 3) && (k < System.Convert.ToDouble (HeightArray [col]))) {
+						diagonalAbove (col, k, i, affectAboveListCur);
 					}
 				}
 				// On the last index, columns queued in affectAboveList2 are appended without
@@ -93,13 +91,13 @@ public partial class match3 : MonoBehaviour {
 				// pass.
 				if (i == (affectAboveListInd.length - 1) && (affectAboveList2.length > 0)) {
 					for (var m = 0; m < affectAboveList2.length; m++) {
-						var inflg = 0;
+						var queuedCount = 0;
 						for (var n = 0; n < affectAboveListInd.length; n++) {
 							if (object.Equals (affectAboveList2 [m], affectAboveListInd [n])) {
-								inflg++;
+								queuedCount++;
 							}
 						}
-						if (inflg == 0) {
+						if (queuedCount == 0) {
 							affectAboveListInd.Push (affectAboveList2 [m]);
 						}
 					}
