@@ -82,7 +82,7 @@ public partial class match3 : MonoBehaviour
 
 	public virtual void setupGrid()
 	{
-		bool stopOnearr = false;
+		bool boardAccepted = false;
 		do {
 			grid = new Array();
 			spriteArray = new Array();
@@ -108,12 +108,12 @@ public partial class match3 : MonoBehaviour
 			// A fresh board is accepted only if it has no ready-made match and at least one move
 			// exists; otherwise the whole grid is rolled again.
 			if (lookForMatches(0, fieldCols, 0, fieldRows).length != 0) {
-				stopOnearr = false;
+				boardAccepted = false;
 			} else {
 				if (lookForPossibles())
-					stopOnearr = true;
+					boardAccepted = true;
 			}
-		} while(stopOnearr == false);
+		} while(boardAccepted == false);
 		// Gem objects are created only once a board is accepted, so rejected rolls never create
 		// objects.
 		spriteArray = new Array();
