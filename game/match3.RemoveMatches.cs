@@ -24,37 +24,36 @@ public partial class match3 : MonoBehaviour{
 		isDown=false;
 		madeMove=false;
 		symbolCan=true;
-		int srl=0;
-		int srl2=0;
-		Array MGL=null;
+		int cellSoundSet=0;
+		int matchSoundSet=0;
+		Array matchGemList=null;
 		// Chain mode uses the prebuilt chain lists instead of scanning the board; a chain longer
 		// than two cells adds symbols at its first cell.
-		if(!M3Chaine) MGL=lookForMatches(0,fieldCols,0,fieldRows); else {
-			MGL=chaineList;
+		if(!M3Chaine) matchGemList=lookForMatches(0,fieldCols,0,fieldRows); else {
+			matchGemList=chaineList;
 			matchGemIndList=chaineListInd;
 			if(chaineListInd.length>0 && RuntimeServices.UnboxInt32(propOf(chaineListInd[0],"length"))>2) addSymbols(RuntimeServices.UnboxInt32(propOf(slotAt(chaineListInd[0],0),"x")),RuntimeServices.UnboxInt32(propOf(slotAt(chaineListInd[0],0),"y")));
 		}
 		symbolCan=false;
 		// Bomb deletions are appended as one more match group, so the same loop clears bomb-hit
 		// cells; matchGemIndList must get the matching index list at the same position.
-		MGL.Push(bombDelList);
+		matchGemList.Push(bombDelList);
 		matchGemIndList.Push(bombDelListInd);
-		for(int i=0; i<MGL.length; i++) {
-		for(int j=0; j<RuntimeServices.UnboxInt32(propOf(MGL[i],"length")); j++) {
+		for(int i=0; i<matchGemList.length; i++) {
+		for(int j=0; j<RuntimeServices.UnboxInt32(propOf(matchGemList[i],"length")); j++) {
 			dontLookTime=0;
 			int x=RuntimeServices.UnboxInt32(propOf(slotAt(matchGemIndList[i],j),"x"));
 			int y=RuntimeServices.UnboxInt32(propOf(slotAt(matchGemIndList[i],j),"y"));
 			// A cell is cleared only if the match entry, sprite and grid slot are all non-"null",
 			// the cell is used, and no wall covers it; a walled cell instead loses its wall.
-			if(!sameAs(slotAt(MGL[i],j),"null") && !sameAs(slotAt(spriteArray[x],y),"null") && !sameAs(slotAt(grid[x],y),"unUsed") && !isSet(slotAt(cellBlocksArray[x],y))) { 
+			if(!sameAs(slotAt(matchGemList[i],j),"null") && !sameAs(slotAt(spriteArray[x],y),"null") && !sameAs(slotAt(grid[x],y),"unUsed") && !isSet(slotAt(cellBlocksArray[x],y))) { 
 				// bomb & symbol
-				if(srl2==0) {
+				if(matchSoundSet==0) {
 					music_sounds_match3.numSoundM3m=1;
-					srl2=1;
+					matchSoundSet=1;
 				}
-				GameObject gdlr=null;
 				if(sameAs(slotAt(grid[x],y),"GemBomb01")) {
-					gdlr=(GameObject)Object.Instantiate(Resources.Load("particles/match3/p_bomb01"),new Vector3(x*spacing+offsetX,y*spacing+offsetY,400),Quaternion.Euler(0,0,0));
+					Object.Instantiate(Resources.Load("particles/match3/p_bomb01"),new Vector3(x*spacing+offsetX,y*spacing+offsetY,400),Quaternion.Euler(0,0,0));
 					pointsCount=pointsCount+5;
 					pointsStatistics[2]=RuntimeServices.InvokeBinaryOperator("op_Addition",pointsStatistics[2],1);
 					music_sounds_match3.numSoundM3b=1;
@@ -65,7 +64,7 @@ public partial class match3 : MonoBehaviour{
 					if(bonusSwapCount<m3_menu.bonusSNeed && m3_menu.BonusHave>=2 && m3_menu.studyBonusHave>1) createSmth("particles/match3/p_bonusSFlow",x*spacing+offsetX,y*spacing+offsetY,300);
 				}
 				else if(sameAs(slotAt(grid[x],y),"GemBomb02")) {
-					gdlr=(GameObject)Object.Instantiate(Resources.Load("particles/match3/p_bomb02"),new Vector3(x*spacing+offsetX,y*spacing+offsetY,400),Quaternion.Euler(0,0,0));
+					Object.Instantiate(Resources.Load("particles/match3/p_bomb02"),new Vector3(x*spacing+offsetX,y*spacing+offsetY,400),Quaternion.Euler(0,0,0));
 					pointsCount=pointsCount+10;
 					pointsStatistics[3]=RuntimeServices.InvokeBinaryOperator("op_Addition",pointsStatistics[3],1);
 					music_sounds_match3.numSoundM3b=2;
@@ -97,26 +96,25 @@ public partial class match3 : MonoBehaviour{
 				// gem-break effect.
 				if(!isSet(slotAt(cellDarkArray[x],y))) { //light bg
 					if(isSet(slotAt(cellArray[x],y))) {
-						GameObject gdlr2=(GameObject)Object.Instantiate(Resources.Load("particles/match3/p_cell_broke"),new Vector3(x*spacing+offsetX,y*spacing+offsetY,400),Quaternion.Euler(0,0,0));
+						Object.Instantiate(Resources.Load("particles/match3/p_cell_broke"),new Vector3(x*spacing+offsetX,y*spacing+offsetY,400),Quaternion.Euler(0,0,0));
 						pointsCount=pointsCount+25;
 						pointsStatistics[0]=RuntimeServices.InvokeBinaryOperator("op_Addition",pointsStatistics[0],1);
 						Destroy(asUnityObject(slotAt(cellArray[x],y)));
 						//bg sound1
-						if(srl==0) {
+						if(cellSoundSet==0) {
 							music_sounds_match3.numSoundM3=17;
-							srl=1;
+							cellSoundSet=1;
 						}
 						cellList--;
 					}
 					else if(!isSet(slotAt(cellArray[x],y))) {
-						int n=0;
-						GameObject gdlr2=null;
-						// n becomes 1 when this cell is in the bomb list, choosing the bomb-break
+						int inBombList=0;
+						// inBombList becomes 1 when this cell is in the bomb list, choosing the bomb-break
 						// effect over the gem-break one.
-						for(int s=0; s<bombDelList.length; s++) if(sameAs(propOf(bombDelListInd[s],"x"),x) && sameAs(propOf(bombDelListInd[s],"y"),y)) n=1;
+						for(int s=0; s<bombDelList.length; s++) if(sameAs(propOf(bombDelListInd[s],"x"),x) && sameAs(propOf(bombDelListInd[s],"y"),y)) inBombList=1;
 						if(!sameAs(slotAt(grid[x],y),"null")) {
-							if(n==1) gdlr2=(GameObject)Object.Instantiate(Resources.Load("particles/match3/p_bomb_broke"),new Vector3(x*spacing+offsetX,y*spacing+offsetY,390),Quaternion.Euler(180,0,0));
-							else if(n==0) gdlr2=(GameObject)Object.Instantiate(Resources.Load("particles/match3/p_gem_broke"),new Vector3(x*spacing+offsetX,y*spacing+offsetY,390),Quaternion.Euler(180,0,0));
+							if(inBombList==1) Object.Instantiate(Resources.Load("particles/match3/p_bomb_broke"),new Vector3(x*spacing+offsetX,y*spacing+offsetY,390),Quaternion.Euler(180,0,0));
+							else if(inBombList==0) Object.Instantiate(Resources.Load("particles/match3/p_gem_broke"),new Vector3(x*spacing+offsetX,y*spacing+offsetY,390),Quaternion.Euler(180,0,0));
 						}
 					}
 				}
@@ -127,9 +125,9 @@ public partial class match3 : MonoBehaviour{
 				}
 				//MoveCountMode-->BG
 				if(MoveCountMode==true || addModeBright==true) {
-					Transform gd7=((GameObject)slotAt(spriteArray[x],y)).transform.Find("plane");
+					Transform plane=((GameObject)slotAt(spriteArray[x],y)).transform.Find("plane");
 					// A sprite whose "plane" child has more than one child counts as a bright gem.
-					if(gd7.transform.childCount>1) {
+					if(plane.transform.childCount>1) {
 						BrightGemsCount++;
 						pointsCount=pointsCount+100;
 						pointsStatistics[6]=RuntimeServices.InvokeBinaryOperator("op_Addition",pointsStatistics[6],1);
@@ -141,7 +139,7 @@ public partial class match3 : MonoBehaviour{
 				// remove gem & cell
 				Destroy(asUnityObject(slotAt(spriteArray[x],y)));
 				setSlotAt(grid[x],y,"null");
-				affectAboveList.Push(slotAt(MGL[i],j));
+				affectAboveList.Push(slotAt(matchGemList[i],j));
 				affectAboveListInd.Push(x);
 				// Clearing any gem restarts the no-moves timer and allows one more possibles
 				// check.
@@ -154,10 +152,10 @@ public partial class match3 : MonoBehaviour{
 				if(m3_button_freeze.bonusFreeze==10 && MoveCountMode==false && addModeBright==false) {
 					// This reads the sprite Destroy was just called on; Unity destroys objects at
 					// the end of the frame, so the transform can still be read here.
-					Transform gd8=((GameObject)slotAt(spriteArray[x],y)).transform.Find("plane");
+					Transform plane=((GameObject)slotAt(spriteArray[x],y)).transform.Find("plane");
 					// 99,99 lies outside the board and marks that no frozen gem position is kept.
 					freezeGemPos=new Vector2(99,99);
-					if(gd8.transform.childCount>1) {
+					if(plane.transform.childCount>1) {
 						m3_button_freeze.bonusFreeze=1;
 						createSmth("particles/match3/p_bonusFFlow",x*spacing+offsetX,y*spacing+offsetY,300);
 					}
@@ -259,30 +257,29 @@ public partial class match3 : MonoBehaviour{
         }
     }
     public virtual void addModeBombs() {
-    	Array bsl=null;
-    	if(levels.addBombPos.length>0) bsl=levels.addBombPos;
-    	else bsl=new Array(new object[] {new Vector2(2,2),new Vector2(2,9),new Vector2(11,2),new Vector2(11,9)});
+    	Array bombPositions=null;
+    	if(levels.addBombPos.length>0) bombPositions=levels.addBombPos;
+    	else bombPositions=new Array(new object[] {new Vector2(2,2),new Vector2(2,9),new Vector2(11,2),new Vector2(11,9)});
     	// fxOnce limits the creation effect to once per clear, since addModeBombs can run again
     	// before another gem clears.
     	if(fxOnce==true) {
-    		for(int i=0; i<bsl.length; i++) createSmth("particles/match3/bombsCreate",((Vector2)(bsl[i])).x*spacing+offsetX,((Vector2)(bsl[i])).y*spacing+offsetY,350);
+    		for(int i=0; i<bombPositions.length; i++) createSmth("particles/match3/bombsCreate",((Vector2)(bombPositions[i])).x*spacing+offsetX,((Vector2)(bombPositions[i])).y*spacing+offsetY,350);
     		fxOnce=false;
     	}
-    	for(int i=0; i<bsl.length; i++) {
+    	for(int i=0; i<bombPositions.length; i++) {
     		// The grid is set before the sprite is replaced, so the slot's value always matches
     		// the new GemBomb01 object.
-    		setSlotAt(grid[(int)((Vector2)(bsl[i])).x],(int)((Vector2)(bsl[i])).y,"GemBomb01");
-    		Destroy(asUnityObject(slotAt(spriteArray[(int)((Vector2)(bsl[i])).x],(int)((Vector2)(bsl[i])).y)));
-    		string gdir="match3/GemBomb01";
-    		gameSprite=(GameObject)Resources.Load(gdir);
-    		setSlotAt(spriteArray[(int)((Vector2)(bsl[i])).x],(int)((Vector2)(bsl[i])).y,(GameObject)Object.Instantiate(gameSprite,new Vector3((((Vector2)(bsl[i])).x)*spacing+offsetX,(((Vector2)(bsl[i])).y)*spacing+offsetY,480),Quaternion.Euler(90,180,0)));
+    		setSlotAt(grid[(int)((Vector2)(bombPositions[i])).x],(int)((Vector2)(bombPositions[i])).y,"GemBomb01");
+    		Destroy(asUnityObject(slotAt(spriteArray[(int)((Vector2)(bombPositions[i])).x],(int)((Vector2)(bombPositions[i])).y)));
+    		gameSprite=(GameObject)Resources.Load("match3/GemBomb01");
+    		setSlotAt(spriteArray[(int)((Vector2)(bombPositions[i])).x],(int)((Vector2)(bombPositions[i])).y,(GameObject)Object.Instantiate(gameSprite,new Vector3((((Vector2)(bombPositions[i])).x)*spacing+offsetX,(((Vector2)(bombPositions[i])).y)*spacing+offsetY,480),Quaternion.Euler(90,180,0)));
         }
     }
-    public virtual void createSmth(string s,object x,object y,object z) {
-    	GameObject gd;
-    	gd=(GameObject)Resources.Load(s);
+    public virtual void createSmth(string path,object x,object y,object z) {
+    	GameObject prefab;
+    	prefab=(GameObject)Resources.Load(path);
     	// x, y and z are boxed and unboxed as float, so callers must pass float values; a boxed
     	// int fails to unbox.
-    	Object.Instantiate(gd,new Vector3(RuntimeServices.UnboxSingle(x),RuntimeServices.UnboxSingle(y),RuntimeServices.UnboxSingle(z)),Quaternion.Euler(0,0,0));
+    	Object.Instantiate(prefab,new Vector3(RuntimeServices.UnboxSingle(x),RuntimeServices.UnboxSingle(y),RuntimeServices.UnboxSingle(z)),Quaternion.Euler(0,0,0));
     }
 }
