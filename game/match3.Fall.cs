@@ -5,23 +5,23 @@ using UnityScript.Lang;
 public partial class match3 : MonoBehaviour
 {
 	/// <summary>
-	/// Moves one piece diagonally down into the empty cell (n, h). The flag c lets at most one of
+	/// Moves one piece diagonally down into the empty cell (n, h). The flag moved lets at most one of
 	/// the four branches act per call, so their order sets the priority: up-right, then up-left,
 	/// then the two-step searches to the right and to the left. The method always returns null.
 	/// </summary>
 	public virtual Array diagonalAbove(int n, int h, int i, Array matches)
 	{
-		int a = default(int);
-		int b = default(int);
-		int c = 0;
-		Transform d = null;
+		int colStep = default(int);
+		int rowStep = default(int);
+		int moved = 0;
+		Transform planeTransform = null;
 		object newValue;
 		object sprite;
 		object spriteTransform;
 		object spritePosition;
 		object plane;
 		Vector3 planePosition;
-		if (n + 1 >= 0 && n + 1 < fieldCols && h + 1 > 0 && h + 1 < fieldRows && c == 0 && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n + 1], string.Empty, new object[] { h + 1 }), "null") && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n + 1], string.Empty, new object[] { h + 1 }), "unUsed") && RuntimeServices.ToBool(RuntimeServices.GetSlice(spriteArray[n], string.Empty, new object[] { h })) && RuntimeServices.ToBool(RuntimeServices.GetSlice(spriteArray[n + 1], string.Empty, new object[] { h + 1 })))
+		if (n + 1 >= 0 && n + 1 < fieldCols && h + 1 > 0 && h + 1 < fieldRows && moved == 0 && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n + 1], string.Empty, new object[] { h + 1 }), "null") && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n + 1], string.Empty, new object[] { h + 1 }), "unUsed") && RuntimeServices.ToBool(RuntimeServices.GetSlice(spriteArray[n], string.Empty, new object[] { h })) && RuntimeServices.ToBool(RuntimeServices.GetSlice(spriteArray[n + 1], string.Empty, new object[] { h + 1 })))
 		{
 			// Order matters: the piece's value is copied into (n, h) before its old cell is set to
 			// the "null" marker, and the sprite reference follows the same path.
@@ -49,24 +49,24 @@ public partial class match3 : MonoBehaviour
 			{
 				plane = RuntimeServices.Coerce(plane, typeof(Transform));
 			}
-			d = (Transform)plane;
+			planeTransform = (Transform)plane;
 			// Stopped first so a playing clip does not keep driving the plane's local position and
 			// undo the offset below.
-			d.animation.Stop();
-			planePosition = d.transform.localPosition;
+			planeTransform.animation.Stop();
+			planePosition = planeTransform.transform.localPosition;
 			// The plane child gets the same one-step offset as the sprite, applied on its local x
 			// and z axes.
 			planePosition.x -= spacing;
-			d.transform.localPosition = planePosition;
-			planePosition = d.transform.localPosition;
+			planeTransform.transform.localPosition = planePosition;
+			planePosition = planeTransform.transform.localPosition;
 			planePosition.z -= spacing;
-			d.transform.localPosition = planePosition;
+			planeTransform.transform.localPosition = planePosition;
 			// Records the column the piece left so its cells above can be refilled. newAboveCheck
 			// keeps each column only once.
 			newAboveCheck(n + 1);
-			c = 1;
+			moved = 1;
 		}
-		if (n - 1 >= 0 && n - 1 < fieldCols && h + 1 > 0 && h + 1 < fieldRows && c == 0 && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n - 1], string.Empty, new object[] { h + 1 }), "null") && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n - 1], string.Empty, new object[] { h + 1 }), "unUsed") && RuntimeServices.ToBool(RuntimeServices.GetSlice(spriteArray[n], string.Empty, new object[] { h })) && RuntimeServices.ToBool(RuntimeServices.GetSlice(spriteArray[n - 1], string.Empty, new object[] { h + 1 })))
+		if (n - 1 >= 0 && n - 1 < fieldCols && h + 1 > 0 && h + 1 < fieldRows && moved == 0 && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n - 1], string.Empty, new object[] { h + 1 }), "null") && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n - 1], string.Empty, new object[] { h + 1 }), "unUsed") && RuntimeServices.ToBool(RuntimeServices.GetSlice(spriteArray[n], string.Empty, new object[] { h })) && RuntimeServices.ToBool(RuntimeServices.GetSlice(spriteArray[n - 1], string.Empty, new object[] { h + 1 })))
 		{
 			RuntimeServices.SetSlice(grid[n], string.Empty, new object[] { h, RuntimeServices.GetSlice(grid[n - 1], string.Empty, new object[] { h + 1 }) });
 			RuntimeServices.SetSlice(grid[n - 1], string.Empty, new object[] { h + 1, "null" });
@@ -89,62 +89,62 @@ public partial class match3 : MonoBehaviour
 			{
 				plane = RuntimeServices.Coerce(plane, typeof(Transform));
 			}
-			d = (Transform)plane;
-			d.animation.Stop();
-			planePosition = d.transform.localPosition;
+			planeTransform = (Transform)plane;
+			planeTransform.animation.Stop();
+			planePosition = planeTransform.transform.localPosition;
 			planePosition.x += spacing;
-			d.transform.localPosition = planePosition;
-			planePosition = d.transform.localPosition;
+			planeTransform.transform.localPosition = planePosition;
+			planePosition = planeTransform.transform.localPosition;
 			planePosition.z -= spacing;
-			d.transform.localPosition = planePosition;
+			planeTransform.transform.localPosition = planePosition;
 			newAboveCheck(n - 1);
-			c = 1;
+			moved = 1;
 		}
 		// Runs only when the diagonal neighbour (n+1, h+1) is itself empty and (n+2, h+2) holds a
-		// piece. a and b are the column and row distances to the piece that will fall.
-		if (n + 1 > 0 && n + 1 < fieldCols - 1 && h + 1 > 0 && n + 2 > 0 && n + 2 < fieldCols && h + 2 < fieldRows && c == 0 && RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n + 1], string.Empty, new object[] { h + 1 }), "null") && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n + 2], string.Empty, new object[] { h + 2 }), "null") && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n + 2], string.Empty, new object[] { h + 2 }), "unUsed"))
+		// piece. colStep and rowStep are the column and row distances to the piece that will fall.
+		if (n + 1 > 0 && n + 1 < fieldCols - 1 && h + 1 > 0 && n + 2 > 0 && n + 2 < fieldCols && h + 2 < fieldRows && moved == 0 && RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n + 1], string.Empty, new object[] { h + 1 }), "null") && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n + 2], string.Empty, new object[] { h + 2 }), "null") && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n + 2], string.Empty, new object[] { h + 2 }), "unUsed"))
 		{
 			// The cell directly above the empty neighbour, at (n+1, h+2), has a piece, so take it:
-			// a=1, b=2.
+			// colStep=1, rowStep=2.
 			if (!RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n + 1], string.Empty, new object[] { h + 2 }), "null") && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n + 1], string.Empty, new object[] { h + 2 }), "unUsed"))
 			{
-				a = 1;
-				b = 2;
+				colStep = 1;
+				rowStep = 2;
 			}
 			else
 			{
 				// Row h+3 is past the board, so the piece at (n+2, h+2), already checked above, is
-				// taken: a=2, b=2.
+				// taken: colStep=2, rowStep=2.
 				if (h + 3 >= fieldRows)
 				{
-					a = 2;
-					b = 2;
+					colStep = 2;
+					rowStep = 2;
 				}
 				else
 				{
 					// Otherwise look one row higher in column n+1 and use (n+1, h+3) if it holds a
-					// piece: a=1, b=3.
+					// piece: colStep=1, rowStep=3.
 					if (RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n + 1], string.Empty, new object[] { h + 2 }), "null") && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n + 1], string.Empty, new object[] { h + 3 }), "null") && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n + 1], string.Empty, new object[] { h + 3 }), "unUsed"))
 					{
-						a = 1;
-						b = 3;
+						colStep = 1;
+						rowStep = 3;
 					}
 				}
 			}
-			if (RuntimeServices.ToBool(RuntimeServices.GetSlice(spriteArray[n], string.Empty, new object[] { h })) && RuntimeServices.ToBool(RuntimeServices.GetSlice(spriteArray[a + n], string.Empty, new object[] { b + h })))
+			if (RuntimeServices.ToBool(RuntimeServices.GetSlice(spriteArray[n], string.Empty, new object[] { h })) && RuntimeServices.ToBool(RuntimeServices.GetSlice(spriteArray[colStep + n], string.Empty, new object[] { rowStep + h })))
 			{
-				RuntimeServices.SetSlice(grid[n], string.Empty, new object[] { h, RuntimeServices.GetSlice(grid[a + n], string.Empty, new object[] { b + h }) });
-				RuntimeServices.SetSlice(grid[a + n], string.Empty, new object[] { b + h, "null" });
-				RuntimeServices.SetSlice(spriteArray[n], string.Empty, new object[] { h, RuntimeServices.GetSlice(spriteArray[a + n], string.Empty, new object[] { b + h }) });
-				// The offsets scale with a and b. Example: n=3, h=0, a=1, b=2 moves the piece from
+				RuntimeServices.SetSlice(grid[n], string.Empty, new object[] { h, RuntimeServices.GetSlice(grid[colStep + n], string.Empty, new object[] { rowStep + h }) });
+				RuntimeServices.SetSlice(grid[colStep + n], string.Empty, new object[] { rowStep + h, "null" });
+				RuntimeServices.SetSlice(spriteArray[n], string.Empty, new object[] { h, RuntimeServices.GetSlice(spriteArray[colStep + n], string.Empty, new object[] { rowStep + h }) });
+				// The offsets scale with colStep and rowStep. Example: n=3, h=0, colStep=1, rowStep=2 moves the piece from
 				// (4, 2) to (3, 0), so x drops by spacing and y by 2*spacing.
-				newValue = RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(spriteArray[n], string.Empty, new object[] { h }), "transform"), "position"), "x"), a * spacing);
+				newValue = RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(spriteArray[n], string.Empty, new object[] { h }), "transform"), "position"), "x"), colStep * spacing);
 				sprite = RuntimeServices.GetSlice(spriteArray[n], string.Empty, new object[] { h });
 				spriteTransform = UnityRuntimeServices.GetProperty(sprite, "transform");
 				spritePosition = UnityRuntimeServices.GetProperty(spriteTransform, "position");
 				RuntimeServices.SetProperty(spritePosition, "x", newValue);
 				UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[] { new UnityRuntimeServices.MemberValueTypeChange(spriteTransform, "position", spritePosition), new UnityRuntimeServices.MemberValueTypeChange(sprite, "transform", spriteTransform), new UnityRuntimeServices.SliceValueTypeChange(spriteArray[n], h, sprite) });
-				newValue = RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(spriteArray[n], string.Empty, new object[] { h }), "transform"), "position"), "y"), b * spacing);
+				newValue = RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(spriteArray[n], string.Empty, new object[] { h }), "transform"), "position"), "y"), rowStep * spacing);
 				sprite = RuntimeServices.GetSlice(spriteArray[n], string.Empty, new object[] { h });
 				spriteTransform = UnityRuntimeServices.GetProperty(sprite, "transform");
 				spritePosition = UnityRuntimeServices.GetProperty(spriteTransform, "position");
@@ -155,57 +155,57 @@ public partial class match3 : MonoBehaviour
 				{
 					plane = RuntimeServices.Coerce(plane, typeof(Transform));
 				}
-				d = (Transform)plane;
-				d.animation.Stop();
-				planePosition = d.transform.localPosition;
-				// The plane keeps the same offset as the sprite, scaled by a on local x and by b
-				// on local z.
-				planePosition.x -= a * spacing;
-				d.transform.localPosition = planePosition;
-				planePosition = d.transform.localPosition;
-				planePosition.z -= b * spacing;
-				d.transform.localPosition = planePosition;
-				newAboveCheck(n + a);
-				c = 1;
+				planeTransform = (Transform)plane;
+				planeTransform.animation.Stop();
+				planePosition = planeTransform.transform.localPosition;
+				// The plane keeps the same offset as the sprite, scaled by colStep on local x and by
+				// rowStep on local z.
+				planePosition.x -= colStep * spacing;
+				planeTransform.transform.localPosition = planePosition;
+				planePosition = planeTransform.transform.localPosition;
+				planePosition.z -= rowStep * spacing;
+				planeTransform.transform.localPosition = planePosition;
+				newAboveCheck(n + colStep);
+				moved = 1;
 			}
 		}
-		// Mirror of the branch above, searching to the left. Here x increases by a*spacing instead
+		// Mirror of the branch above, searching to the left. Here x increases by colStep*spacing instead
 		// of decreasing.
-		if (n - 1 >= 0 && n - 1 < fieldCols && h + 1 > 0 && n - 2 >= 0 && n - 2 < fieldCols && h + 2 < fieldRows && c == 0 && RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n - 1], string.Empty, new object[] { h + 1 }), "null") && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n - 2], string.Empty, new object[] { h + 2 }), "null") && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n - 2], string.Empty, new object[] { h + 2 }), "unUsed"))
+		if (n - 1 >= 0 && n - 1 < fieldCols && h + 1 > 0 && n - 2 >= 0 && n - 2 < fieldCols && h + 2 < fieldRows && moved == 0 && RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n - 1], string.Empty, new object[] { h + 1 }), "null") && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n - 2], string.Empty, new object[] { h + 2 }), "null") && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n - 2], string.Empty, new object[] { h + 2 }), "unUsed"))
 		{
 			if (!RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n - 1], string.Empty, new object[] { h + 2 }), "null") && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n - 1], string.Empty, new object[] { h + 2 }), "unUsed"))
 			{
-				a = 1;
-				b = 2;
+				colStep = 1;
+				rowStep = 2;
 			}
 			else
 			{
 				if (h + 3 >= fieldRows)
 				{
-					a = 2;
-					b = 2;
+					colStep = 2;
+					rowStep = 2;
 				}
 				else
 				{
 					if (RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n - 1], string.Empty, new object[] { h + 2 }), "null") && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n - 1], string.Empty, new object[] { h + 3 }), "null") && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[n - 1], string.Empty, new object[] { h + 3 }), "unUsed"))
 					{
-						a = 1;
-						b = 3;
+						colStep = 1;
+						rowStep = 3;
 					}
 				}
 			}
-			if (RuntimeServices.ToBool(RuntimeServices.GetSlice(spriteArray[n], string.Empty, new object[] { h })) && RuntimeServices.ToBool(RuntimeServices.GetSlice(spriteArray[n - a], string.Empty, new object[] { b + h })))
+			if (RuntimeServices.ToBool(RuntimeServices.GetSlice(spriteArray[n], string.Empty, new object[] { h })) && RuntimeServices.ToBool(RuntimeServices.GetSlice(spriteArray[n - colStep], string.Empty, new object[] { rowStep + h })))
 			{
-				RuntimeServices.SetSlice(grid[n], string.Empty, new object[] { h, RuntimeServices.GetSlice(grid[n - a], string.Empty, new object[] { b + h }) });
-				RuntimeServices.SetSlice(grid[n - a], string.Empty, new object[] { b + h, "null" });
-				RuntimeServices.SetSlice(spriteArray[n], string.Empty, new object[] { h, RuntimeServices.GetSlice(spriteArray[n - a], string.Empty, new object[] { b + h }) });
-				newValue = RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(spriteArray[n], string.Empty, new object[] { h }), "transform"), "position"), "x"), a * spacing);
+				RuntimeServices.SetSlice(grid[n], string.Empty, new object[] { h, RuntimeServices.GetSlice(grid[n - colStep], string.Empty, new object[] { rowStep + h }) });
+				RuntimeServices.SetSlice(grid[n - colStep], string.Empty, new object[] { rowStep + h, "null" });
+				RuntimeServices.SetSlice(spriteArray[n], string.Empty, new object[] { h, RuntimeServices.GetSlice(spriteArray[n - colStep], string.Empty, new object[] { rowStep + h }) });
+				newValue = RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(spriteArray[n], string.Empty, new object[] { h }), "transform"), "position"), "x"), colStep * spacing);
 				sprite = RuntimeServices.GetSlice(spriteArray[n], string.Empty, new object[] { h });
 				spriteTransform = UnityRuntimeServices.GetProperty(sprite, "transform");
 				spritePosition = UnityRuntimeServices.GetProperty(spriteTransform, "position");
 				RuntimeServices.SetProperty(spritePosition, "x", newValue);
 				UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[] { new UnityRuntimeServices.MemberValueTypeChange(spriteTransform, "position", spritePosition), new UnityRuntimeServices.MemberValueTypeChange(sprite, "transform", spriteTransform), new UnityRuntimeServices.SliceValueTypeChange(spriteArray[n], h, sprite) });
-				newValue = RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(spriteArray[n], string.Empty, new object[] { h }), "transform"), "position"), "y"), b * spacing);
+				newValue = RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(RuntimeServices.GetSlice(spriteArray[n], string.Empty, new object[] { h }), "transform"), "position"), "y"), rowStep * spacing);
 				sprite = RuntimeServices.GetSlice(spriteArray[n], string.Empty, new object[] { h });
 				spriteTransform = UnityRuntimeServices.GetProperty(sprite, "transform");
 				spritePosition = UnityRuntimeServices.GetProperty(spriteTransform, "position");
@@ -216,45 +216,45 @@ public partial class match3 : MonoBehaviour
 				{
 					plane = RuntimeServices.Coerce(plane, typeof(Transform));
 				}
-				d = (Transform)plane;
-				d.animation.Stop();
-				planePosition = d.transform.localPosition;
-				planePosition.x += a * spacing;
-				d.transform.localPosition = planePosition;
-				planePosition = d.transform.localPosition;
-				planePosition.z -= b * spacing;
-				d.transform.localPosition = planePosition;
-				newAboveCheck(n - a);
-				c = 1;
+				planeTransform = (Transform)plane;
+				planeTransform.animation.Stop();
+				planePosition = planeTransform.transform.localPosition;
+				planePosition.x += colStep * spacing;
+				planeTransform.transform.localPosition = planePosition;
+				planePosition = planeTransform.transform.localPosition;
+				planePosition.z -= rowStep * spacing;
+				planeTransform.transform.localPosition = planePosition;
+				newAboveCheck(n - colStep);
+				moved = 1;
 			}
 		}
 		return null;
 	}
 
 	/// <summary>
-	/// Adds column a to affectAboveList2 unless it is already there, so the list works as a set of
+	/// Adds column to affectAboveList2 unless it is already there, so the list works as a set of
 	/// columns. Values are compared through the runtime because the list holds boxed ints.
 	/// </summary>
-	public virtual void newAboveCheck(int a)
+	public virtual void newAboveCheck(int column)
 	{
-		int b = default(int);
+		int matchCount = default(int);
 		if (affectAboveList2.length == 0)
 		{
-			affectAboveList2.Push(a);
+			affectAboveList2.Push(column);
 		}
 		else
 		{
 			for (int c = 0; c < affectAboveList2.length; c++)
 			{
-				if (RuntimeServices.EqualityOperator(a, affectAboveList2[c]))
+				if (RuntimeServices.EqualityOperator(column, affectAboveList2[c]))
 				{
-					b++;
+					matchCount++;
 				}
 			}
 
-			if (b == 0)
+			if (matchCount == 0)
 			{
-				affectAboveList2.Push(a);
+				affectAboveList2.Push(column);
 			}
 		}
 	}
@@ -265,8 +265,8 @@ public partial class match3 : MonoBehaviour
 	/// </summary>
 	public virtual void moveDown()
 	{
-		int b = default(int);
-		float c = 0f;
+		int amplitude = default(int);
+		float elapsed = 0f;
 		if (moveDownList.length > 0)
 		{
 			// False while existing pieces are still falling. It is set true only after the new
@@ -283,17 +283,17 @@ public partial class match3 : MonoBehaviour
 			}
 			for (int d = default(int); d <= moveDownList.length - 1; d++)
 			{
-				b = RuntimeServices.UnboxInt32(moveDownAmplList[d]);
-				if (b > 5)
+				amplitude = RuntimeServices.UnboxInt32(moveDownAmplList[d]);
+				if (amplitude > 5)
 				{
-					b = 5;
+					amplitude = 5;
 				}
-				c = UnityEngine.Time.timeSinceLevelLoad - MoveDownTime;
+				elapsed = UnityEngine.Time.timeSinceLevelLoad - MoveDownTime;
 			}
 			// Wait window is (maxAmpl - 1) * 0.1 + 0.15 seconds after MoveDownTime. Example:
 			// maxAmpl 5 gives 0.55 s. After that the lists are cleared and delayDelete restarts
 			// the unlock timer.
-			if (!(c <= (this.maxAmpl - 1) * 0.1f + 0.15f))
+			if (!(elapsed <= (this.maxAmpl - 1) * 0.1f + 0.15f))
 			{
 				delayDelete = UnityEngine.Time.timeSinceLevelLoad;
 				moveDownList.Clear();
