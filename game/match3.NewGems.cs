@@ -31,12 +31,12 @@ public partial class match3 : MonoBehaviour
         // Snapshot of the gem names taken before any shuffle. Every attempt draws from this copy,
         // so repeated attempts permute the same multiset of gems rather than an already shuffled
         // grid.
-        Array tempArr = new Array();
+        Array gridCopy = new Array();
         for (i = 0; i < fieldCols; i++)
         {
-            tempArr.Push(new Array());
+            gridCopy.Push(new Array());
             for (j = 0; j < fieldRows; j++)
-                SetCellAt(tempArr[i], j, CellAt(grid[i], j));
+                SetCellAt(gridCopy[i], j, CellAt(grid[i], j));
         }
         
         // Reshuffle repeats until the board has no ready-made match and at least one legal move.
@@ -52,7 +52,7 @@ public partial class match3 : MonoBehaviour
             for (i = 0; i < fieldCols; i++)
                 for (j = 0; j < fieldRows; j++)
                     if (!RuntimeServices.EqualityOperator(CellAt(grid[i], j), "unUsed") && !RuntimeServices.ToBool(CellAt(cellBlocksArray[i], j)))
-                        availableCells.Push(new Array(new object[] { i, j, CellAt(tempArr[i], j) }));
+                        availableCells.Push(new Array(new object[] { i, j, CellAt(gridCopy[i], j) }));
             
             for (i = 0; i < fieldCols; i++)
             {
@@ -63,12 +63,12 @@ public partial class match3 : MonoBehaviour
                         // Drawing without replacement: each source cell is removed once used, so
                         // every gem is placed exactly once. Both loops use the same filter, so the
                         // list never runs empty before the last playable cell.
-                        int i2 = UnityEngine.Random.Range(0, availableCells.length);
+                        int sourceIndex = UnityEngine.Random.Range(0, availableCells.length);
                         // OldIndGrid records where each gem came from, for the glide animation
                         // after the shuffle.
-                        SetCellAt(OldIndGrid[i], j, new Vector2(RuntimeServices.UnboxSingle(CellAt(availableCells[i2], 0)), RuntimeServices.UnboxSingle(CellAt(availableCells[i2], 1))));
-                        SetCellAt(grid[i], j, CellAt(availableCells[i2], 2));
-                        availableCells.RemoveAt(i2);
+                        SetCellAt(OldIndGrid[i], j, new Vector2(RuntimeServices.UnboxSingle(CellAt(availableCells[sourceIndex], 0)), RuntimeServices.UnboxSingle(CellAt(availableCells[sourceIndex], 1))));
+                        SetCellAt(grid[i], j, CellAt(availableCells[sourceIndex], 2));
+                        availableCells.RemoveAt(sourceIndex);
                     }
             }
 
@@ -146,12 +146,12 @@ public partial class match3 : MonoBehaviour
         for (i = 0; i < fieldCols; i++)
         {
             
-            int j = 0;
+            int startRows = 0;
             ngMaxAmplOnce = 0;
             // Scanning from the top row downward. Empty cells hold the string "null", not a null
             // reference.
-            for (int j2 = fieldRows - 1; j2 >= 0; j2--)
-                if (RuntimeServices.EqualityOperator(CellAt(grid[i], j2), "null"))
+            for (int row = fieldRows - 1; row >= 0; row--)
+                if (RuntimeServices.EqualityOperator(CellAt(grid[i], row), "null"))
                 {
                     lockDelete = true;
                     // A column is queued in noClickGems once per run of equal values only. A later
@@ -165,62 +165,62 @@ public partial class match3 : MonoBehaviour
                     // Range's int maximum is exclusive, so indices run from gemsLevel to
                     // numGems+gemsLevel-1 of allGems.
                     int gemRnd = UnityEngine.Random.Range(0+gemsLevel, numGems+gemsLevel);
-                    SetCellAt(grid[i], j2, (string) allGems[gemRnd]);
-                    gameSprite = (GameObject) Resources.Load("match3/" + CellAt(grid[i], j2));
-                    SetCellAt(spriteArray[i], j2, (GameObject) UnityEngine.Object.Instantiate(gameSprite, new Vector3(((i*spacing)+offsetX), ((j2*spacing)+offsetY), 500), Quaternion.Euler(90, 180, 0)));
-                    Transform plane = ((GameObject) CellAt(spriteArray[i], j2)).transform.Find("plane");
+                    SetCellAt(grid[i], row, (string) allGems[gemRnd]);
+                    gameSprite = (GameObject) Resources.Load("match3/" + CellAt(grid[i], row));
+                    SetCellAt(spriteArray[i], row, (GameObject) UnityEngine.Object.Instantiate(gameSprite, new Vector3(((i*spacing)+offsetX), ((row*spacing)+offsetY), 500), Quaternion.Euler(90, 180, 0)));
+                    Transform plane = ((GameObject) CellAt(spriteArray[i], row)).transform.Find("plane");
                     
                     // Drop height is counted from the column's HeightArray entry. For example, a
-                    // height of 7 with j2 = 5 gives 3.
-                    int gemHeight = RuntimeServices.UnboxInt32(HeightArray[i]) + 1 - j2;
-                    // The starting offset j is computed once per column, from the topmost empty
+                    // height of 7 with row = 5 gives 3.
+                    int gemHeight = RuntimeServices.UnboxInt32(HeightArray[i]) + 1 - row;
+                    // The starting offset startRows is computed once per column, from the topmost empty
                     // cell. It looks up to five cells below for the first filled cell and adds one
                     // row per extra empty cell, falling back to 5.
                     if ((ngMaxAmplOnce == 0))
                     {
-                        if (j2 - 1 >= 0 && !RuntimeServices.EqualityOperator(CellAt(grid[i], j2 - 1), "null"))
-                            j = RuntimeServices.UnboxInt32(HeightArray[i]) + 1 - j2;
-                        else if (j2 - 2 >= 0 && !RuntimeServices.EqualityOperator(CellAt(grid[i], j2 - 2), "null"))
-                            j = RuntimeServices.UnboxInt32(HeightArray[i]) + 1 - j2 + 1;
-                        else if (j2 - 3 >= 0 && !RuntimeServices.EqualityOperator(CellAt(grid[i], j2 - 3), "null"))
-                            j = RuntimeServices.UnboxInt32(HeightArray[i]) + 1 - j2 + 2;
-                        else if (j2 - 4 >= 0 && !RuntimeServices.EqualityOperator(CellAt(grid[i], j2 - 4), "null"))
-                            j = RuntimeServices.UnboxInt32(HeightArray[i]) + 1 - j2 + 3;
-                        else if (j2 - 5 >= 0 && !RuntimeServices.EqualityOperator(CellAt(grid[i], j2 - 5), "null"))
-                            j = RuntimeServices.UnboxInt32(HeightArray[i]) + 1 - j2 + 4;
+                        if (row - 1 >= 0 && !RuntimeServices.EqualityOperator(CellAt(grid[i], row - 1), "null"))
+                            startRows = RuntimeServices.UnboxInt32(HeightArray[i]) + 1 - row;
+                        else if (row - 2 >= 0 && !RuntimeServices.EqualityOperator(CellAt(grid[i], row - 2), "null"))
+                            startRows = RuntimeServices.UnboxInt32(HeightArray[i]) + 1 - row + 1;
+                        else if (row - 3 >= 0 && !RuntimeServices.EqualityOperator(CellAt(grid[i], row - 3), "null"))
+                            startRows = RuntimeServices.UnboxInt32(HeightArray[i]) + 1 - row + 2;
+                        else if (row - 4 >= 0 && !RuntimeServices.EqualityOperator(CellAt(grid[i], row - 4), "null"))
+                            startRows = RuntimeServices.UnboxInt32(HeightArray[i]) + 1 - row + 3;
+                        else if (row - 5 >= 0 && !RuntimeServices.EqualityOperator(CellAt(grid[i], row - 5), "null"))
+                            startRows = RuntimeServices.UnboxInt32(HeightArray[i]) + 1 - row + 4;
                         else
-                            j = 5;
+                            startRows = 5;
                         ngMaxAmplOnce = 1;
                     }
                     
                     if (gemHeight > 5)
                         gemHeight = 5;
                     
-                    Transform gem2 = ((GameObject) CellAt(spriteArray[i], j2)).transform.Find("plane/gem");
-                    gem2.animation.Play("gem_FadeIn");
+                    Transform gem = ((GameObject) CellAt(spriteArray[i], row)).transform.Find("plane/gem");
+                    gem.animation.Play("gem_FadeIn");
                     
                     // In BlockedArray, 99 marks an unused slot. A new gem below the first blocked
                     // row, or between two listed blocked rows, gets height 0 and keeps its local
                     // position, so it does not fall from above.
-                    if ((BlockedAt(i, 0) != 99 && j2 < BlockedAt(i, 0)))
+                    if ((BlockedAt(i, 0) != 99 && row < BlockedAt(i, 0)))
                         gemHeight = 0;
-                    else if ((BlockedAt(i, 0) != 99 && (BlockedAt(i, 1) != 99 && (j2 > BlockedAt(i, 0) && j2 < BlockedAt(i, 1)))))
+                    else if ((BlockedAt(i, 0) != 99 && (BlockedAt(i, 1) != 99 && (row > BlockedAt(i, 0) && row < BlockedAt(i, 1)))))
                         gemHeight = 0;
-                    else if ((BlockedAt(i, 0) != 99 && (BlockedAt(i, 2) != 99 && (j2 > BlockedAt(i, 1) && j2 < BlockedAt(i, 2)))))
+                    else if ((BlockedAt(i, 0) != 99 && (BlockedAt(i, 2) != 99 && (row > BlockedAt(i, 1) && row < BlockedAt(i, 2)))))
                         gemHeight = 0;
-                    else if ((BlockedAt(i, 0) != 99 && (BlockedAt(i, 3) != 99 && (j2 > BlockedAt(i, 2) && j2 < BlockedAt(i, 3)))))
+                    else if ((BlockedAt(i, 0) != 99 && (BlockedAt(i, 3) != 99 && (row > BlockedAt(i, 2) && row < BlockedAt(i, 3)))))
                         gemHeight = 0;
-                    else if ((BlockedAt(i, 0) != 99 && (BlockedAt(i, 4) != 99 && (j2 > BlockedAt(i, 3) && j2 < BlockedAt(i, 4)))))
+                    else if ((BlockedAt(i, 0) != 99 && (BlockedAt(i, 4) != 99 && (row > BlockedAt(i, 3) && row < BlockedAt(i, 4)))))
                         gemHeight = 0;
-                    else if ((BlockedAt(i, 0) != 99 && (BlockedAt(i, 5) != 99 && (j2 > BlockedAt(i, 4) && j2 < BlockedAt(i, 5)))))
+                    else if ((BlockedAt(i, 0) != 99 && (BlockedAt(i, 5) != 99 && (row > BlockedAt(i, 4) && row < BlockedAt(i, 5)))))
                         gemHeight = 0;
-                    else if ((BlockedAt(i, 0) != 99 && (BlockedAt(i, 6) != 99 && (j2 > BlockedAt(i, 5) && j2 < BlockedAt(i, 6)))))
+                    else if ((BlockedAt(i, 0) != 99 && (BlockedAt(i, 6) != 99 && (row > BlockedAt(i, 5) && row < BlockedAt(i, 6)))))
                         gemHeight = 0;
                     else
                     {
                         float z;
-                        // Every falling gem in a column shares the same start offset, -spacing*j.
-                        z = -spacing*j;
+                        // Every falling gem in a column shares the same start offset, -spacing*startRows.
+                        z = -spacing*startRows;
                         plane.transform.localPosition = new Vector3(plane.transform.localPosition.x, plane.transform.localPosition.y, z);
                     }
                     
@@ -228,19 +228,19 @@ public partial class match3 : MonoBehaviour
                     newGemsListAmpl.Push(gemHeight);
                 }
             
-            if ((j != 0))
-                newGemsMaxAmpl.Push(new Vector2(i, j));
+            if ((startRows != 0))
+                newGemsMaxAmpl.Push(new Vector2(i, startRows));
         }
         
         // This is a copy, so sorting it leaves each height in newGemsListAmpl paired with its gem
         // in newGemsList.
-        Array tempArr = new Array(new System.Collections.ArrayList(newGemsListAmpl).ToArray());
-        if (tempArr.length > 0)
+        Array heights = new Array(new System.Collections.ArrayList(newGemsListAmpl).ToArray());
+        if (heights.length > 0)
         {
-            tempArr.Sort();
+            heights.Sort();
             // After the ascending sort, the last element is the largest drop height, which is then
             // capped at 5 like each individual height.
-            ngAmplmax = RuntimeServices.UnboxInt32(tempArr[tempArr.length - 1]);
+            ngAmplmax = RuntimeServices.UnboxInt32(heights[heights.length - 1]);
             if (ngAmplmax > 5)
                 ngAmplmax = 5;
         }
@@ -256,8 +256,7 @@ public partial class match3 : MonoBehaviour
         // both bonus values are positive. The counters are incremented regardless.
         if (bonusBreakCount < m3_menu.bonusBNeed && m3_menu.BonusHave >= 1.0f && m3_menu.studyBonusHave > 0.0f)
         {
-            UnityEngine.Object bonusFXg = Resources.Load("particles/match3/p_bonusBFlow");
-            UnityEngine.Object.Instantiate(bonusFXg, new Vector3(((col*spacing)+offsetX), ((row*spacing)+offsetY), 300), Quaternion.Euler(0, 0, 0));
+            UnityEngine.Object.Instantiate(Resources.Load("particles/match3/p_bonusBFlow"), new Vector3(((col*spacing)+offsetX), ((row*spacing)+offsetY), 300), Quaternion.Euler(0, 0, 0));
         }
     }
     
