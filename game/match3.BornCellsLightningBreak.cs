@@ -48,22 +48,22 @@ public partial class match3 : MonoBehaviour
 		{
 			//create new cell
 			
-			int a = 0;
-			int b = 0;
+			int col = 0;
+			int row = 0;
 			// The loop runs until it finds a free cell. Setting h to 5 exits it, and setting h to
 			// 0 retries the draw. If no free spot exists, it never ends.
 			for (int h = 0; h<2; h++){
 			//recalc the bubble's location
-			a = Random.Range(0, fieldCols);
-			b = Random.Range(0, fieldRows);
+			col = Random.Range(0, fieldCols);
+			row = Random.Range(0, fieldRows);
 			
 			//check for busy or empty
-			if (!RuntimeServices.ToBool(((JsArray)cellArray[a])[b]) && //нашли пустое место в массиве ячеек - cellArray
-			         !object.Equals(((JsArray)levels.currentLevelcell[a])[b], "empty") && //проверка по уровню current level
-			         	!object.Equals(((JsArray)levels.currentLevelcell[a])[b], "blocked") ){
+			if (!RuntimeServices.ToBool(((JsArray)cellArray[col])[row]) && //нашли пустое место в массиве ячеек - cellArray
+			         !object.Equals(((JsArray)levels.currentLevelcell[col])[row], "empty") && //проверка по уровню current level
+			         	!object.Equals(((JsArray)levels.currentLevelcell[col])[row], "blocked") ){
 				//create cell
 				if (studyCellFirst == 0 && (studyOnce == 0 && window_options.optionsHints == 1)) studyDelay = true;
-				 else cellCreate(a,b);
+				 else cellCreate(col,row);
 
 				timeStart = curTime;
 				BornCellsDelay = 0;
@@ -83,7 +83,7 @@ public partial class match3 : MonoBehaviour
 			oncePlus = 1;
 			//update new value range меен€етс€ количество клеток дл€ определени€ конца игры
 			cellList = cellCounter;
-			h_studying.studyPos = new Vector2(a*spacing + offsetX, b*spacing + offsetY);
+			h_studying.studyPos = new Vector2(col*spacing + offsetX, row*spacing + offsetY);
 		}
 
 	}
@@ -91,32 +91,30 @@ public partial class match3 : MonoBehaviour
 		timeLock = false;
  }
  //cell creation
- public virtual void  cellCreate(int a , int b)
+ public virtual void  cellCreate(int col , int row)
  {
 	 cellSprite = (GameObject)Resources.Load("match3/cell");
-	 ((JsArray)cellArray[a])[b] = (GameObject)Instantiate(cellSprite, new Vector3(a*spacing + offsetX, b*spacing + offsetY, 550), Quaternion.Euler(90, 180, 0));
-	 ((GameObject)((JsArray)cellArray[a])[b]).animation.Play("cell_born");
+	 ((JsArray)cellArray[col])[row] = (GameObject)Instantiate(cellSprite, new Vector3(col*spacing + offsetX, row*spacing + offsetY, 550), Quaternion.Euler(90, 180, 0));
+	 ((GameObject)((JsArray)cellArray[col])[row]).animation.Play("cell_born");
 	 GameObject cellBornP = (GameObject)Resources.Load("particles/match3/p_cell_born");
-	 Instantiate(cellBornP, new Vector3(a*spacing + offsetX, b*spacing + offsetY, 530), Quaternion.Euler(180, 0, 0));
+	 Instantiate(cellBornP, new Vector3(col*spacing + offsetX, row*spacing + offsetY, 530), Quaternion.Euler(180, 0, 0));
  }
- public virtual void  bonusFXCreate(string s, int a ,int b  , int scType)
+ public virtual void  bonusFXCreate(string path, int x ,int y  , int scType)
  {
 	 //scType - тип привд€зки к координатам 0-координаты сетки -масштаб клеток, 1-координаты экрана
 	 
-	 GameObject lighteningBonusChain = (GameObject)Resources.Load(s);//префаб самих молний
+	 GameObject lighteningBonusChain = (GameObject)Resources.Load(path);//префаб самих молний
 	  
-	 // For scType 0, a and b are grid indices; for scType 1 they are world coordinates.
+	 // For scType 0, x and y are grid indices; for scType 1 they are world coordinates.
 	 if (scType == 0)
-		 Instantiate(lighteningBonusChain, new Vector3(a* spacing + offsetX, b*spacing + offsetY, 300) , Quaternion.Euler(0, 0, 0) );
+		 Instantiate(lighteningBonusChain, new Vector3(x* spacing + offsetX, y*spacing + offsetY, 300) , Quaternion.Euler(0, 0, 0) );
      else if (scType == 1)
-		 Instantiate(lighteningBonusChain, new Vector3(a, b , 300) , Quaternion.Euler(0, 0, 0) );
+		 Instantiate(lighteningBonusChain, new Vector3(x, y , 300) , Quaternion.Euler(0, 0, 0) );
  }
 
 
  public virtual void  BonusLightningFunc()
  {
-		bool trueVal = true;
-		 
 		string newGemTypePush;
 		Vector2 newGemIndexPush;
 		int lighteningBonus = 10;
@@ -132,7 +130,7 @@ public partial class match3 : MonoBehaviour
 			int arrayChecker = 0;
 			
 		//exclude Gems&Blocks in Add geom pos	&& exclude Bombs&unUsed		
-		if (addMode==trueVal && (randomX > fieldLockedCmin-1 && randomX < fieldLockedCmax+1)
+		if (addMode && (randomX > fieldLockedCmin-1 && randomX < fieldLockedCmax+1)
 			&& (randomY > fieldLockedRmin-1 && randomY < fieldLockedRmax+1) ) i--;
 		else
 		{	//підозрительно
@@ -199,30 +197,29 @@ public partial class match3 : MonoBehaviour
 			// and its angle comes from acos of dx over that distance. For dx 3 and dy 4 the length
 			// is 5 and acos(0.6) is about 53 degrees. A negative dy mirrors this to 360 minus the
 			// angle.
-			float h = Mathf.Sqrt(Mathf.Pow(lcXnext - lcX, 2) +Mathf.Pow(lcYnext - lcY, 2) );
-			float lcR = (Mathf.Acos((lcXnext - lcX)/h))*(180/Mathf.PI);
+			float length = Mathf.Sqrt(Mathf.Pow(lcXnext - lcX, 2) +Mathf.Pow(lcYnext - lcY, 2) );
+			float angle = (Mathf.Acos((lcXnext - lcX)/length))*(180/Mathf.PI);
 			
 			Vector3 angles = lightning.transform.eulerAngles;
-			if (lcYnext - lcY>=0) angles.z = lcR;
-			else if (lcYnext - lcY<0) angles.z = 360-lcR;
+			if (lcYnext - lcY>=0) angles.z = angle;
+			else if (lcYnext - lcY<0) angles.z = 360-angle;
 			lightning.transform.eulerAngles = angles;
 			
 			Vector3 scale = lightning.transform.localScale;
-			scale.x = h;
+			scale.x = length;
 			lightning.transform.localScale = scale;
 		}
 	
 			isSwapping = true;
 			music_sounds_match3.numSoundM3bb = 64;
 	
-	if (M3Chaine == trueVal)
+	if (M3Chaine)
 	 findAndRemoveMatches();
 
 		dontLookTime = 0;
  }
  public virtual void  BonusBreakFunc()
  {
-		bool trueVal = true;
 		if(m3_button_break.bonusBreak == 1)
 		{
 		hintlastTime = curTime;//узнаем последнее врем€ активности дл€ дальнейших подсказок
@@ -244,20 +241,20 @@ public partial class match3 : MonoBehaviour
 			if(Input.GetMouseButtonUp(0)){
 			// The click position is turned into a grid index by rounding half a cell up. Bounds
 			// are checked before grid is read.
-			int a = Mathf.CeilToInt( ( ray2.origin.x - offsetX - 0.5f*spacing)/spacing);
-			int b = Mathf.CeilToInt( ( ray2.origin.y - offsetY - 0.5f*spacing)/spacing);
+			int col = Mathf.CeilToInt( ( ray2.origin.x - offsetX - 0.5f*spacing)/spacing);
+			int row = Mathf.CeilToInt( ( ray2.origin.y - offsetY - 0.5f*spacing)/spacing);
 			
 			//check the active area for gems
-			if (a >= 0 && a < fieldCols && b >= 0 && b < fieldRows 
-					&& !object.Equals(((JsArray)grid[a])[b], "unUsed")){
+			if (col >= 0 && col < fieldCols && row >= 0 && row < fieldRows 
+					&& !object.Equals(((JsArray)grid[col])[row], "unUsed")){
 			
 				//exclude Gems&Blocks in Add mode   -CHECK FOR BUGS-
-				if (!(addMode==trueVal && (a > fieldLockedCmin-1 && a < fieldLockedCmax+1)
-						&& (b > fieldLockedRmin-1 && b < fieldLockedRmax+1))){
+				if (!(addMode && (col > fieldLockedCmin-1 && col < fieldLockedCmax+1)
+						&& (row > fieldLockedRmin-1 && row < fieldLockedRmax+1))){
 					string newGemTypePush = null;
 					Vector2 newGemIndexPush ;
-					newGemTypePush = (string)((JsArray)grid[a])[b];
-					newGemIndexPush = new Vector2(a,b );
+					newGemTypePush = (string)((JsArray)grid[col])[row];
+					newGemIndexPush = new Vector2(col,row );
 					bombDelList.Push(newGemTypePush);
 					bombDelListInd.Push(newGemIndexPush);
 					
@@ -285,7 +282,7 @@ public partial class match3 : MonoBehaviour
 		
 		// Match finding runs once, 0.1 seconds after a successful break.
 		timeBreakDelay += Time.deltaTime;
-		if (M3Chaine == trueVal && timeBreakDelay > 0.1f && checkBreakOnce == 1)
+		if (M3Chaine && timeBreakDelay > 0.1f && checkBreakOnce == 1)
 		{
 			findAndRemoveMatches();
 			checkBreakOnce = 0;
