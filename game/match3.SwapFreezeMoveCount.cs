@@ -5,8 +5,6 @@ public partial class match3 : MonoBehaviour
 {
 	public virtual void BonusSwapFunc () 
 	{
-		bool	Tak = true;
-
 		if (m3_button_freeze.bonusSwap == 1) {
 			// Resetting the hint timer each frame keeps hints from showing while the player picks.
 			hintlastTime = curTime;
@@ -14,9 +12,9 @@ public partial class match3 : MonoBehaviour
 			// The cursor effect is built once per state; zeroing bonusScursorOnce when the state
 			// changes lets the next state build its own cursor.
 			if (bonusScursorOnce == 0) {	
-				GameObject gTMPbb = (GameObject)Resources.Load("particles/match3/p_bonusSwapCursor2");
+				GameObject prefab = (GameObject)Resources.Load("particles/match3/p_bonusSwapCursor2");
 				// The cursor spawns at y=999 and is moved under the mouse the same frame.
-				bonusSwapCursor1 = (GameObject)Instantiate (gTMPbb, new Vector3 (0, 999, 200), Quaternion.Euler (0, 0, 0));
+				bonusSwapCursor1 = (GameObject)Instantiate (prefab, new Vector3 (0, 999, 200), Quaternion.Euler (0, 0, 0));
 				bonusScursorOnce = 1;
 			}			
 			
@@ -38,7 +36,7 @@ public partial class match3 : MonoBehaviour
 				    ) {
 						// With addMode on, cells inside the locked rectangle cannot be chosen. The
 						// bounds are inclusive, so min-1 and max+1 act as strict limits.
-						if (addMode==Tak && m3posClX>fieldLockedCmin-1 && m3posClX<fieldLockedCmax+1 && m3posLnY>fieldLockedRmin-1 && m3posLnY<fieldLockedRmax+1) {}
+						if (addMode && m3posClX>fieldLockedCmin-1 && m3posClX<fieldLockedCmax+1 && m3posLnY>fieldLockedRmin-1 && m3posLnY<fieldLockedRmax+1) {}
 						else {
 							m3_button_freeze.bonusSwap = 2;
 							bonusScursorOnce = 0;						
@@ -63,8 +61,8 @@ public partial class match3 : MonoBehaviour
 			hintlastTime = curTime;
 			
 			if (bonusScursorOnce == 0) {				
-				GameObject gTMPbb = (GameObject)Resources.Load("particles/match3/p_bonusSwapCursor1");
-				bonusSwapCursor2 = (GameObject)Instantiate (gTMPbb, new Vector3 (0, 999, 200), Quaternion.Euler (0, 0, 0));
+				GameObject prefab = (GameObject)Resources.Load("particles/match3/p_bonusSwapCursor1");
+				bonusSwapCursor2 = (GameObject)Instantiate (prefab, new Vector3 (0, 999, 200), Quaternion.Euler (0, 0, 0));
 				m3posClX = (int)Mathf.Ceil((ray2.origin.x - offsetX -0.5f*spacing)/spacing);
 				m3posLnY = (int)Mathf.Ceil((ray2.origin.y - offsetY -0.5f*spacing)/spacing);
 				bonusSwapCursor2.transform.position = new Vector3 (m3posClX*spacing+offsetX, m3posLnY*spacing+offsetY, 200);	
@@ -124,7 +122,7 @@ public partial class match3 : MonoBehaviour
 				if ((string)((Array)grid[m3posClX])[m3posLnY] != "unUsed" && (string)((Array)grid[m3posClX])[m3posLnY] != "GemBomb01" && (string)((Array)grid[m3posClX])[m3posLnY] != "GemBomb02" && (string)((Array)grid[m3posClX])[m3posLnY] != "GemBomb03" && (string)((Array)grid[m3posClX])[m3posLnY] != "GemBomb04" &&
 				    !isSet(((Array)cellBlocksArray[m3posClX])[m3posLnY]) 
 				    ) {
-					if (addMode==Tak && m3posClX>fieldLockedCmin-1 && m3posClX<fieldLockedCmax+1 && m3posLnY>fieldLockedRmin-1 && m3posLnY<fieldLockedRmax+1) {}
+					if (addMode && m3posClX>fieldLockedCmin-1 && m3posClX<fieldLockedCmax+1 && m3posLnY>fieldLockedRmin-1 && m3posLnY<fieldLockedRmax+1) {}
 					else {
 						
 						// The recolour preview runs only when the hovered colour changes and is
@@ -132,7 +130,7 @@ public partial class match3 : MonoBehaviour
 						// own colour, and the new group takes BonusSwapName.
 						if (gNameSwap2 != gNameSwap1 && gNameSwap1 != BonusSwapName) {
 							
-							string gNameMat;
+							string texturePath;
 							Transform gemObj;
 							
 							for (int m3numRem=0; m3numRem<gridRemember.length; m3numRem++) {
@@ -143,8 +141,8 @@ public partial class match3 : MonoBehaviour
 										((Array)grid[(int)remCell[0]])[(int)remCell[1]] = BonusSwapName;
 										
 										gemObj = ((GameObject)((Array)spriteArray[(int)remCell[0]])[(int)remCell[1]]).transform.Find ("plane/gem");
-										gNameMat = "match3/textures/"+BonusSwapName;
-										gemObj.renderer.material.mainTexture = (Texture2D)Resources.Load(gNameMat);										
+										texturePath = "match3/textures/"+BonusSwapName;
+										gemObj.renderer.material.mainTexture = (Texture2D)Resources.Load(texturePath);										
 									}
 								}
 								
@@ -154,8 +152,8 @@ public partial class match3 : MonoBehaviour
 										((Array)grid[(int)remCell[0]])[(int)remCell[1]] = gNameSwap2;
 										
 										gemObj = ((GameObject)((Array)spriteArray[(int)remCell[0]])[(int)remCell[1]]).transform.Find ("plane/gem");
-										gNameMat = "match3/textures/"+gNameSwap2;
-										gemObj.renderer.material.mainTexture = (Texture2D)Resources.Load(gNameMat);										
+										texturePath = "match3/textures/"+gNameSwap2;
+										gemObj.renderer.material.mainTexture = (Texture2D)Resources.Load(texturePath);										
 									}
 							}
 							
@@ -201,11 +199,11 @@ public partial class match3 : MonoBehaviour
 						for (int m3add=0; m3add<((Array)gridRemember[m3numRem]).length; m3add++) { 
 							Array remCell = (Array)((Array)gridRemember[m3numRem])[m3add];
 							((Array)grid[(int)remCell[0]])[(int)remCell[1]] = gNameSwap2;						
-							string gNameMat;
+							string texturePath;
 							Transform gemObj;					
 							gemObj = ((GameObject)((Array)spriteArray[(int)remCell[0]])[(int)remCell[1]]).transform.Find ("plane/gem");					
-							gNameMat = "match3/textures/"+gNameSwap2;
-							gemObj.renderer.material.mainTexture = (Texture2D)Resources.Load(gNameMat);										
+							texturePath = "match3/textures/"+gNameSwap2;
+							gemObj.renderer.material.mainTexture = (Texture2D)Resources.Load(texturePath);										
 						}
 				
 			}
@@ -215,8 +213,6 @@ public partial class match3 : MonoBehaviour
 
 	public virtual void BonusFreezeFunc () 
 	{
-		bool	Tak = true;
-
 		if (m3_button_freeze.bonusFreeze == 2 
 		    && MoveCountMode==false && addModeBright==false && m3_timeLine.timeGameMode==1 
 		    && endLevel==false && darkScreenLock==false) {
@@ -231,7 +227,7 @@ public partial class match3 : MonoBehaviour
 				int m3posLnY = Random.Range (0,fieldRows);
 				freezeGemPos = new Vector2 (m3posClX, m3posLnY);
 				
-				if (addMode==Tak && m3posClX>fieldLockedCmin-1 && m3posClX<fieldLockedCmax+1 && m3posLnY>fieldLockedRmin-1 && m3posLnY<fieldLockedRmax+1) numFreez=0;
+				if (addMode && m3posClX>fieldLockedCmin-1 && m3posClX<fieldLockedCmax+1 && m3posLnY>fieldLockedRmin-1 && m3posLnY<fieldLockedRmax+1) numFreez=0;
 				else if (isSet(((Array)cellBlocksArray[m3posClX])[m3posLnY])) numFreez = 0;
 				else if ((string)((Array)grid[m3posClX])[m3posLnY] != "GemBomb01" && (string)((Array)grid[m3posClX])[m3posLnY] != "GemBomb02" && (string)((Array)grid[m3posClX])[m3posLnY] != "GemBomb03" && (string)((Array)grid[m3posClX])[m3posLnY] != "GemBomb04" && (string)((Array)grid[m3posClX])[m3posLnY] != "unUsed") {	//если пустое поле или блок-блок, то пропускаем
 					Transform f_FreezeObj = ((GameObject)((Array)spriteArray[m3posClX])[m3posLnY]).transform.Find("plane");	
@@ -243,9 +239,9 @@ public partial class match3 : MonoBehaviour
 						// freeze effect is spawned here.
 						if (studyFreezeFirst==0) { h_studying.studyPosFreeze = new Vector2 (m3posClX*spacing+offsetX, m3posLnY*spacing+offsetY); h_studying.study = 14; darkScreenLock=true; studyFreezeFirst=1; studyFrObj= f_FreezeObj; studyDelay=true; ((Array)saveGame.PlayerOptions[29])[1] = 1; }
 						else {
-						GameObject gTMPbb = (GameObject)Resources.Load("particles/match3/p_freeze");
+						GameObject prefab = (GameObject)Resources.Load("particles/match3/p_freeze");
 						GameObject setFreezeObj;
-						setFreezeObj = (GameObject)Instantiate (gTMPbb, new Vector3 (m3posClX*spacing+offsetX,m3posLnY*spacing+offsetY,470), Quaternion.Euler (0, 0, 0));
+						setFreezeObj = (GameObject)Instantiate (prefab, new Vector3 (m3posClX*spacing+offsetX,m3posLnY*spacing+offsetY,470), Quaternion.Euler (0, 0, 0));
 						setFreezeObj.transform.parent = f_FreezeObj.transform;
 						
 						// Local x and z are zeroed after parenting so the effect sits centred on
@@ -273,8 +269,6 @@ public partial class match3 : MonoBehaviour
 	}
 
 	public virtual void MoveCountModeFunc () {	
-		bool	Tak = true;
-		
 		BrightGemsTime += Time.deltaTime;
 		
 
@@ -287,7 +281,7 @@ public partial class match3 : MonoBehaviour
 		// after 0.24 s has built up.
 		if ( BrightGemMode == 0 || unFortGemMode>=3 ) {
 			if (BrightGemsTime > 0.24f) {
-				if (MoveCountMode==Tak || addModeBright==Tak) {
+				if (MoveCountMode || addModeBright) {
 
 					// As in the freeze search, this retries until an unmarked gem is found, and
 					// would never end on a board without one.
@@ -295,13 +289,13 @@ public partial class match3 : MonoBehaviour
 						int m3posClX = Random.Range (0,fieldCols);
 						int m3posLnY = Random.Range (0,fieldRows);
 						
-						if (addMode==Tak && m3posClX>fieldLockedCmin-1 && m3posClX<fieldLockedCmax+1 && m3posLnY>fieldLockedRmin-1 && m3posLnY<fieldLockedRmax+1) numBrightGem=0;
+						if (addMode && m3posClX>fieldLockedCmin-1 && m3posClX<fieldLockedCmax+1 && m3posLnY>fieldLockedRmin-1 && m3posLnY<fieldLockedRmax+1) numBrightGem=0;
 						else if ((string)((Array)grid[m3posClX])[m3posLnY] != "GemBomb01" && (string)((Array)grid[m3posClX])[m3posLnY] != "GemBomb02" && (string)((Array)grid[m3posClX])[m3posLnY] != "GemBomb03" && (string)((Array)grid[m3posClX])[m3posLnY]!= "GemBomb04" && (string)((Array)grid[m3posClX])[m3posLnY]!="unUsed") {	//если пустое поле или блок-блок, то пропускаем
 							Transform brightGemObj = ((GameObject)((Array)spriteArray[m3posClX])[m3posLnY]).transform.Find("plane");	
 							if (brightGemObj.transform.childCount==1) {	//брали только случайное поле без подсветки замороженности
-								GameObject gTMPbb = (GameObject)Resources.Load("particles/match3/p_moveMode");
+								GameObject prefab = (GameObject)Resources.Load("particles/match3/p_moveMode");
 								GameObject setBrightObj;
-								setBrightObj = (GameObject)Instantiate (gTMPbb, new Vector3 (m3posClX*spacing+offsetX,m3posLnY*spacing+offsetY,400), Quaternion.Euler (0, 0, 0));
+								setBrightObj = (GameObject)Instantiate (prefab, new Vector3 (m3posClX*spacing+offsetX,m3posLnY*spacing+offsetY,400), Quaternion.Euler (0, 0, 0));
 								setBrightObj.transform.parent = brightGemObj.transform;
 								numBrightGem = 50; brightCountBorn++;
 
