@@ -7,24 +7,23 @@ using Array = UnityScript.Lang.Array;
 public partial class match3 : MonoBehaviour
 {
 		public virtual void saveGameHere(){
-			bool bb = true;
 			// saveOnce is cleared further down, so TheEnd can call this on several frames and the
 			// save body still runs once per level.
-			if (saveOnce == bb){ // once!
+			if (saveOnce){ // once!
 
 				// Saved level is the next one, capped at 14, so finishing level 14 or higher never
 				// stores more than 14.
-				int lvlSave = (int)levels.Level + 1;
+				int lvlSave = levels.Level + 1;
 				if (lvlSave == 15) lvlSave = 14;
 				((Array)saveGame.PlayerOptions[8])[1] = lvlSave;
 				saveStatistics();
-				if(m3_timeLine.timeGameMode == 1 && !MoveCountMode && Time.timeSinceLevelLoad <=(levels.LevelTime * 0.2f) + darkScreen.pauseTime && CshortTimeNon == bb){
+				if(m3_timeLine.timeGameMode == 1 && !MoveCountMode && Time.timeSinceLevelLoad <=(levels.LevelTime * 0.2f) + darkScreen.pauseTime && CshortTimeNon){
 					((Array)saveGame.achOptions[4])[1] = 1;
 					h_menu_shop.newAcheve = true;
 				}
 				// 10 levels
 				C10levels += 1;
-				if(C10levels >= 10 && C10levelsNon == bb){
+				if(C10levels >= 10 && C10levelsNon){
 					((Array)saveGame.achOptions[1])[1] = 1;
 					h_menu_shop.newAcheve = true;
 				}
@@ -57,14 +56,14 @@ public partial class match3 : MonoBehaviour
 				if(timedPlayingTime > 0 && !MoveCountMode){
 					// Pause time is removed from both elapsed and played time so pausing neither
 					// raises nor lowers the bonus.
-					float levelTime2 = curTime - darkScreen.pauseTime;
-					// Divides by levelTime2; if curTime equals the pause time this becomes a zero
+					float elapsedTime = curTime - darkScreen.pauseTime;
+					// Divides by elapsedTime; if curTime equals the pause time this becomes a zero
 					// divisor and the float result is not finite.
-					float timedDv = (timedPlayingTime - darkScreen.pauseTime) / levelTime2;
+					float playedShare = (timedPlayingTime - darkScreen.pauseTime) / elapsedTime;
 					// Timed bonus: 550 minus up to 300 for elapsed share of the limit, scaled by
 					// the share of time actually played. Example: limit 100, no pause, 50 s
 					// elapsed, 50 s played gives (550 - 150) * 1 = 400.
-					int timedExtraPoints =(int)((550 - 300 * levelTime2 / (levels.LevelTime + darkScreen.pauseTime)) * timedDv);
+					int timedExtraPoints =(int)((550 - 300 * elapsedTime / (levels.LevelTime + darkScreen.pauseTime)) * playedShare);
 					pointsStatistics[6] = timedExtraPoints;
 					allPointsCount += timedExtraPoints;
 					pointsCount += timedExtraPoints;
@@ -93,7 +92,7 @@ public partial class match3 : MonoBehaviour
 				if(ReadOption(saveGame.PlayerOptions[21]) != 0){
 					if(ReadOption(saveGame.PlayerOptions[21]) < 4) newCount = ReadOption(saveGame.PlayerOptions[21]) + 1;
 					else if(ReadOption(saveGame.PlayerOptions[21]) >= 4 && !addModeBright) newCount = ReadOption(saveGame.PlayerOptions[21]) + 1;
-					else if(ReadOption(saveGame.PlayerOptions[21]) >= 4 && addModeBright == bb) newCount = 1;
+					else if(ReadOption(saveGame.PlayerOptions[21]) >= 4 && addModeBright) newCount = 1;
 					((Array)saveGame.PlayerOptions[21])[1] = newCount;
 				}
 				else ((Array)saveGame.PlayerOptions[21])[1] = 2;	
@@ -115,12 +114,11 @@ public partial class match3 : MonoBehaviour
 		/// cell and later the freeze effect.
 		/// </summary>
 		public virtual void study(){
-			bool bb = true;
-			if (window_options.optionsHints == 1 && studyDelay == bb){
+			if (window_options.optionsHints == 1 && studyDelay){
 				if (studyCellFirst == 0  && studyOnce == 0){
 					// stady ON
 					h_studying.study = 5;
-					darkScreenLock = bb;
+					darkScreenLock = true;
 					cellList += 1;
 					studyOnce = 1;
 					studyCellFirst = 1;
@@ -141,9 +139,9 @@ public partial class match3 : MonoBehaviour
 			if(studyFreezeFirst == 1){//frize
 						studyFrTime += Time.deltaTime;
 						if (studyFrTime > 1.0f){
-						GameObject freeze_s = (GameObject) UnityEngine.Resources.Load("particles/match3/p_freeze");
+						GameObject freezePrefab = (GameObject) UnityEngine.Resources.Load("particles/match3/p_freeze");
 						GameObject freeze;
-						freeze = (GameObject) Instantiate(freeze_s, new UnityEngine.Vector3(h_studying.studyPosFreeze.x, h_studying.studyPosFreeze.y, 470), Quaternion.Euler(0, 0, 0));
+						freeze = (GameObject) Instantiate(freezePrefab, new UnityEngine.Vector3(h_studying.studyPosFreeze.x, h_studying.studyPosFreeze.y, 470), Quaternion.Euler(0, 0, 0));
 						freeze.transform.parent = studyFrObj.transform;
 						Vector3 freezePos = freeze.transform.localPosition;
 						// Keeps only the local y from the world position so the effect sits
@@ -161,7 +159,6 @@ public partial class match3 : MonoBehaviour
 		/// moves run out, bright mode when brightCount is used up.
 		/// </summary>
 		public virtual void TheEnd(){
-			bool bb = true;
 			if (cellList <= 0 && allSymbols == -1  && MoveCountMode == false && addModeBright == false){
 				endLevelDelay += UnityEngine.Time.deltaTime;
 				// Short delay lets falling and removed cells settle before the board is recounted.
@@ -178,8 +175,8 @@ public partial class match3 : MonoBehaviour
 							// starts bright mode, otherwise allSymbols 16 ends the level.
 							if(ReadOption(saveGame.PlayerOptions[16]) == 3){
 								allSymbols = 0;
-								addMode = bb;}
-							else if(ReadOption(saveGame.PlayerOptions[21]) >= 4) addModeBright = bb;
+								addMode = true;}
+							else if(ReadOption(saveGame.PlayerOptions[21]) >= 4) addModeBright = true;
 							else{
 							allSymbols = 16;
 							addMode = false;}}
@@ -188,39 +185,39 @@ public partial class match3 : MonoBehaviour
 			// darkScreenLock holds the end back while the tutorial overlay is up.
 			if (allSymbols >= 16 &&  endLevel == false  && MoveCountMode == false && darkScreenLock == false){
 				saveGameHere();
-				endLevel = bb;
-				timeOverLock = bb;}
-			if (MoveCount <= 0 && MoveCountMode == bb && endLevel == false){
+				endLevel = true;
+				timeOverLock = true;}
+			if (MoveCount <= 0 && MoveCountMode && endLevel == false){
 				endLevelDelay += UnityEngine.Time.deltaTime;
 				// Move levels wait 1.4 s after the last move so its cascade finishes before
 				// saving.
 				if (endLevelDelay > 1.4f){
 					saveGameHere();
-					endLevel = bb;
-					timeOverLock = bb;}
+					endLevel = true;
+					timeOverLock = true;}
 			}
-			if (brightCount <= 0 && addModeBright == bb && endLevel == false  && darkScreenLock == false){
+			if (brightCount <= 0 && addModeBright && endLevel == false  && darkScreenLock == false){
 				saveGameHere();
-				endLevel = bb;
-				timeOverLock = bb;}
+				endLevel = true;
+				timeOverLock = true;}
 		}
 		/// <summary>
 		/// Debug aid on right click: lists cells whose sprite name does not match the grid entry
 		/// plus the "(Clone)" suffix Instantiate adds.
 		/// </summary>
 		public virtual void TESTdata(){
-			bool bb = false;
-			if (Input.GetMouseButtonDown(1)) bb = true;
-			if (bb == true){
+			bool rightClick = false;
+			if (Input.GetMouseButtonDown(1)) rightClick = true;
+			if (rightClick == true){
 				Array error = new Array();
-				string ers = null;
+				string mismatch = null;
 				Debug.Log("==========================================================");
 				for (int ix = 0; ix < fieldCols; ix++){
 					for (int iy = 0; iy < fieldRows; iy++){
-						string h_name = ((Array)grid[ix])[iy]+ "(Clone)";
-						if (((GameObject)((Array)spriteArray[ix])[iy]).name != h_name){
-						ers = "Ind = " + ix + iy + "  " + ((GameObject)((Array)spriteArray[ix])[iy]).name + " != " + ((Array)grid[ix])[iy];
-						error.Push(ers);}
+						string expectedName = ((Array)grid[ix])[iy]+ "(Clone)";
+						if (((GameObject)((Array)spriteArray[ix])[iy]).name != expectedName){
+						mismatch = "Ind = " + ix + iy + "  " + ((GameObject)((Array)spriteArray[ix])[iy]).name + " != " + ((Array)grid[ix])[iy];
+						error.Push(mismatch);}
 					}
 				}
 				Debug.Log("ERROR LIST = " + error);
@@ -232,20 +229,20 @@ public partial class match3 : MonoBehaviour
 		/// </summary>
 		public virtual void testBombCreate(){// test func
 			Ray ray;								
-			int jx, jy;
-			string jstr;
+			int col, row;
+			string spritePath;
 			if (Input.GetKeyDown(KeyCode.B)){
 				ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 				if (ray.origin.x > offsetX - 0.5f * spacing){
 					if (ray.origin.x < offsetX  + (fieldCols - 1) * spacing + 0.5f * spacing){
 						if (ray.origin.y > offsetY - 0.5f * spacing){
 							if (ray.origin.y < offsetY + (fieldRows - 1) * spacing +  0.5f * spacing){
-				jx = (int) Mathf.Ceil((ray.origin.x - offsetX - 0.5f * spacing) / spacing);				
-				jy = (int) Mathf.Ceil((ray.origin.y - offsetY - 0.5f * spacing) / spacing);
-				((Array)grid[jx])[jy] = "GemBomb01";
-				Destroy((UnityEngine.Object)((Array)spriteArray[jx])[jy]);
-				jstr = "match3/" + ((Array)grid[jx])[jy];
-				gameSprite = (GameObject) UnityEngine.Resources.Load(jstr); ((Array)spriteArray[jx])[jy] = (GameObject) Instantiate(gameSprite, new UnityEngine.Vector3(jx * spacing + offsetX, jy * spacing + offsetY, 480), Quaternion.Euler(90, 180, 0));}}}}
+				col = (int) Mathf.Ceil((ray.origin.x - offsetX - 0.5f * spacing) / spacing);				
+				row = (int) Mathf.Ceil((ray.origin.y - offsetY - 0.5f * spacing) / spacing);
+				((Array)grid[col])[row] = "GemBomb01";
+				Destroy((UnityEngine.Object)((Array)spriteArray[col])[row]);
+				spritePath = "match3/" + ((Array)grid[col])[row];
+				gameSprite = (GameObject) UnityEngine.Resources.Load(spritePath); ((Array)spriteArray[col])[row] = (GameObject) Instantiate(gameSprite, new UnityEngine.Vector3(col * spacing + offsetX, row * spacing + offsetY, 480), Quaternion.Euler(90, 180, 0));}}}}
 			}else
 			if (Input.GetKeyDown(KeyCode.N)){
 				ray = Camera.main.ScreenPointToRay(Input.mousePosition);
@@ -253,12 +250,12 @@ public partial class match3 : MonoBehaviour
 					if (ray.origin.x < offsetX  + (fieldCols - 1) * spacing + 0.5f * spacing){
 						if (ray.origin.y > offsetY - 0.5f * spacing){
 							if (ray.origin.y < offsetY + (fieldRows - 1) * spacing +  0.5f * spacing){
-				jx = (int) Mathf.Ceil((ray.origin.x - offsetX - 0.5f * spacing) / spacing);				
-				jy = (int) Mathf.Ceil((ray.origin.y - offsetY - 0.5f * spacing) / spacing);
-				((Array)grid[jx])[jy] = "GemBomb02";
-				Destroy((UnityEngine.Object)((Array)spriteArray[jx])[jy]);
-				jstr = "match3/" + ((Array)grid[jx])[jy];
-				gameSprite = (GameObject) UnityEngine.Resources.Load(jstr); ((Array)spriteArray[jx])[jy] = (GameObject) Instantiate(gameSprite, new UnityEngine.Vector3(jx * spacing + offsetX, jy * spacing + offsetY, 480), Quaternion.Euler(90, 180, 0));}}}}
+				col = (int) Mathf.Ceil((ray.origin.x - offsetX - 0.5f * spacing) / spacing);				
+				row = (int) Mathf.Ceil((ray.origin.y - offsetY - 0.5f * spacing) / spacing);
+				((Array)grid[col])[row] = "GemBomb02";
+				Destroy((UnityEngine.Object)((Array)spriteArray[col])[row]);
+				spritePath = "match3/" + ((Array)grid[col])[row];
+				gameSprite = (GameObject) UnityEngine.Resources.Load(spritePath); ((Array)spriteArray[col])[row] = (GameObject) Instantiate(gameSprite, new UnityEngine.Vector3(col * spacing + offsetX, row * spacing + offsetY, 480), Quaternion.Euler(90, 180, 0));}}}}
 			}else
 			if (Input.GetKeyDown(KeyCode.M)){
 				ray = Camera.main.ScreenPointToRay(Input.mousePosition);
@@ -266,12 +263,12 @@ public partial class match3 : MonoBehaviour
 					if (ray.origin.x < offsetX  + (fieldCols - 1) * spacing + 0.5f * spacing){
 						if (ray.origin.y > offsetY - 0.5f * spacing){
 							if (ray.origin.y < offsetY + (fieldRows - 1) * spacing +  0.5f * spacing){
-				jx = (int) Mathf.Ceil((ray.origin.x - offsetX - 0.5f * spacing) / spacing);				
-				jy = (int) Mathf.Ceil((ray.origin.y - offsetY - 0.5f * spacing) / spacing);
-				((Array)grid[jx])[jy] = "GemBomb03";
-				Destroy((UnityEngine.Object)((Array)spriteArray[jx])[jy]);
-				jstr = "match3/" + ((Array)grid[jx])[jy];
-				gameSprite = (GameObject) UnityEngine.Resources.Load(jstr); ((Array)spriteArray[jx])[jy] = (GameObject) Instantiate(gameSprite, new UnityEngine.Vector3(jx * spacing + offsetX, jy * spacing + offsetY, 480), Quaternion.Euler(90, 180, 0));}}}}
+				col = (int) Mathf.Ceil((ray.origin.x - offsetX - 0.5f * spacing) / spacing);				
+				row = (int) Mathf.Ceil((ray.origin.y - offsetY - 0.5f * spacing) / spacing);
+				((Array)grid[col])[row] = "GemBomb03";
+				Destroy((UnityEngine.Object)((Array)spriteArray[col])[row]);
+				spritePath = "match3/" + ((Array)grid[col])[row];
+				gameSprite = (GameObject) UnityEngine.Resources.Load(spritePath); ((Array)spriteArray[col])[row] = (GameObject) Instantiate(gameSprite, new UnityEngine.Vector3(col * spacing + offsetX, row * spacing + offsetY, 480), Quaternion.Euler(90, 180, 0));}}}}
 			}else
 			if (Input.GetKeyDown(KeyCode.V)){
 				ray = Camera.main.ScreenPointToRay(Input.mousePosition);
@@ -279,12 +276,12 @@ public partial class match3 : MonoBehaviour
 					if (ray.origin.x < offsetX  + (fieldCols - 1) * spacing + 0.5f * spacing){
 						if (ray.origin.y > offsetY - 0.5f * spacing){
 							if (ray.origin.y < offsetY + (fieldRows - 1) * spacing +  0.5f * spacing){
-				jx = (int) Mathf.Ceil((ray.origin.x - offsetX - 0.5f * spacing) / spacing);				
-				jy = (int) Mathf.Ceil((ray.origin.y - offsetY - 0.5f * spacing) / spacing);
-				((Array)grid[jx])[jy] = "GemBomb04";
-				Destroy((UnityEngine.Object)((Array)spriteArray[jx])[jy]);
-				jstr = "match3/" + ((Array)grid[jx])[jy];
-				gameSprite = (GameObject) UnityEngine.Resources.Load(jstr); ((Array)spriteArray[jx])[jy] = (GameObject) Instantiate(gameSprite, new UnityEngine.Vector3(jx * spacing + offsetX, jy * spacing + offsetY, 480), Quaternion.Euler(90, 180, 0));}}}}
+				col = (int) Mathf.Ceil((ray.origin.x - offsetX - 0.5f * spacing) / spacing);				
+				row = (int) Mathf.Ceil((ray.origin.y - offsetY - 0.5f * spacing) / spacing);
+				((Array)grid[col])[row] = "GemBomb04";
+				Destroy((UnityEngine.Object)((Array)spriteArray[col])[row]);
+				spritePath = "match3/" + ((Array)grid[col])[row];
+				gameSprite = (GameObject) UnityEngine.Resources.Load(spritePath); ((Array)spriteArray[col])[row] = (GameObject) Instantiate(gameSprite, new UnityEngine.Vector3(col * spacing + offsetX, row * spacing + offsetY, 480), Quaternion.Euler(90, 180, 0));}}}}
 			}else
 			if (Input.GetKeyDown(KeyCode.C)){
 				ray = Camera.main.ScreenPointToRay(Input.mousePosition);
@@ -292,12 +289,12 @@ public partial class match3 : MonoBehaviour
 					if (ray.origin.x < offsetX  + (fieldCols - 1) * spacing + 0.5f * spacing){
 						if (ray.origin.y > offsetY - 0.5f * spacing){
 							if (ray.origin.y < offsetY + (fieldRows - 1) * spacing +  0.5f * spacing){
-				jx = (int) Mathf.Ceil((ray.origin.x - offsetX - 0.5f * spacing) / spacing);				
-				jy = (int) Mathf.Ceil((ray.origin.y - offsetY - 0.5f * spacing) / spacing);
-				((Array)grid[jx])[jy] = "Gem03";
-				Destroy((UnityEngine.Object)((Array)spriteArray[jx])[jy]);
-				jstr = "match3/" + ((Array)grid[jx])[jy];
-				gameSprite = (GameObject) UnityEngine.Resources.Load(jstr); ((Array)spriteArray[jx])[jy] = (GameObject) Instantiate(gameSprite, new UnityEngine.Vector3(jx * spacing + offsetX, jy * spacing + offsetY, 500), Quaternion.Euler(90, 180, 0));}}}}
+				col = (int) Mathf.Ceil((ray.origin.x - offsetX - 0.5f * spacing) / spacing);				
+				row = (int) Mathf.Ceil((ray.origin.y - offsetY - 0.5f * spacing) / spacing);
+				((Array)grid[col])[row] = "Gem03";
+				Destroy((UnityEngine.Object)((Array)spriteArray[col])[row]);
+				spritePath = "match3/" + ((Array)grid[col])[row];
+				gameSprite = (GameObject) UnityEngine.Resources.Load(spritePath); ((Array)spriteArray[col])[row] = (GameObject) Instantiate(gameSprite, new UnityEngine.Vector3(col * spacing + offsetX, row * spacing + offsetY, 500), Quaternion.Euler(90, 180, 0));}}}}
 			}else
 			if (Input.GetKeyDown(KeyCode.G)){
 				ray = Camera.main.ScreenPointToRay(Input.mousePosition);
@@ -305,12 +302,12 @@ public partial class match3 : MonoBehaviour
 					if (ray.origin.x < offsetX  + (fieldCols - 1) * spacing + 0.5f * spacing){
 						if (ray.origin.y > offsetY - 0.5f * spacing){
 							if (ray.origin.y < offsetY + (fieldRows - 1) * spacing +  0.5f * spacing){
-				jx = (int) Mathf.Ceil((ray.origin.x - offsetX - 0.5f * spacing) / spacing);				
-				jy = (int) Mathf.Ceil((ray.origin.y - offsetY - 0.5f * spacing) / spacing);
-				((Array)grid[jx])[jy] = "Gem05";
-				Destroy((UnityEngine.Object)((Array)spriteArray[jx])[jy]);
-				jstr = "match3/" + ((Array)grid[jx])[jy];
-				gameSprite = (GameObject) UnityEngine.Resources.Load(jstr); ((Array)spriteArray[jx])[jy] = (GameObject) Instantiate(gameSprite, new UnityEngine.Vector3(jx * spacing + offsetX, jy * spacing + offsetY, 500), Quaternion.Euler(90, 180, 0));}}}}
+				col = (int) Mathf.Ceil((ray.origin.x - offsetX - 0.5f * spacing) / spacing);				
+				row = (int) Mathf.Ceil((ray.origin.y - offsetY - 0.5f * spacing) / spacing);
+				((Array)grid[col])[row] = "Gem05";
+				Destroy((UnityEngine.Object)((Array)spriteArray[col])[row]);
+				spritePath = "match3/" + ((Array)grid[col])[row];
+				gameSprite = (GameObject) UnityEngine.Resources.Load(spritePath); ((Array)spriteArray[col])[row] = (GameObject) Instantiate(gameSprite, new UnityEngine.Vector3(col * spacing + offsetX, row * spacing + offsetY, 500), Quaternion.Euler(90, 180, 0));}}}}
 			// Key G also switches bright mode on.
 			addModeBright = true;
 			}else
@@ -321,7 +318,6 @@ public partial class match3 : MonoBehaviour
 			}
 		}
 		public virtual void Update(){
-			bool bb = true;
 			ray2 = Camera.main.ScreenPointToRay(Input.mousePosition);
 			delayClick += UnityEngine.Time.deltaTime;
 			rndMoveChaineTime += UnityEngine.Time.deltaTime;
@@ -333,9 +329,9 @@ public partial class match3 : MonoBehaviour
 			if(m3_timeLine.timeGameMode == 1 && !MoveCountMode)timedPlayingTime += UnityEngine.Time.deltaTime;
 
 			// test
-			if(rndMove == bb)RandomMove();
+			if(rndMove)RandomMove();
 			// BornCellsDelay counts only while the tutorial overlay is up.
-			if (darkScreenLock == bb)BornCellsDelay += UnityEngine.Time.deltaTime;
+			if (darkScreenLock)BornCellsDelay += UnityEngine.Time.deltaTime;
 			
 			// random point
 			if (rndMoveChaine == 1  && rndMoveChaineTime > 4){ RandomNewGrid(); music_sounds_match3.numSoundM3 = 31; rndMoveChaine = 0;	}
@@ -347,15 +343,15 @@ public partial class match3 : MonoBehaviour
 			if (endLevel == false && darkScreenLock == false && noMoreMoves == false){
 				// delayClick over 0.25 s debounces clicks; swap and break bonuses in progress
 				// block clicks.
-				if	(madeMove == bb && delayClick > 0.25f)
+				if	(madeMove && delayClick > 0.25f)
 				if(m3_button_freeze.bonusSwap == 0 || m3_button_freeze.bonusSwap == 10)
 				if(m3_button_break.bonusBreak != 1){
 				if	(MoveCountMode == false && M3Chaine == false) clickGem();//plain
-				else if(MoveCountMode == bb && MoveCount > 0 && M3Chaine == false) clickGem();//plain
-				else if(brightCount > 0 && addModeBright == bb) clickGem();//специальный режим
+				else if(MoveCountMode && MoveCount > 0 && M3Chaine == false) clickGem();//plain
+				else if(brightCount > 0 && addModeBright) clickGem();//специальный режим
 				// chaine
-				if (MoveCountMode == false && M3Chaine == bb) clickGemChaine();
-				else if(MoveCountMode == bb && MoveCount > 0 && M3Chaine == bb) clickGemChaine();// режим со мувами
+				if (MoveCountMode == false && M3Chaine) clickGemChaine();
+				else if(MoveCountMode && MoveCount > 0 && M3Chaine) clickGemChaine();// режим со мувами
 				}
 				Hint();
 				
