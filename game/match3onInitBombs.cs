@@ -12,17 +12,17 @@ public partial class match3 : MonoBehaviour
         bombDelList = new Array();
         bombDelListInd = new Array();
         // The bomb's own cell is always deleted, at index 0 of both lists.
-        string text = RuntimeServices.GetSlice(grid[(int)col], string.Empty, new object[] { row }) as string;
-        Vector2 value = new Vector2(col, row);
-        bombDelList.Push(text);
-        bombDelListInd.Push(value);
+        string cellName = RuntimeServices.GetSlice(grid[(int)col], string.Empty, new object[] { row }) as string;
+        Vector2 cellIndex = new Vector2(col, row);
+        bombDelList.Push(cellName);
+        bombDelListInd.Push(cellIndex);
         // The four orthogonal neighbours. With the bounds check below, a bomb at column 0 marks
         // only its three in-board neighbours.
-        Array array = new Array(new Vector2(1f, 0f), new Vector2(-1f, 0f), new Vector2(0f, 1f), new Vector2(0f, -1f));
-        for (int i = 0; i < array.length; i++)
+        Array neighbourOffsets = new Array(new Vector2(1f, 0f), new Vector2(-1f, 0f), new Vector2(0f, 1f), new Vector2(0f, -1f));
+        for (int i = 0; i < neighbourOffsets.length; i++)
         {
-            object x = RuntimeServices.InvokeBinaryOperator("op_Addition", col, UnityRuntimeServices.GetProperty(array[i], "x"));
-            object y = RuntimeServices.InvokeBinaryOperator("op_Addition", row, UnityRuntimeServices.GetProperty(array[i], "y"));
+            object x = RuntimeServices.InvokeBinaryOperator("op_Addition", col, UnityRuntimeServices.GetProperty(neighbourOffsets[i], "x"));
+            object y = RuntimeServices.InvokeBinaryOperator("op_Addition", row, UnityRuntimeServices.GetProperty(neighbourOffsets[i], "y"));
             // Skips offsets that fall off the board, so edge and corner bombs mark fewer cells.
             if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", x, 0)) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", x, fieldCols)) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", y, 0)) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", y, fieldRows)))
             {
@@ -35,17 +35,17 @@ public partial class match3 : MonoBehaviour
                     // untouched.
                     if (!RuntimeServices.EqualityOperator(cell, "GemBomb01") && !RuntimeServices.EqualityOperator(cell, "GemBomb02") && !RuntimeServices.EqualityOperator(cell, "GemBomb03") && !RuntimeServices.EqualityOperator(cell, "GemBomb04"))
                     {
-                        text = cell as string;
-                        bombDelList.Push(text);
-                        value = new Vector2(RuntimeServices.UnboxSingle(x), RuntimeServices.UnboxSingle(y));
-                        bombDelListInd.Push(value);
+                        cellName = cell as string;
+                        bombDelList.Push(cellName);
+                        cellIndex = new Vector2(RuntimeServices.UnboxSingle(x), RuntimeServices.UnboxSingle(y));
+                        bombDelListInd.Push(cellIndex);
                     }
                     else if (RuntimeServices.EqualityOperator(cell, "GemBomb01") || RuntimeServices.EqualityOperator(cell, "GemBomb02") || RuntimeServices.EqualityOperator(cell, "GemBomb04"))
                     {
                         // Queue entry layout is [col, row, bomb name], which ChainBombs reads back
                         // by index 0, 1 and 2.
-                        Array value2 = new Array(x, y, cell);
-                        BombBombList.Push(value2);
+                        Array queueEntry = new Array(x, y, cell);
+                        BombBombList.Push(queueEntry);
                         // Each queued bomb restarts the chain delay measured in ChainBombs.
                         BombBombTime = Time.timeSinceLevelLoad;
                         lockAbove = true;
@@ -57,36 +57,36 @@ public partial class match3 : MonoBehaviour
 
     public virtual void Bomb02(uint col, uint row, uint col2, uint row2)
     {
-        string text = RuntimeServices.GetSlice(grid[(int)col], string.Empty, new object[] { row }) as string;
-        Vector2 value = new Vector2(col, row);
-        bombDelList.Push(text);
-        bombDelListInd.Push(value);
-        Array array = null;
+        string cellName = RuntimeServices.GetSlice(grid[(int)col], string.Empty, new object[] { row }) as string;
+        Vector2 cellIndex = new Vector2(col, row);
+        bombDelList.Push(cellName);
+        bombDelListInd.Push(cellIndex);
+        Array queueEntry = null;
         // These are the eight cells around the centre: four diagonals first, then four orthogonal
         // neighbours.
-        Array array2 = new Array(new Vector2(1f, 1f), new Vector2(-1f, 1f), new Vector2(-1f, -1f), new Vector2(1f, -1f), new Vector2(1f, 0f), new Vector2(-1f, 0f), new Vector2(0f, 1f), new Vector2(0f, -1f));
+        Array neighbourOffsets = new Array(new Vector2(1f, 1f), new Vector2(-1f, 1f), new Vector2(-1f, -1f), new Vector2(1f, -1f), new Vector2(1f, 0f), new Vector2(-1f, 0f), new Vector2(0f, 1f), new Vector2(0f, -1f));
         // A col2 of fieldCols + 1 means there is no second bomb. ChainBombs and the Bomb04 call
         // pass this value so that only the single-bomb area is used.
         if ((long)col2 != (long)(fieldCols + 1))
         {
             if (RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[(int)col2], string.Empty, new object[] { row2 }), "GemBomb02"))
             {
-                text = (RuntimeServices.GetSlice(grid[(int)col2], string.Empty, new object[] { row2 }) as string);
-                value = new Vector2(col2, row2);
-                bombDelList.Push(text);
-                bombDelListInd.Push(value);
+                cellName = (RuntimeServices.GetSlice(grid[(int)col2], string.Empty, new object[] { row2 }) as string);
+                cellIndex = new Vector2(col2, row2);
+                bombDelList.Push(cellName);
+                bombDelListInd.Push(cellIndex);
                 int i = 0;
                 // The partner's cells are pushed as offsets from the centre, for the loop below;
                 // only the eight around the centre are walked here.
-                int ringLength = array2.length;
+                int ringLength = neighbourOffsets.length;
                 for (; i < ringLength; i++)
                 {
-                    int otherCol = RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(array2[i], "x"), col2));
-                    int otherRow = RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(array2[i], "y"), row2));
+                    int otherCol = RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(neighbourOffsets[i], "x"), col2));
+                    int otherRow = RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Addition", UnityRuntimeServices.GetProperty(neighbourOffsets[i], "y"), row2));
                     if (otherCol >= 0 && otherCol < fieldCols && otherRow >= 0 && otherRow < fieldRows && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[otherCol], string.Empty, new object[] { otherRow }), "unUsed") && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[otherCol], string.Empty, new object[] { otherRow }), "null"))
                     {
                         Vector2 offset = new Vector2(otherCol - (int)col, otherRow - (int)row);
-                        array2.Push(offset);
+                        neighbourOffsets.Push(offset);
                     }
                 }
             }
@@ -97,10 +97,10 @@ public partial class match3 : MonoBehaviour
                 Bomb04(col2, row2, (uint)(fieldCols + 1), (uint)(fieldCols + 1));
             }
         }
-        for (int j = 0; j < array2.length; j++)
+        for (int j = 0; j < neighbourOffsets.length; j++)
         {
-            object x = RuntimeServices.InvokeBinaryOperator("op_Addition", col, UnityRuntimeServices.GetProperty(array2[j], "x"));
-            object y = RuntimeServices.InvokeBinaryOperator("op_Addition", row, UnityRuntimeServices.GetProperty(array2[j], "y"));
+            object x = RuntimeServices.InvokeBinaryOperator("op_Addition", col, UnityRuntimeServices.GetProperty(neighbourOffsets[j], "x"));
+            object y = RuntimeServices.InvokeBinaryOperator("op_Addition", row, UnityRuntimeServices.GetProperty(neighbourOffsets[j], "y"));
             if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", x, 0)) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", x, fieldCols)) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", y, 0)) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", y, fieldRows)))
             {
                 object cell = RuntimeServices.GetSlice(grid[RuntimeServices.UnboxInt32(x)], string.Empty, new object[] { y });
@@ -108,15 +108,15 @@ public partial class match3 : MonoBehaviour
                 {
                     if (!RuntimeServices.EqualityOperator(cell, "GemBomb01") && !RuntimeServices.EqualityOperator(cell, "GemBomb02") && !RuntimeServices.EqualityOperator(cell, "GemBomb03") && !RuntimeServices.EqualityOperator(cell, "GemBomb04"))
                     {
-                        text = cell as string;
-                        bombDelList.Push(text);
-                        value = new Vector2(RuntimeServices.UnboxSingle(x), RuntimeServices.UnboxSingle(y));
-                        bombDelListInd.Push(value);
+                        cellName = cell as string;
+                        bombDelList.Push(cellName);
+                        cellIndex = new Vector2(RuntimeServices.UnboxSingle(x), RuntimeServices.UnboxSingle(y));
+                        bombDelListInd.Push(cellIndex);
                     }
                     else if (RuntimeServices.EqualityOperator(cell, "GemBomb01") || RuntimeServices.EqualityOperator(cell, "GemBomb02") || RuntimeServices.EqualityOperator(cell, "GemBomb04"))
                     {
-                        array = new Array(x, y, cell);
-                        BombBombList.Push(array);
+                        queueEntry = new Array(x, y, cell);
+                        BombBombList.Push(queueEntry);
                         BombBombTime = Time.timeSinceLevelLoad;
                         lockAbove = true;
                     }
@@ -133,10 +133,10 @@ public partial class match3 : MonoBehaviour
     {
         if (!(gemName == "GemBomb01") && !(gemName == "GemBomb02") && !(gemName == "GemBomb03") && !(gemName == "GemBomb04"))
         {
-            string text = RuntimeServices.GetSlice(grid[(int)col], string.Empty, new object[] { row }) as string;
-            Vector2 value = new Vector2(col, row);
-            bombDelList.Push(text);
-            bombDelListInd.Push(value);
+            string cellName = RuntimeServices.GetSlice(grid[(int)col], string.Empty, new object[] { row }) as string;
+            Vector2 cellIndex = new Vector2(col, row);
+            bombDelList.Push(cellName);
+            bombDelListInd.Push(cellIndex);
             int i = 0;
             // Scans the whole board, so a bomb's own cell is pushed a second time if it also holds
             // gemName.
@@ -146,10 +146,10 @@ public partial class match3 : MonoBehaviour
                 {
                     if (RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[i], string.Empty, new object[] { j }), gemName))
                     {
-                        text = (RuntimeServices.GetSlice(grid[i], string.Empty, new object[] { j }) as string);
-                        bombDelList.Push(text);
-                        value = new Vector2(i, j);
-                        bombDelListInd.Push(value);
+                        cellName = (RuntimeServices.GetSlice(grid[i], string.Empty, new object[] { j }) as string);
+                        bombDelList.Push(cellName);
+                        cellIndex = new Vector2(i, j);
+                        bombDelListInd.Push(cellIndex);
                     }
                 }
             }
@@ -161,18 +161,18 @@ public partial class match3 : MonoBehaviour
     /// </summary>
     public virtual void Bomb04(uint col, uint row, uint col2, uint row2)
     {
-        string text = null;
-        Vector2 value = default(Vector2);
+        string cellName = null;
+        Vector2 cellIndex = default(Vector2);
         for (int i = 0; i < fieldCols; i++)
         {
             // Bombs in the row or column are deleted like any gem here and are not queued for
             // chaining.
             if (!RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[i], string.Empty, new object[] { row }), "unUsed") && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[i], string.Empty, new object[] { row }), "null"))
             {
-                text = (RuntimeServices.GetSlice(grid[i], string.Empty, new object[] { row }) as string);
-                value = new Vector2(i, row);
-                bombDelList.Push(text);
-                bombDelListInd.Push(value);
+                cellName = (RuntimeServices.GetSlice(grid[i], string.Empty, new object[] { row }) as string);
+                cellIndex = new Vector2(i, row);
+                bombDelList.Push(cellName);
+                bombDelListInd.Push(cellIndex);
             }
         }
         for (int j = 0; j < fieldRows; j++)
@@ -181,10 +181,10 @@ public partial class match3 : MonoBehaviour
             // listed twice.
             if (j != row && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[(int)col], string.Empty, new object[] { j }), "unUsed") && !RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(grid[(int)col], string.Empty, new object[] { j }), "null"))
             {
-                text = (RuntimeServices.GetSlice(grid[(int)col], string.Empty, new object[] { j }) as string);
-                value = new Vector2(col, j);
-                bombDelList.Push(text);
-                bombDelListInd.Push(value);
+                cellName = (RuntimeServices.GetSlice(grid[(int)col], string.Empty, new object[] { j }) as string);
+                cellIndex = new Vector2(col, j);
+                bombDelList.Push(cellName);
+                bombDelListInd.Push(cellIndex);
             }
         }
     }
@@ -203,8 +203,8 @@ public partial class match3 : MonoBehaviour
             // lockAbove is cleared again here, not isSwapping.
             lockAbove = true;
             isSwapping = true;
-            float num = curTime - BombBombTime;
-            if (!(num < 0.12f))
+            float elapsed = curTime - BombBombTime;
+            if (!(elapsed < 0.12f))
             {
                 int index = 0;
                 if (RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(BombBombList[index], string.Empty, new object[] { 2 }), "GemBomb01"))
