@@ -508,12 +508,12 @@ public virtual void Start() {
 /// rotation. The coordinates arrive as boxed values and are unboxed as floats, which throws if they
 /// are not boxed floats.
 /// </summary>
-public virtual void createSmth(string s, object x, object y, object z) {
-    GameObject go = null;
+public virtual void createSmth(string path, object x, object y, object z) {
+    GameObject prefab = null;
     // Resources.Load returns null when nothing exists at the path, and Instantiate then throws, so
     // each decor path must match a prefab.
-    go = (GameObject) Resources.Load(s);
-    Instantiate (go, new Vector3(RuntimeServices.UnboxSingle(x), RuntimeServices.UnboxSingle(y), RuntimeServices.UnboxSingle(z)), Quaternion.Euler(0, 0, 0));
+    prefab = (GameObject) Resources.Load(path);
+    Instantiate (prefab, new Vector3(RuntimeServices.UnboxSingle(x), RuntimeServices.UnboxSingle(y), RuntimeServices.UnboxSingle(z)), Quaternion.Euler(0, 0, 0));
 }
 public virtual void Main() {}
 } // class levels
