@@ -33,7 +33,7 @@ public class darkScreen : MonoBehaviour
 	public static bool timeLevelOut;
 	private bool click;
 	private int soundOnceBtn;
-	private Ray ray1;
+	private Ray pointerRay;
 	private bool soundOnce;
 	private int pauseHere;
 	
@@ -42,9 +42,8 @@ public class darkScreen : MonoBehaviour
 		Dark = transform.Find ("dark");
 		DarkHalf = transform.Find ("dark_half");
 		TextObj = transform.Find ("text");
-		var zero = 0;
 		var darkPos = Dark.transform.position;
-		darkPos.y = zero;
+		darkPos.y = 0;
 		Dark.transform.position = darkPos;
 		btnPause = transform.Find ("btn_pause");
 		match3.darkScreenLock = true;
@@ -54,26 +53,25 @@ public class darkScreen : MonoBehaviour
 	
 	public virtual void btnPauseFunc ()
 	{
-		var gameCursorBool = true;
 		if (!click) {
 			// The pause button hit box is 80 x 40 world units around its centre.
-			if (!(ray1.origin.x <= btnPause.transform.position.x - 40) && !(ray1.origin.x >= btnPause.transform.position.x + 40) && !(ray1.origin.y <= btnPause.transform.position.y - 20) && !(ray1.origin.y >= btnPause.transform.position.y + 20)) {
+			if (!(pointerRay.origin.x <= btnPause.transform.position.x - 40) && !(pointerRay.origin.x >= btnPause.transform.position.x + 40) && !(pointerRay.origin.y <= btnPause.transform.position.y - 20) && !(pointerRay.origin.y >= btnPause.transform.position.y + 20)) {
 				btnPause.renderer.material.mainTexture = Resources.Load ("match3/gui/btn_pause_active") as Texture;
 				if (soundOnceBtn != 1) {
 					music_sounds_match3.numSoundM3 = 1;
 					soundOnceBtn = 1;
 				}
-			} else if (ray1.origin.x < btnPause.transform.position.x - 40 || ray1.origin.x > btnPause.transform.position.x + 40 || ray1.origin.y < btnPause.transform.position.y - 20 || !(ray1.origin.y <= btnPause.transform.position.y + 20)) {
+			} else if (pointerRay.origin.x < btnPause.transform.position.x - 40 || pointerRay.origin.x > btnPause.transform.position.x + 40 || pointerRay.origin.y < btnPause.transform.position.y - 20 || !(pointerRay.origin.y <= btnPause.transform.position.y + 20)) {
 				btnPause.renderer.material.mainTexture = Resources.Load ("match3/gui/btn_pause") as Texture;
 				soundOnceBtn = 0;
 			}
 		}
 		
 		if (Input.GetMouseButtonDown (0)) {
-			if (!(ray1.origin.x <= btnPause.transform.position.x - 40)) {
-				if (!(ray1.origin.x >= btnPause.transform.position.x + 40)) {
-					if (!(ray1.origin.y <= btnPause.transform.position.y - 20)) {
-						if (!(ray1.origin.y >= btnPause.transform.position.y + 20)) {
+			if (!(pointerRay.origin.x <= btnPause.transform.position.x - 40)) {
+				if (!(pointerRay.origin.x >= btnPause.transform.position.x + 40)) {
+					if (!(pointerRay.origin.y <= btnPause.transform.position.y - 20)) {
+						if (!(pointerRay.origin.y >= btnPause.transform.position.y + 20)) {
 							btnPause.renderer.material.mainTexture = Resources.Load ("match3/gui/btn_pause_pressed") as Texture;
 							click = true;
 							music_sounds_match3.numSoundM3 = 2;
@@ -85,11 +83,11 @@ public class darkScreen : MonoBehaviour
 		
 		// Pause arms only when press and release both land on the button. Releasing elsewhere only
 		// clears click.
-		if (Input.GetMouseButtonUp (0) && click == gameCursorBool) {
-			if (!(ray1.origin.x <= btnPause.transform.position.x - 40)) {
-				if (!(ray1.origin.x >= btnPause.transform.position.x + 40)) {
-					if (!(ray1.origin.y <= btnPause.transform.position.y - 20)) {
-						if (!(ray1.origin.y >= btnPause.transform.position.y + 20)) {
+		if (Input.GetMouseButtonUp (0) && click) {
+			if (!(pointerRay.origin.x <= btnPause.transform.position.x - 40)) {
+				if (!(pointerRay.origin.x >= btnPause.transform.position.x + 40)) {
+					if (!(pointerRay.origin.y <= btnPause.transform.position.y - 20)) {
+						if (!(pointerRay.origin.y >= btnPause.transform.position.y + 20)) {
 							btnPause.renderer.material.mainTexture = Resources.Load ("match3/gui/btn_pause") as Texture;
 							pauseHere = 1;
 						}
@@ -103,10 +101,9 @@ public class darkScreen : MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		var gameCursorBool = true;
-		ray1 = Camera.main.ScreenPointToRay (Input.mousePosition);
-		var timeTime = Time.timeSinceLevelLoad;
-		if (match3.darkScreenLock == gameCursorBool) {
+		pointerRay = Camera.main.ScreenPointToRay (Input.mousePosition);
+		var now = Time.timeSinceLevelLoad;
+		if (match3.darkScreenLock) {
 			pauseTime += Time.deltaTime;
 		}
 		
@@ -117,40 +114,40 @@ public class darkScreen : MonoBehaviour
 		// Start sequence: darken from 0.1 to 0.5 s, show "Start" from 1.2 to 1.5 s, unlock the
 		// board from 2.5 to 2.8 s. Each window is measured from pauseLoad, and a frame that starts
 		// before a window's end and ends after its start falls in it, so a long frame skips none.
-		if (!(timeTime <= 0.1f + pauseLoad) && !(timeTime - Time.deltaTime >= 0.5f + pauseLoad)) {
+		if (!(now <= 0.1f + pauseLoad) && !(now - Time.deltaTime >= 0.5f + pauseLoad)) {
 			match3.darkScreenLock = true;
 			Dark.animation.Play ("dark_screen_anim");
 			DarkHalf.animation.Play ("dark_screen_anim_halfOpacity");
 			soundOnce = true;
-		} else if (!(timeTime <= 1.2f + pauseLoad) && !(timeTime - Time.deltaTime >= 1.5f + pauseLoad) && animLock == false) {
+		} else if (!(now <= 1.2f + pauseLoad) && !(now - Time.deltaTime >= 1.5f + pauseLoad) && animLock == false) {
 			TextObj.animation.Play ("text_anim_Start");
 			DarkHalf.animation ["dark_screen_anim_halfOpacity"].speed = -1;
 			DarkHalf.animation.Play ("dark_screen_anim_halfOpacity");
-			if (soundOnce == gameCursorBool) {
+			if (soundOnce) {
 				music_sounds_match3.numSoundM3s = 2;
 				soundOnce = false;
 			}
 			
 			animLock = true;
-		} else if (!(timeTime <= 2.5f + pauseLoad) && animLock == gameCursorBool && !(timeTime - Time.deltaTime >= 2.8f + pauseLoad)) {
+		} else if (!(now <= 2.5f + pauseLoad) && animLock && !(now - Time.deltaTime >= 2.8f + pauseLoad)) {
 			match3.darkScreenLock = false;
 			animLock = false;
 		}
 		
-		if (match3.noMoreMoves == gameCursorBool) {
+		if (match3.noMoreMoves) {
 			if (animLock == false) {
-				lastTime = timeTime;
+				lastTime = now;
 				animLock = true;
 				music_sounds_match3.numSoundM3s = 5;
 			}
 			
 			// The no-moves text shows from 1.2 to 2 s after detection. The flag is cleared after 5
 			// s.
-			if (!(timeTime <= lastTime + 1.2f) && !(timeTime >= lastTime + 2)) {
+			if (!(now <= lastTime + 1.2f) && !(now >= lastTime + 2)) {
 				TextObj.renderer.material.mainTexture = Resources.Load ("match3/gui/text_noMoreMoves") as Texture;
 				TextObj.animation.Play ("text_anim_nMM");
 				DarkHalf.animation.Play ("dark_screen_halfOpacity_nMM");
-			} else if (!(timeTime <= lastTime + 5) && match3.noMoreMoves == gameCursorBool) {
+			} else if (!(now <= lastTime + 5) && match3.noMoreMoves) {
 				animLock = false;
 				match3.noMoreMoves = false;
 			}
@@ -158,7 +155,7 @@ public class darkScreen : MonoBehaviour
 		
 		// pauseHere 1 toggles pause on or off. It is set by a button release, or by any click
 		// while paused (pauseHere 2).
-		if (pauseHere == 1 && !gameOver && !match3.noMoreMoves && !(timeTime <= 5) && !match3.endLevel && !m3_window_howPlay.howPlayHint && !h_studying.studyNow && m3_window_Exit.wExitMatch3 == 0) {
+		if (pauseHere == 1 && !gameOver && !match3.noMoreMoves && !(now <= 5) && !match3.endLevel && !m3_window_howPlay.howPlayHint && !h_studying.studyNow && m3_window_Exit.wExitMatch3 == 0) {
 			TextObj.renderer.material.mainTexture = Resources.Load ("match3/gui/text_pause") as Texture;
 			if (escPressed == false) {
 				DarkHalf.animation ["dark_screen_anim_halfOpacity"].speed = 1;
@@ -169,7 +166,7 @@ public class darkScreen : MonoBehaviour
 				music_sounds_match3.numSoundM3 = 39;
 				music_sounds.soundFade = 4;
 				pauseHere = 2;
-			} else if (escPressed == gameCursorBool) {
+			} else if (escPressed) {
 				DarkHalf.animation.Stop ();
 				TextObj.animation.Stop ();
 				DarkHalf.animation.Play ("dark_screen_anim_halfOpacity2");
@@ -182,7 +179,7 @@ public class darkScreen : MonoBehaviour
 			}
 		}
 		
-		if (m3_window_howPlay.howPlayHint == gameCursorBool) {
+		if (m3_window_howPlay.howPlayHint) {
 			if (howPlayAnim1 == false) {
 				DarkHalf.animation ["dark_screen_anim_halfOpacity"].speed = 1;
 				DarkHalf.animation.Play ("dark_screen_anim_halfOpacity");
@@ -202,16 +199,16 @@ public class darkScreen : MonoBehaviour
 			}
 		}
 		
-		if (match3.endLevel == gameCursorBool) {
+		if (match3.endLevel) {
 			if (animLockEnd1 == false) {
-				if (match3.addMode == gameCursorBool) {
+				if (match3.addMode) {
 					// In addMode the level-complete text comes 3 s later and the dim starts at
 					// once. Otherwise the dim comes with the text after 1.2 s.
-					lastTime = timeTime + 3;
+					lastTime = now + 3;
 					DarkHalf.animation ["dark_screen_anim_halfOpacity"].speed = 1;
 					DarkHalf.animation.Play ("dark_screen_anim_halfOpacity");
 				} else {
-					lastTime = timeTime;
+					lastTime = now;
 				}
 				
 				animLockEnd1 = true;
@@ -219,7 +216,7 @@ public class darkScreen : MonoBehaviour
 				music_sounds.soundFade = 4;
 			}
 			
-			if (!(timeTime <= lastTime + 1.2f) && animLockEnd2 == false) {
+			if (!(now <= lastTime + 1.2f) && animLockEnd2 == false) {
 				TextObj.renderer.material.mainTexture = Resources.Load ("match3/gui/text_levelComplete") as Texture;
 				TextObj.animation.Play ("text_anim_levelComplete");
 				if (match3.addMode == false) {
@@ -235,7 +232,7 @@ public class darkScreen : MonoBehaviour
 		
 		// Time-over fires once, through gameOver, in timed mode when the move-count mode is off.
 		// The limit is LevelTime plus paused time plus freeze time.
-		if (!(timeTime <= levels.LevelTime + pauseTime + m3_timeLine.freezeTime) && match3.timeOverLock == false && !gameOver && m3_timeLine.timeGameMode == 1 && timeLevelOut == false && match3.MoveCountMode == false) {
+		if (!(now <= levels.LevelTime + pauseTime + m3_timeLine.freezeTime) && match3.timeOverLock == false && !gameOver && m3_timeLine.timeGameMode == 1 && timeLevelOut == false && match3.MoveCountMode == false) {
 			match3.darkScreenLock = true;
 			match3.gameOverLevel = true;
 			TextObj.renderer.material.mainTexture = Resources.Load ("match3/gui/text_timeOver") as Texture;
@@ -244,7 +241,7 @@ public class darkScreen : MonoBehaviour
 			DarkHalf.animation.Play ("dark_screen_anim_halfOpacity");
 			gameOver = true;
 			soundOnce = true;
-			if (soundOnce == gameCursorBool) {
+			if (soundOnce) {
 				music_sounds_match3.numSoundM3s = 4;
 				soundOnce = false;
 				music_sounds.soundFade = 4;
@@ -254,7 +251,7 @@ public class darkScreen : MonoBehaviour
 			gameMode_crystals.GMCrystals++;
 		}
 		
-		if (!(timeTime <= levels.LevelTime + pauseTime + m3_timeLine.freezeTime)) {
+		if (!(now <= levels.LevelTime + pauseTime + m3_timeLine.freezeTime)) {
 			timeLevelOut = true;
 		}
 		
@@ -263,7 +260,7 @@ public class darkScreen : MonoBehaviour
 		}
 		
 		// The pause button reacts only while no other overlay is active, after the first 5 s.
-		if (pauseHere == 0 && !gameOver && !match3.noMoreMoves && !(timeTime <= 5) && !match3.endLevel && !m3_window_howPlay.howPlayHint && !h_studying.studyNow && m3_window_Exit.wExitMatch3 == 0) {
+		if (pauseHere == 0 && !gameOver && !match3.noMoreMoves && !(now <= 5) && !match3.endLevel && !m3_window_howPlay.howPlayHint && !h_studying.studyNow && m3_window_Exit.wExitMatch3 == 0) {
 			btnPauseFunc ();
 		}
 	}
