@@ -33,10 +33,9 @@ public class m3_button_break : MonoBehaviour
 	
 	public virtual void OnMouseOver()
 	{
-		bool isOn = true;
 		// onOnce keeps OnMouseOver from reloading the texture every frame; OnMouseExit sets it
 		// again.
-		if (onOnce == isOn && hintEnable == 1 && !match3.endLevel && !match3.darkScreenLock && !match3.noMoreMoves && m3_menu.BonusHave >= 1 && m3_menu.studyBonusHave > 0)
+		if (onOnce && hintEnable == 1 && !match3.endLevel && !match3.darkScreenLock && !match3.noMoreMoves && m3_menu.BonusHave >= 1 && m3_menu.studyBonusHave > 0)
 		{
 			renderer.material.mainTexture = (Texture) Resources.Load("match3/gui/bonus_break_active");
 			onOnce = false;
@@ -83,9 +82,8 @@ public class m3_button_break : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool isOn = true;
 		// Runs once on the first frame, locking the button if the counter is not yet full.
-		if (sinceStart == isOn)
+		if (sinceStart)
 		{
 			if (match3.bonusBreakCount < m3_menu.bonusBNeed && m3_menu.BonusHave >= 1)
 			{
@@ -119,7 +117,7 @@ public class m3_button_break : MonoBehaviour
 		{
 			// checkOnce makes the generic locked texture load only once, but it also leaves
 			// hintEnable at 0 from then on.
-			if (checkOnce == isOn)
+			if (checkOnce)
 			{
 				renderer.material.mainTexture = (Texture) Resources.Load("match3/gui/bonus_locked");
 				hintEnable = 0;

@@ -35,8 +35,7 @@ public class m3_button_clock : MonoBehaviour
 	
 	public virtual void OnMouseEnter()
 	{
-		bool isOn = true;
-		if (hintEnable == isOn && !match3.endLevel && !match3.darkScreenLock && !match3.noMoreMoves)
+		if (hintEnable && !match3.endLevel && !match3.darkScreenLock && !match3.noMoreMoves)
 		{
 			hintButtonUnpressed = false;
 			hintButtonPressed = false;
@@ -46,8 +45,7 @@ public class m3_button_clock : MonoBehaviour
 	
 	public virtual void OnMouseOver()
 	{
-		bool isOn = true;
-		if (onOnce == isOn && hintEnable == isOn && !match3.endLevel && !match3.darkScreenLock && !match3.noMoreMoves)
+		if (onOnce && hintEnable && !match3.endLevel && !match3.darkScreenLock && !match3.noMoreMoves)
 		{
 			renderer.material.mainTexture = (Texture) Resources.Load("match3/gui/bonus_hint_active");
 			onOnce = false;
@@ -61,12 +59,11 @@ public class m3_button_clock : MonoBehaviour
 	
 	public virtual void OnMouseExit()
 	{
-		bool isOn = true;
 		if (!hintEnable)
 		{
 			renderer.material.mainTexture = (Texture) Resources.Load("match3/gui/bonus_hint_locked");
 		}
-		else if (hintEnable == isOn)
+		else if (hintEnable)
 		{
 			renderer.material.mainTexture = (Texture) Resources.Load("match3/gui/bonus_hint");
 			onOnce = true;
@@ -77,8 +74,7 @@ public class m3_button_clock : MonoBehaviour
 	
 	public virtual void OnMouseDown()
 	{
-		bool isOn = true;
-		if (hintEnable == isOn && !match3.endLevel && !match3.darkScreenLock && !match3.noMoreMoves)
+		if (hintEnable && !match3.endLevel && !match3.darkScreenLock && !match3.noMoreMoves)
 		{
 			renderer.material.mainTexture = (Texture) Resources.Load("match3/gui/bonus_hint_pressed");
 			hintButtonPressed = true;
@@ -89,8 +85,7 @@ public class m3_button_clock : MonoBehaviour
 	
 	public virtual void OnMouseUpAsButton()
 	{
-		bool isOn = true;
-		if (hintEnable == isOn && !match3.endLevel && !match3.darkScreenLock && !match3.noMoreMoves)
+		if (hintEnable && !match3.endLevel && !match3.darkScreenLock && !match3.noMoreMoves)
 		{
 			hintButtonUnpressed = true;
 			lastTime = 0;
@@ -101,7 +96,6 @@ public class m3_button_clock : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool isOn = true;
 		lastTime += Time.deltaTime;
 		// Between 0.2 s and 5 s after a click, the first pass disables the button and allows one
 		// hint through canCreateHint.
@@ -118,7 +112,7 @@ public class m3_button_clock : MonoBehaviour
 			{
 				// At 4.8 s the ready effect plays and lastTime jumps to 5, so on the next frame
 				// the branch below makes the button usable again.
-				if (!(lastTime <= 4.8f) && buttonFX == isOn)
+				if (!(lastTime <= 4.8f) && buttonFX)
 				{
 					GameObject bt_star = (GameObject) Resources.Load("particles/match3/p_hintButton");
 					Object.Instantiate(bt_star, new Vector3(-404, -84, 500), Quaternion.Euler(0, 0, 0));

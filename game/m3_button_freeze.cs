@@ -35,8 +35,7 @@ public class m3_button_freeze : MonoBehaviour
 	
 	public virtual void OnMouseEnter()
 	{
-		bool isOn = true;
-		if (hintEnable == isOn && !match3.endLevel && !match3.darkScreenLock && !match3.noMoreMoves && m3_menu.BonusHave >= 2 && m3_menu.studyBonusHave > 1)
+		if (hintEnable && !match3.endLevel && !match3.darkScreenLock && !match3.noMoreMoves && m3_menu.BonusHave >= 2 && m3_menu.studyBonusHave > 1)
 		{
 			music_sounds_match3.numSoundM3 = 45;
 		}
@@ -44,8 +43,7 @@ public class m3_button_freeze : MonoBehaviour
 	
 	public virtual void OnMouseOver()
 	{
-		bool isOn = true;
-		if (onOnce == isOn && hintEnable == isOn && !match3.endLevel && !match3.darkScreenLock && !match3.noMoreMoves && m3_menu.BonusHave >= 2 && m3_menu.studyBonusHave > 1)
+		if (onOnce && hintEnable && !match3.endLevel && !match3.darkScreenLock && !match3.noMoreMoves && m3_menu.BonusHave >= 2 && m3_menu.studyBonusHave > 1)
 		{
 			renderer.material.mainTexture = (Texture) Resources.Load("match3/gui/bonus_swap_active");
 			onOnce = false;
@@ -59,12 +57,11 @@ public class m3_button_freeze : MonoBehaviour
 	
 	public virtual void OnMouseExit()
 	{
-		bool isOn = true;
 		if (!hintEnable && m3_menu.BonusHave >= 2 && m3_menu.studyBonusHave > 1)
 		{
 			renderer.material.mainTexture = (Texture) Resources.Load("match3/gui/bonus_swap_locked");
 		}
-		else if (hintEnable == isOn && m3_menu.BonusHave >= 2 && m3_menu.studyBonusHave > 1)
+		else if (hintEnable && m3_menu.BonusHave >= 2 && m3_menu.studyBonusHave > 1)
 		{
 			renderer.material.mainTexture = (Texture) Resources.Load("match3/gui/bonus_swap");
 		}
@@ -73,8 +70,7 @@ public class m3_button_freeze : MonoBehaviour
 	
 	public virtual void OnMouseDown()
 	{
-		bool isOn = true;
-		if (hintEnable == isOn && !match3.endLevel && !match3.darkScreenLock && !match3.noMoreMoves && m3_menu.BonusHave >= 2 && m3_menu.studyBonusHave > 1)
+		if (hintEnable && !match3.endLevel && !match3.darkScreenLock && !match3.noMoreMoves && m3_menu.BonusHave >= 2 && m3_menu.studyBonusHave > 1)
 		{
 			renderer.material.mainTexture = (Texture) Resources.Load("match3/gui/bonus_swap_pressed");
 			match3.hintDelete = true;
@@ -83,8 +79,7 @@ public class m3_button_freeze : MonoBehaviour
 	
 	public virtual void OnMouseUpAsButton()
 	{
-		bool isOn = true;
-		if (hintEnable == isOn && !match3.endLevel && !match3.darkScreenLock && !match3.noMoreMoves && m3_menu.BonusHave >= 2 && m3_menu.studyBonusHave > 1)
+		if (hintEnable && !match3.endLevel && !match3.darkScreenLock && !match3.noMoreMoves && m3_menu.BonusHave >= 2 && m3_menu.studyBonusHave > 1)
 		{
 			bonusSwap = 1;
 			hintEnable = false;
@@ -97,10 +92,9 @@ public class m3_button_freeze : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool isOn = true;
 		// Unlike the break button, sinceStart is cleared only when this lock fires, so the test
 		// repeats while the counter is full.
-		if (match3.bonusSwapCount < m3_menu.bonusSNeed && m3_menu.BonusHave >= 2 && m3_menu.studyBonusHave > 1 && sinceStart == isOn)
+		if (match3.bonusSwapCount < m3_menu.bonusSNeed && m3_menu.BonusHave >= 2 && m3_menu.studyBonusHave > 1 && sinceStart)
 		{
 			hintEnable = false;
 			renderer.material.mainTexture = (Texture) Resources.Load("match3/gui/bonus_swap_locked");
@@ -128,7 +122,7 @@ public class m3_button_freeze : MonoBehaviour
 		// level.
 		if (m3_menu.BonusHave < 2 || m3_menu.studyBonusHave <= 1)
 		{
-			if (checkOnce == isOn)
+			if (checkOnce)
 			{
 				renderer.material.mainTexture = (Texture) Resources.Load("match3/gui/bonus_locked");
 				hintEnable = false;

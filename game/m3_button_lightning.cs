@@ -28,8 +28,7 @@ public class m3_button_lightning : MonoBehaviour
 	
 	public virtual void OnMouseEnter()
 	{
-		bool isOn = true;
-		if (hintEnable == isOn && !match3.endLevel && !match3.darkScreenLock && !match3.noMoreMoves && m3_menu.BonusHave >= 3 && m3_menu.studyBonusHave > 2)
+		if (hintEnable && !match3.endLevel && !match3.darkScreenLock && !match3.noMoreMoves && m3_menu.BonusHave >= 3 && m3_menu.studyBonusHave > 2)
 		{
 			music_sounds_match3.numSoundM3 = 45;
 		}
@@ -37,8 +36,7 @@ public class m3_button_lightning : MonoBehaviour
 	
 	public virtual void OnMouseOver()
 	{
-		bool isOn = true;
-		if (onOnce == isOn && hintEnable == isOn && !match3.endLevel && !match3.darkScreenLock && !match3.noMoreMoves && m3_menu.BonusHave >= 3 && m3_menu.studyBonusHave > 2)
+		if (onOnce && hintEnable && !match3.endLevel && !match3.darkScreenLock && !match3.noMoreMoves && m3_menu.BonusHave >= 3 && m3_menu.studyBonusHave > 2)
 		{
 			renderer.material.mainTexture = (Texture) Resources.Load("match3/gui/bonus_lightning_active");
 			onOnce = false;
@@ -52,12 +50,11 @@ public class m3_button_lightning : MonoBehaviour
 	
 	public virtual void OnMouseExit()
 	{
-		bool isOn = true;
 		if (!hintEnable && m3_menu.BonusHave >= 3 && m3_menu.studyBonusHave > 2)
 		{
 			renderer.material.mainTexture = (Texture) Resources.Load("match3/gui/bonus_lightning_locked");
 		}
-		else if (hintEnable == isOn && m3_menu.BonusHave >= 3 && m3_menu.studyBonusHave > 2)
+		else if (hintEnable && m3_menu.BonusHave >= 3 && m3_menu.studyBonusHave > 2)
 		{
 			renderer.material.mainTexture = (Texture) Resources.Load("match3/gui/bonus_lightning");
 		}
@@ -66,8 +63,7 @@ public class m3_button_lightning : MonoBehaviour
 	
 	public virtual void OnMouseDown()
 	{
-		bool isOn = true;
-		if (hintEnable == isOn && !match3.endLevel && !match3.darkScreenLock && !match3.noMoreMoves && m3_menu.BonusHave >= 3 && m3_menu.studyBonusHave > 2)
+		if (hintEnable && !match3.endLevel && !match3.darkScreenLock && !match3.noMoreMoves && m3_menu.BonusHave >= 3 && m3_menu.studyBonusHave > 2)
 		{
 			renderer.material.mainTexture = (Texture) Resources.Load("match3/gui/bonus_lightning_pressed");
 			match3.hintDelete = true;
@@ -76,8 +72,7 @@ public class m3_button_lightning : MonoBehaviour
 	
 	public virtual void OnMouseUpAsButton()
 	{
-		bool isOn = true;
-		if (hintEnable == isOn && !match3.endLevel && !match3.darkScreenLock && !match3.noMoreMoves && m3_menu.BonusHave >= 3 && m3_menu.studyBonusHave > 2)
+		if (hintEnable && !match3.endLevel && !match3.darkScreenLock && !match3.noMoreMoves && m3_menu.BonusHave >= 3 && m3_menu.studyBonusHave > 2)
 		{
 			m3_menu.m3Mech = 3;
 			bonusLightning = 1;
@@ -91,8 +86,7 @@ public class m3_button_lightning : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool isOn = true;
-		if (match3.bonusLightningCount < m3_menu.bonusLNeed && m3_menu.BonusHave >= 3 && m3_menu.studyBonusHave > 2 && sinceStart == isOn)
+		if (match3.bonusLightningCount < m3_menu.bonusLNeed && m3_menu.BonusHave >= 3 && m3_menu.studyBonusHave > 2 && sinceStart)
 		{
 			hintEnable = false;
 			renderer.material.mainTexture = (Texture) Resources.Load("match3/gui/bonus_lightning_locked");
@@ -113,7 +107,7 @@ public class m3_button_lightning : MonoBehaviour
 		}
 		if (m3_menu.BonusHave < 3 || m3_menu.studyBonusHave <= 2)
 		{
-			if (checkOnce == isOn)
+			if (checkOnce)
 			{
 				renderer.material.mainTexture = (Texture) Resources.Load("match3/gui/bonus_locked");
 				hintEnable = false;

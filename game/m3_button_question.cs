@@ -10,9 +10,9 @@ public class m3_button_question : MonoBehaviour
 {
 	private int instruction;
 	private int instruction2;
-	private float wTime;
-	private float w2Time;
-	private float w3Time;
+	private float howPlayTime;
+	private float exitWindowTime;
+	private float brightModeTime;
 	
 	public m3_button_question()
 	{
@@ -63,24 +63,23 @@ public class m3_button_question : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool isOn = true;
-		if (m3_window_howPlay.howPlayHint == isOn)
+		if (m3_window_howPlay.howPlayHint)
 		{
-			wTime += Time.deltaTime;
+			howPlayTime += Time.deltaTime;
 		}
 		if (m3_window_Exit.wExitMatch3 != 0)
 		{
-			w2Time += Time.deltaTime;
+			exitWindowTime += Time.deltaTime;
 		}
 		// Level 0 opens exit window 11 after 5 s, then the how-to-play window one second after
-		// that window closes; w2Time delays the second step by the time the first was open.
+		// that window closes; exitWindowTime delays the second step by the time the first was open.
 		if (levels.Level == 0 && !(Time.timeSinceLevelLoad <= 5) && instruction == 0)
 		{
 			m3_window_Exit.wExitMatch3 = 11;
 			match3.darkScreenLock = true;
 			instruction = 1;
 		}
-		else if (levels.Level == 0 && !(Time.timeSinceLevelLoad <= 6 + w2Time) && window_options.optionsHints == 1 && instruction == 1)
+		else if (levels.Level == 0 && !(Time.timeSinceLevelLoad <= 6 + exitWindowTime) && window_options.optionsHints == 1 && instruction == 1)
 		{
 			if (m3_window_Exit.wExitMatch3 == 0)
 			{
@@ -92,11 +91,11 @@ public class m3_button_question : MonoBehaviour
 		if (levels.Level == 3 && window_options.optionsHints == 1 && instruction == 0)
 		{
 			// The level 3 tutorial waits until addModeBright has been set for 2 s in total.
-			if (match3.addModeBright == isOn)
+			if (match3.addModeBright)
 			{
-				w3Time += Time.deltaTime;
+				brightModeTime += Time.deltaTime;
 			}
-			if (!(w3Time <= 2))
+			if (!(brightModeTime <= 2))
 			{
 				h_studying.study = 18;
 				match3.darkScreenLock = true;
