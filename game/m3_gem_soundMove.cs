@@ -26,8 +26,7 @@ public class m3_gem_soundMove : MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		bool ny = true;
-		if (onceTime == (bool)ny)
+		if (onceTime)
 		{
 			// Backdating by 0.14 s makes the first fall step cover that much time instead of a
 			// whole frame since level load.
@@ -53,33 +52,6 @@ public class m3_gem_soundMove : MonoBehaviour
 				once = 1;
 			}
 		}
-		float a;
-		int b;
-		Vector3 c;
-		float d;
-		Vector3 e;
-		float h;
-		Vector3 i;
-		float j;
-		Vector3 m;
-		float n;
-		Vector3 p;
-		float s;
-		Vector3 t;
-		float v;
-		Vector3 x;
-		int y;
-		Vector3 z;
-		float aa;
-		Vector3 ab;
-		int @as;
-		Vector3 bb;
-		float by;
-		Vector3 @do;
-		int ds;
-		Vector3 fx;
-		int @if;
-		Vector3 @in;
 		// All falling is frozen while match3.rndMove is set; timers do not advance either.
 		if (!match3.rndMove)
 		{
@@ -100,12 +72,9 @@ public class m3_gem_soundMove : MonoBehaviour
 			// takes.
 			if (!(this.transform.localPosition.z >= -240))
 			{
-				b = -240;
-				c = this.transform.localPosition;
-				float iy;
-				c.z = iy = (float)b;
-				Vector3 iz;
-				this.transform.localPosition = iz = c;
+				Vector3 position = this.transform.localPosition;
+				position.z = -240;
+				this.transform.localPosition = position;
 			}
 			// Far away the landing animation must not drive the transform, or it would fight the
 			// fall step below.
@@ -120,24 +89,18 @@ public class m3_gem_soundMove : MonoBehaviour
 				timeMove = Time.timeSinceLevelLoad - timeLastMove;
 				// Speed is 500 units per second of real time since the last step, so a 0.02 s gap
 				// moves the gem 10 units.
-				a = 500 * timeMove;
+				float step = 500 * timeMove;
 				timeLastMove = Time.timeSinceLevelLoad;
-				d = this.transform.localPosition.z + a;
-				e = this.transform.localPosition;
-				float jd;
-				e.z = jd = d;
-				Vector3 je;
-				this.transform.localPosition = je = e;
+				Vector3 position = this.transform.localPosition;
+				position.z = this.transform.localPosition.z + step;
+				this.transform.localPosition = position;
 				// Stop at -4.5 so the gem rests just above the -5 threshold and counts as settled
 				// next frame.
 				if (!(this.transform.localPosition.z <= -4.5f))
 				{
-					h = -4.5f;
-					i = this.transform.localPosition;
-					float jg;
-					i.z = jg = h;
-					Vector3 jh;
-					this.transform.localPosition = jh = i;
+					position = this.transform.localPosition;
+					position.z = -4.5f;
+					this.transform.localPosition = position;
 				}
 				// Arms the moveDown clip to play once the steps stop; timeAnim restarts so the
 				// clip waits at least 0.015 s.
@@ -174,38 +137,26 @@ public class m3_gem_soundMove : MonoBehaviour
 				{
 					if (!(this.transform.localPosition.x <= this.transform.localPosition.z))
 					{
-						s = this.transform.localPosition.x - a;
-						t = this.transform.localPosition;
-						float jr;
-						t.x = jr = s;
-						Vector3 js;
-						this.transform.localPosition = js = t;
+						position = this.transform.localPosition;
+						position.x = this.transform.localPosition.x - step;
+						this.transform.localPosition = position;
 						if (!(this.transform.localPosition.x >= this.transform.localPosition.z))
 						{
-							v = this.transform.localPosition.z;
-							x = this.transform.localPosition;
-							float jw;
-							x.x = jw = v;
-							Vector3 jx;
-							this.transform.localPosition = jx = x;
+							position = this.transform.localPosition;
+							position.x = this.transform.localPosition.z;
+							this.transform.localPosition = position;
 						}
 					}
 					else if (!(this.transform.localPosition.x >= this.transform.localPosition.z))
 					{
-						n = this.transform.localPosition.x + a;
-						p = this.transform.localPosition;
-						float kb;
-						p.x = kb = n;
-						Vector3 kc;
-						this.transform.localPosition = kc = p;
+						position = this.transform.localPosition;
+						position.x = this.transform.localPosition.x + step;
+						this.transform.localPosition = position;
 						if (!(this.transform.localPosition.x <= this.transform.localPosition.z))
 						{
-							j = this.transform.localPosition.z;
-							m = this.transform.localPosition;
-							float kg;
-							m.x = kg = j;
-							Vector3 kh;
-							this.transform.localPosition = kh = m;
+							position = this.transform.localPosition;
+							position.x = this.transform.localPosition.z;
+							this.transform.localPosition = position;
 						}
 					}
 					// Once x is within ±9, snap to 0 and set mode 11 so no further slide is chosen
@@ -217,12 +168,9 @@ public class m3_gem_soundMove : MonoBehaviour
 						}
 						else
 						{
-							y = 0;
-							z = this.transform.localPosition;
-							float kk;
-							z.x = kk = y;
-							Vector3 kl;
-							this.transform.localPosition = kl = z;
+							position = this.transform.localPosition;
+							position.x = 0;
+							this.transform.localPosition = position;
 							diagonal = 11;
 						}
 					}
@@ -231,38 +179,26 @@ public class m3_gem_soundMove : MonoBehaviour
 				{
 					if (!(this.transform.localPosition.x <= 0))
 					{
-						aa = this.transform.localPosition.x - a;
-						ab = this.transform.localPosition;
-						float ko;
-						ab.x = ko = aa;
-						Vector3 kp;
-						this.transform.localPosition = kp = ab;
+						position = this.transform.localPosition;
+						position.x = this.transform.localPosition.x - step;
+						this.transform.localPosition = position;
 						if (!(this.transform.localPosition.x >= 0))
 						{
-							@as = 0;
-							bb = this.transform.localPosition;
-							float kr;
-							bb.x = kr = (float)@as;
-							Vector3 ks;
-							this.transform.localPosition = ks = bb;
+							position = this.transform.localPosition;
+							position.x = 0;
+							this.transform.localPosition = position;
 						}
 					}
 					else if (!(this.transform.localPosition.x >= 0))
 					{
-						by = this.transform.localPosition.x + a;
-						@do = this.transform.localPosition;
-						float kv;
-						@do.x = kv = by;
-						Vector3 kw;
-						this.transform.localPosition = kw = @do;
+						position = this.transform.localPosition;
+						position.x = this.transform.localPosition.x + step;
+						this.transform.localPosition = position;
 						if (!(this.transform.localPosition.x <= 0))
 						{
-							ds = 0;
-							fx = this.transform.localPosition;
-							float ky;
-							fx.x = ky = (float)ds;
-							Vector3 kz;
-							this.transform.localPosition = kz = fx;
+							position = this.transform.localPosition;
+							position.x = 0;
+							this.transform.localPosition = position;
 						}
 					}
 					if (!(this.transform.localPosition.x >= 9))
@@ -272,12 +208,9 @@ public class m3_gem_soundMove : MonoBehaviour
 						}
 						else
 						{
-							@if = 0;
-							@in = this.transform.localPosition;
-							float lc;
-							@in.x = lc = (float)@if;
-							Vector3 ld;
-							this.transform.localPosition = ld = @in;
+							position = this.transform.localPosition;
+							position.x = 0;
+							this.transform.localPosition = position;
 							diagonal = 11;
 						}
 					}
