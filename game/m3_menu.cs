@@ -34,11 +34,11 @@ public class m3_menu : MonoBehaviour
 	/// reads full.
 	/// </summary>
 	[NonSerialized] public static int bonusLNeed = 120;
-	private float kkk;
+	private float lightningCharge;
 	[NonSerialized] public static int bonusFNeed = 9;
-	private float ppp;
+	private float swapCharge;
 	[NonSerialized] public static int bonusBNeed = 8;
-	private float hhh;
+	private float breakCharge;
 	[NonSerialized] public static int bonusSNeed = 15;
 	private int swapCheck;
 	private float swapCheckTime;
@@ -104,64 +104,34 @@ public class m3_menu : MonoBehaviour
 		}));
 		// Value 4 asks saveGame to store the options just written.
 		saveGame.mustSave = 4;
-		int a;
-		Vector3 b;
-		int c;
-		Vector3 d;
-		int e;
-		Vector3 h;
-		int i;
-		Vector3 j;
-		int m;
-		Vector3 n;
-		int p;
-		Vector3 s;
 		// x = -44 and 40 put the L/R halves in their opened spots; only when the tool is still
 		// charging, otherwise animations place them.
 		if (match3.bonusSwapCount < m3_menu.bonusSNeed && m3_menu.BonusHave >= 2 && m3_menu.studyBonusHave >= 2)
 		{
-			a = -44;
-			b = this.btnMechFreezeL.transform.localPosition;
-			float t;
-			b.x = t = (float)a;
-			Vector3 v;
-			this.btnMechFreezeL.transform.localPosition = v = b;
-			c = 40;
-			d = this.btnMechFreezeR.transform.localPosition;
-			float x;
-			d.x = x = (float)c;
-			Vector3 y;
-			this.btnMechFreezeR.transform.localPosition = y = d;
+			Vector3 position = this.btnMechFreezeL.transform.localPosition;
+			position.x = -44;
+			this.btnMechFreezeL.transform.localPosition = position;
+			position = this.btnMechFreezeR.transform.localPosition;
+			position.x = 40;
+			this.btnMechFreezeR.transform.localPosition = position;
 		}
 		if (match3.bonusLightningCount < m3_menu.bonusLNeed && m3_menu.BonusHave >= 3 && m3_menu.studyBonusHave >= 3)
 		{
-			e = -44;
-			h = this.btnMechLightningL.transform.localPosition;
-			float z;
-			h.x = z = (float)e;
-			Vector3 aa;
-			this.btnMechLightningL.transform.localPosition = aa = h;
-			i = 40;
-			j = this.btnMechLightningR.transform.localPosition;
-			float ab;
-			j.x = ab = (float)i;
-			Vector3 @as;
-			this.btnMechLightningR.transform.localPosition = @as = j;
+			Vector3 position = this.btnMechLightningL.transform.localPosition;
+			position.x = -44;
+			this.btnMechLightningL.transform.localPosition = position;
+			position = this.btnMechLightningR.transform.localPosition;
+			position.x = 40;
+			this.btnMechLightningR.transform.localPosition = position;
 		}
 		if (match3.bonusBreakCount < m3_menu.bonusBNeed && m3_menu.BonusHave >= 1 && m3_menu.studyBonusHave >= 1)
 		{
-			m = -44;
-			n = this.btnMechBreakL.transform.localPosition;
-			float bb;
-			n.x = bb = (float)m;
-			Vector3 by;
-			this.btnMechBreakL.transform.localPosition = by = n;
-			p = 40;
-			s = this.btnMechBreakR.transform.localPosition;
-			float @do;
-			s.x = @do = (float)p;
-			Vector3 ds;
-			this.btnMechBreakR.transform.localPosition = ds = s;
+			Vector3 position = this.btnMechBreakL.transform.localPosition;
+			position.x = -44;
+			this.btnMechBreakL.transform.localPosition = position;
+			position = this.btnMechBreakR.transform.localPosition;
+			position.x = 40;
+			this.btnMechBreakR.transform.localPosition = position;
 		}
 	}
 	/// <summary>
@@ -227,33 +197,9 @@ public class m3_menu : MonoBehaviour
 			this.btnMechBreakR.animation.Play("mech_bonus_anim_R2");
 			m3_menu.m3Mech4 = 0;
 		}
-		int a;
-		Vector3 b;
-		int c;
-		Vector3 d;
-		int e;
-		Vector3 h;
-		int i;
-		Vector3 j;
-		int m;
-		Vector3 n;
-		float p;
-		Vector3 s;
-		int t;
-		Vector3 v;
-		int x;
-		Vector3 y;
-		int z;
-		Vector3 aa;
-		float ab;
-		Vector3 @as;
-		int bb;
-		Vector3 by;
-		int @do;
-		Vector3 ds;
 		if (m3_menu.BonusHave >= 3)
 		{
-			this.kkk = match3.bonusLightningCount;
+			this.lightningCharge = match3.bonusLightningCount;
 			// Lightning gauge: 0 or full hides the mask in the else branch; while charging it
 			// rises from y 111, e.g. 60 charge gives 111 + 82*60/125 = 150 (integer division).
 			if (match3.bonusLightningCount > 0 && match3.bonusLightningCount < m3_menu.bonusLNeed)
@@ -265,36 +211,24 @@ public class m3_menu : MonoBehaviour
 				}
 				else
 				{
-					a = 30;
-					b = this.btnLightningLock.transform.localPosition;
-					float fx;
-					b.z = fx = (float)a;
-					Vector3 @if;
-					this.btnLightningLock.transform.localPosition = @if = b;
-					c = 111 + 82 * match3.bonusLightningCount / (m3_menu.bonusLNeed + 5);
-					d = this.btnLightningLock.transform.localPosition;
-					float @in;
-					d.y = @in = (float)c;
-					Vector3 @is;
-					this.btnLightningLock.transform.localPosition = @is = d;
-					this.btnLightningLock.renderer.material.mainTextureOffset = new Vector2((float)0, this.kkk / (m3_menu.bonusLNeed + 5) - 1);
+					Vector3 position = this.btnLightningLock.transform.localPosition;
+					position.z = 30;
+					this.btnLightningLock.transform.localPosition = position;
+					position = this.btnLightningLock.transform.localPosition;
+					position.y = 111 + 82 * match3.bonusLightningCount / (m3_menu.bonusLNeed + 5);
+					this.btnLightningLock.transform.localPosition = position;
+					this.btnLightningLock.renderer.material.mainTextureOffset = new Vector2(0, this.lightningCharge / (m3_menu.bonusLNeed + 5) - 1);
 				}
 			}
 			else
 			{
-				e = 70;
-				h = this.btnLightningLock.transform.localPosition;
-				float iu;
-				h.z = iu = (float)e;
-				Vector3 iv;
-				this.btnLightningLock.transform.localPosition = iv = h;
-				i = 193;
-				j = this.btnLightningLock.transform.localPosition;
-				float iw;
-				j.y = iw = (float)i;
-				Vector3 ix;
-				this.btnLightningLock.transform.localPosition = ix = j;
-				this.btnLightningLock.renderer.material.mainTextureOffset = new Vector2((float)0, (float)0);
+				Vector3 position = this.btnLightningLock.transform.localPosition;
+				position.z = 70;
+				this.btnLightningLock.transform.localPosition = position;
+				position = this.btnLightningLock.transform.localPosition;
+				position.y = 193;
+				this.btnLightningLock.transform.localPosition = position;
+				this.btnLightningLock.renderer.material.mainTextureOffset = new Vector2(0, 0);
 				// Tutorial 11 runs once: a full charge after 5.5 s into the level with no other
 				// dark screen; saving 3 and setting 11 stop repeats.
 				if (m3_menu.studyBonusHave == 2 && match3.bonusLightningCount >= m3_menu.bonusLNeed && !match3.darkScreenLock && !(Time.timeSinceLevelLoad <= 5.5f))
@@ -312,7 +246,7 @@ public class m3_menu : MonoBehaviour
 		}
 		if (m3_menu.BonusHave >= 2)
 		{
-			this.ppp = match3.bonusSwapCount;
+			this.swapCharge = match3.bonusSwapCount;
 			if (match3.bonusSwapCount > 0 && match3.bonusSwapCount < m3_menu.bonusSNeed)
 			{
 				if (m3_menu.studyBonusHave == 1)
@@ -323,21 +257,15 @@ public class m3_menu : MonoBehaviour
 					this.swapCheckTime += Time.deltaTime;
 					if (!(this.swapCheckTime < 1.25f))
 					{
-						m = 30;
-						n = this.btnFreezeLock.transform.localPosition;
-						float iy;
-						n.z = iy = (float)m;
-						Vector3 iz;
-						this.btnFreezeLock.transform.localPosition = iz = n;
+						Vector3 position = this.btnFreezeLock.transform.localPosition;
+						position.z = 30;
+						this.btnFreezeLock.transform.localPosition = position;
 						// Float math here, e.g. 8 swaps give 17 + 82*8/16 = 58; texture offset
 						// 8/16 - 1 = -0.5.
-						p = 17 + 82 * this.ppp / (m3_menu.bonusSNeed + 1);
-						s = this.btnFreezeLock.transform.localPosition;
-						float ja;
-						s.y = ja = p;
-						Vector3 jb;
-						this.btnFreezeLock.transform.localPosition = jb = s;
-						this.btnFreezeLock.renderer.material.mainTextureOffset = new Vector2((float)0, this.ppp / (m3_menu.bonusSNeed + 1) - 1);
+						position = this.btnFreezeLock.transform.localPosition;
+						position.y = 17 + 82 * this.swapCharge / (m3_menu.bonusSNeed + 1);
+						this.btnFreezeLock.transform.localPosition = position;
+						this.btnFreezeLock.renderer.material.mainTextureOffset = new Vector2(0, this.swapCharge / (m3_menu.bonusSNeed + 1) - 1);
 						this.swapCheck = match3.bonusSwapCount;
 						this.swapCheckTime = 0;
 					}
@@ -345,19 +273,13 @@ public class m3_menu : MonoBehaviour
 			}
 			else
 			{
-				t = 70;
-				v = this.btnFreezeLock.transform.localPosition;
-				float jc;
-				v.z = jc = (float)t;
-				Vector3 jd;
-				this.btnFreezeLock.transform.localPosition = jd = v;
-				x = 99;
-				y = this.btnFreezeLock.transform.localPosition;
-				float je;
-				y.y = je = (float)x;
-				Vector3 jf;
-				this.btnFreezeLock.transform.localPosition = jf = y;
-				this.btnFreezeLock.renderer.material.mainTextureOffset = new Vector2((float)0, (float)0);
+				Vector3 position = this.btnFreezeLock.transform.localPosition;
+				position.z = 70;
+				this.btnFreezeLock.transform.localPosition = position;
+				position = this.btnFreezeLock.transform.localPosition;
+				position.y = 99;
+				this.btnFreezeLock.transform.localPosition = position;
+				this.btnFreezeLock.renderer.material.mainTextureOffset = new Vector2(0, 0);
 				if (m3_menu.studyBonusHave == 1 && match3.bonusSwapCount >= m3_menu.bonusSNeed && !match3.darkScreenLock && !(Time.timeSinceLevelLoad <= 5))
 				{
 					h_studying.study = 10;
@@ -373,7 +295,7 @@ public class m3_menu : MonoBehaviour
 		}
 		if (m3_menu.BonusHave >= 1)
 		{
-			this.hhh = match3.bonusBreakCount;
+			this.breakCharge = match3.bonusBreakCount;
 			if (match3.bonusBreakCount > 0 && match3.bonusBreakCount < m3_menu.bonusBNeed)
 			{
 				if (m3_menu.studyBonusHave == 0)
@@ -384,20 +306,14 @@ public class m3_menu : MonoBehaviour
 					this.breakCheckTime += Time.deltaTime;
 					if (!(this.breakCheckTime < 1.25f))
 					{
-						z = 30;
-						aa = this.btnBreakLock.transform.localPosition;
-						float jg;
-						aa.z = jg = (float)z;
-						Vector3 jh;
-						this.btnBreakLock.transform.localPosition = jh = aa;
+						Vector3 position = this.btnBreakLock.transform.localPosition;
+						position.z = 30;
+						this.btnBreakLock.transform.localPosition = position;
 						// E.g. 4 breaks give -76 + 82*4/9 ≈ -39.6.
-						ab = -76 + 82 * this.hhh / (m3_menu.bonusBNeed + 1);
-						@as = this.btnBreakLock.transform.localPosition;
-						float ji;
-						@as.y = ji = ab;
-						Vector3 jj;
-						this.btnBreakLock.transform.localPosition = jj = @as;
-						this.btnBreakLock.renderer.material.mainTextureOffset = new Vector2((float)0, this.hhh / (m3_menu.bonusBNeed + 1) - 1);
+						position = this.btnBreakLock.transform.localPosition;
+						position.y = -76 + 82 * this.breakCharge / (m3_menu.bonusBNeed + 1);
+						this.btnBreakLock.transform.localPosition = position;
+						this.btnBreakLock.renderer.material.mainTextureOffset = new Vector2(0, this.breakCharge / (m3_menu.bonusBNeed + 1) - 1);
 						this.breakCheck = match3.bonusBreakCount;
 						this.breakCheckTime = 0;
 					}
@@ -405,19 +321,13 @@ public class m3_menu : MonoBehaviour
 			}
 			else
 			{
-				bb = 70;
-				by = this.btnBreakLock.transform.localPosition;
-				float jk;
-				by.z = jk = (float)bb;
-				Vector3 jl;
-				this.btnBreakLock.transform.localPosition = jl = by;
-				@do = 6;
-				ds = this.btnBreakLock.transform.localPosition;
-				float jm;
-				ds.y = jm = (float)@do;
-				Vector3 jn;
-				this.btnBreakLock.transform.localPosition = jn = ds;
-				this.btnBreakLock.renderer.material.mainTextureOffset = new Vector2((float)0, (float)0);
+				Vector3 position = this.btnBreakLock.transform.localPosition;
+				position.z = 70;
+				this.btnBreakLock.transform.localPosition = position;
+				position = this.btnBreakLock.transform.localPosition;
+				position.y = 6;
+				this.btnBreakLock.transform.localPosition = position;
+				this.btnBreakLock.renderer.material.mainTextureOffset = new Vector2(0, 0);
 				// The break tutorial is first in the chain: it needs count 0 and writes 1, which
 				// then lets the swap tutorial run.
 				if (m3_menu.studyBonusHave == 0 && match3.bonusBreakCount >= m3_menu.bonusBNeed && !match3.darkScreenLock && !(Time.timeSinceLevelLoad <= 5.5f))
