@@ -112,7 +112,7 @@ public class m3_timeLine : UnityEngine.MonoBehaviour
 
 	private int animOnce;
 
-	private float hhh;
+	private float moveCountAdd;
 
 	private float glossyTime;
 
@@ -211,8 +211,8 @@ public class m3_timeLine : UnityEngine.MonoBehaviour
 		this.HideSymbols();
 		m3_timeLine.freezeTime = 0f;
 		// The crystals held plus the one this level wins; over 25 the fountain is full.
-		int num = global::System.Convert.ToInt32(((global::UnityScript.Lang.Array)saveGame.PlayerOptions[17])[1]) + 1;
-		if (num > 25)
+		int crystals = global::System.Convert.ToInt32(((global::UnityScript.Lang.Array)saveGame.PlayerOptions[17])[1]) + 1;
+		if (crystals > 25)
 		{
 			this.crystal_win.renderer.material.mainTexture = (UnityEngine.Texture)UnityEngine.Resources.Load("match3/textures/crystal_win2");
 			m3_timeLine.fullFountaun = true;
@@ -253,19 +253,19 @@ public class m3_timeLine : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void HideSymbols()
 	{
-		int num = default(int);
-		while (num < 16)
+		int index = default(int);
+		while (index < 16)
 		{
-			if (num < 9)
+			if (index < 9)
 			{
-				this.symbol = this.transform.Find(new global::System.Text.StringBuilder().Append("box_all/box_symbol_0").Append(num + 1).ToString());
+				this.symbol = this.transform.Find(new global::System.Text.StringBuilder().Append("box_all/box_symbol_0").Append(index + 1).ToString());
 			}
 			else
 			{
-				this.symbol = this.transform.Find(new global::System.Text.StringBuilder().Append("box_all/box_symbol_").Append(num + 1).ToString());
+				this.symbol = this.transform.Find(new global::System.Text.StringBuilder().Append("box_all/box_symbol_").Append(index + 1).ToString());
 			}
 			this.symbol.renderer.enabled = false;
-			num++;
+			index++;
 		}
 	}
 
@@ -276,8 +276,7 @@ public class m3_timeLine : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void study()
 	{
-		bool result = true;
-		if (window_options.optionsHints == 1 && this.studyReady == result)
+		if (window_options.optionsHints == 1 && this.studyReady)
 		{
 			this.studyOnceTime += UnityEngine.Time.deltaTime;
 			if (global::levels.Level == 2 && this.studyOnce == 0 && !(this.studyOnceTime <= 1.5f))
@@ -343,27 +342,26 @@ public class m3_timeLine : UnityEngine.MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows symbol ab (1 to 16) in add mode. Symbols 4, 8 and 12 change the box element to the
-	/// next gem, and the gem offsets depend on M3Chaine. At 16 or more the crystal reward plays,
+	/// Shows symbol symbolNumber (1 to 16) in add mode. Symbols 4, 8 and 12 change the box element
+	/// to the next gem, and the gem offsets depend on M3Chaine. At 16 or more the crystal reward plays,
 	/// once per level.
 	/// </summary>
-	public virtual void SymbolsBorn(int ab)
+	public virtual void SymbolsBorn(int symbolNumber)
 	{
-		bool flag = true;
-		if (ab < 17 && match3.addMode == flag)
+		if (symbolNumber < 17 && match3.addMode)
 		{
-			if (ab < 10)
+			if (symbolNumber < 10)
 			{
-				this.symbol = this.transform.Find(new global::System.Text.StringBuilder().Append("box_all/box_symbol_0").Append(ab).ToString());
+				this.symbol = this.transform.Find(new global::System.Text.StringBuilder().Append("box_all/box_symbol_0").Append(symbolNumber).ToString());
 			}
 			else
 			{
-				this.symbol = this.transform.Find(new global::System.Text.StringBuilder().Append("box_all/box_symbol_").Append(ab).ToString());
+				this.symbol = this.transform.Find(new global::System.Text.StringBuilder().Append("box_all/box_symbol_").Append(symbolNumber).ToString());
 			}
 			this.symbol.renderer.enabled = true;
 			this.symbol.animation.Play();
 			this.createFX("particles/match3/box_blue_create", (int)this.symbol.transform.position.x, (int)this.symbol.transform.position.y, 300, 0, 0, 0);
-			if (ab == 4)
+			if (symbolNumber == 4)
 			{
 				if (!match3.M3Chaine)
 				{
@@ -385,7 +383,7 @@ public class m3_timeLine : UnityEngine.MonoBehaviour
 				}
 				global::music_sounds_match3.numSoundM3a = 28;
 			}
-			else if (ab == 8)
+			else if (symbolNumber == 8)
 			{
 				if (!match3.M3Chaine)
 				{
@@ -407,7 +405,7 @@ public class m3_timeLine : UnityEngine.MonoBehaviour
 				}
 				global::music_sounds_match3.numSoundM3a = 28;
 			}
-			else if (ab == 12)
+			else if (symbolNumber == 12)
 			{
 				if (!match3.M3Chaine)
 				{
@@ -431,7 +429,7 @@ public class m3_timeLine : UnityEngine.MonoBehaviour
 			}
 			global::music_sounds_match3.numSoundM3aa = 29;
 		}
-		if (ab >= 16 && match3.addMode == flag && this.crystalAnim == 0)
+		if (symbolNumber >= 16 && match3.addMode && this.crystalAnim == 0)
 		{
 			UnityEngine.Vector3 crystalLocal = this.crystal_win.transform.localPosition;
 			crystalLocal.y = 0f;
@@ -448,17 +446,17 @@ public class m3_timeLine : UnityEngine.MonoBehaviour
 		}
 	}
 
-	public virtual void createFX(string a, int x, int y, int z, int Rx, int Ry, int Rz)
+	public virtual void createFX(string path, int x, int y, int z, int Rx, int Ry, int Rz)
 	{
-		UnityEngine.GameObject original = (UnityEngine.GameObject)UnityEngine.Resources.Load(a);
-		UnityEngine.Object.Instantiate(original, new UnityEngine.Vector3((float)x, (float)y, (float)z), UnityEngine.Quaternion.Euler((float)Rx, (float)Ry, (float)Rz));
+		UnityEngine.GameObject original = (UnityEngine.GameObject)UnityEngine.Resources.Load(path);
+		UnityEngine.Object.Instantiate(original, new UnityEngine.Vector3(x, y, z), UnityEngine.Quaternion.Euler(Rx, Ry, Rz));
 	}
 
-	public virtual void elementTexture(string n)
+	public virtual void elementTexture(string gemName)
 	{
 		this.createFX("particles/match3/box_element_change", (int)this.element.transform.position.x, (int)this.element.transform.position.y, 300, 270, 0, 0);
-		string stringToAdd = new global::System.Text.StringBuilder().Append("match3/textures/").Append(n).ToString();
-		this.element.renderer.material.mainTexture = (UnityEngine.Texture)UnityEngine.Resources.Load(stringToAdd);
+		string texturePath = new global::System.Text.StringBuilder().Append("match3/textures/").Append(gemName).ToString();
+		this.element.renderer.material.mainTexture = (UnityEngine.Texture)UnityEngine.Resources.Load(texturePath);
 	}
 
 	/// <summary>
@@ -490,8 +488,7 @@ public class m3_timeLine : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void SecondMode()
 	{
-		bool result = true;
-		if (match3.MoveCountMode == result)
+		if (match3.MoveCountMode)
 		{
 			m3_timeLine.delayMovesView += UnityEngine.Time.deltaTime;
 			if (!(m3_timeLine.delayMovesView <= 1.2f))
@@ -500,19 +497,19 @@ public class m3_timeLine : UnityEngine.MonoBehaviour
 				((global::UnityEngine.TextMesh)this.MoveText2.GetComponent(typeof(global::UnityEngine.TextMesh))).text = new global::System.Text.StringBuilder().Append(string.Empty).Append(match3.MoveCount).ToString();
 				if (match3.MoveCountAdd < m3_menu.moveCountNeed && !this.timelineUpMove.animation.IsPlaying("timerMoveUp"))
 				{
-					this.hhh = match3.MoveCountAdd;
+					this.moveCountAdd = match3.MoveCountAdd;
 					// Example: 3 of 6 gives 0.5, so the line sits at -113 + 66 = -47 and the top
 					// marker at -50 + 54 = 4.
-					this.scaleLine2 = this.hhh / m3_menu.moveCountNeed;
+					this.scaleLine2 = this.moveCountAdd / m3_menu.moveCountNeed;
 					float lineY = -113 + 132 * this.scaleLine2;
-					UnityEngine.Vector3 localPosition = this.timelineMove.transform.localPosition;
-					localPosition.y = lineY;
-					this.timelineMove.transform.localPosition = localPosition;
+					UnityEngine.Vector3 linePosition = this.timelineMove.transform.localPosition;
+					linePosition.y = lineY;
+					this.timelineMove.transform.localPosition = linePosition;
 					this.timelineMove.renderer.material.mainTextureOffset = new UnityEngine.Vector2(0f, this.scaleLine2 - 1f);
 					float lineUpY = -50 + 108 * this.scaleLine2;
-					UnityEngine.Vector3 localPosition2 = this.timelineUpMove.transform.localPosition;
-					localPosition2.y = lineUpY;
-					this.timelineUpMove.transform.localPosition = localPosition2;
+					UnityEngine.Vector3 lineUpPosition = this.timelineUpMove.transform.localPosition;
+					lineUpPosition.y = lineUpY;
+					this.timelineUpMove.transform.localPosition = lineUpPosition;
 					this.animOnce = 0;
 				}
 				else if (match3.MoveCountAdd >= m3_menu.moveCountNeed && this.animOnce == 0)
@@ -531,8 +528,7 @@ public class m3_timeLine : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool result = true;
-		if (match3.darkScreenLock == result)
+		if (match3.darkScreenLock)
 		{
 			this.pauseTime1 += UnityEngine.Time.deltaTime;
 		}
@@ -551,14 +547,14 @@ public class m3_timeLine : UnityEngine.MonoBehaviour
 			{
 				this.timeline.renderer.material.mainTextureOffset = new UnityEngine.Vector2(0f, -this.scaleLine);
 				float lineY = -440 * this.scaleLine;
-				UnityEngine.Vector3 localPosition = this.timelineUp.transform.localPosition;
-				localPosition.y = lineY;
-				this.timelineUp.transform.localPosition = localPosition;
+				UnityEngine.Vector3 lineUpPosition = this.timelineUp.transform.localPosition;
+				lineUpPosition.y = lineY;
+				this.timelineUp.transform.localPosition = lineUpPosition;
 				this.timelineFreeze.renderer.material.mainTextureOffset = new UnityEngine.Vector2(0f, -this.scaleLine);
 				float freezeLineY = -440 * this.scaleLine;
-				UnityEngine.Vector3 localPosition2 = this.timelineFreezeMain.transform.localPosition;
-				localPosition2.y = freezeLineY;
-				this.timelineFreezeMain.transform.localPosition = localPosition2;
+				UnityEngine.Vector3 freezePosition = this.timelineFreezeMain.transform.localPosition;
+				freezePosition.y = freezeLineY;
+				this.timelineFreezeMain.transform.localPosition = freezePosition;
 			}
 			// The red warning and its sound start once, when 82% of the time is used;
 			// soundTimeOnce keeps it from restarting. Move mode has no countdown, so it is skipped
@@ -618,7 +614,7 @@ public class m3_timeLine : UnityEngine.MonoBehaviour
 		}
 		// The box appears once, while no symbols are collected, and only outside move mode and
 		// bonus mode.
-		if (match3.allSymbols == 0 && this.boxOnce == result && !match3.MoveCountMode && !match3.addModeBright)
+		if (match3.allSymbols == 0 && this.boxOnce && !match3.MoveCountMode && !match3.addModeBright)
 		{
 			this.boxBorn();
 			this.boxOnce = false;
@@ -684,7 +680,7 @@ public class m3_timeLine : UnityEngine.MonoBehaviour
 		{
 			h_fireworks_window.BrightHouseFXtime -= UnityEngine.Time.deltaTime;
 		}
-		if (match3.addModeBright == result)
+		if (match3.addModeBright)
 		{
 			if (this.textBrOnce == 0)
 			{
@@ -703,9 +699,9 @@ public class m3_timeLine : UnityEngine.MonoBehaviour
 			if (!(this.timeBrightStart <= 2f) && this.textBrOnce == 1 && !match3.darkScreenLock)
 			{
 				this.brightC.animation.Play();
-				UnityEngine.Vector3 localPosition3 = this.brightC.transform.localPosition;
-				localPosition3.y = -330f;
-				this.brightC.transform.localPosition = localPosition3;
+				UnityEngine.Vector3 countPosition = this.brightC.transform.localPosition;
+				countPosition.y = -330f;
+				this.brightC.transform.localPosition = countPosition;
 				this.textBrOnce = 2;
 				global::music_sounds_match3.numSoundM3b2 = 72;
 			}
@@ -720,9 +716,9 @@ public class m3_timeLine : UnityEngine.MonoBehaviour
 					// Example: count 3 gives offset -0.3 and x = -29 - 72.3 = -101.3.
 					this.brightC_line.renderer.material.mainTextureOffset = new UnityEngine.Vector2(-match3.brightCount * 0.1f, 0f);
 					float lineX = -29f - 241 * match3.brightCount * 0.1f;
-					UnityEngine.Vector3 localPosition4 = this.brightC_line.transform.localPosition;
-					localPosition4.x = lineX;
-					this.brightC_line.transform.localPosition = localPosition4;
+					UnityEngine.Vector3 linePosition = this.brightC_line.transform.localPosition;
+					linePosition.x = lineX;
+					this.brightC_line.transform.localPosition = linePosition;
 					this.timeBrightCheck = 0f;
 					this.checkBright = match3.brightCount;
 					global::music_sounds_match3.numSoundM3 = 63;
