@@ -47,7 +47,7 @@ public class m3_window_Exit : MonoBehaviour
 
     private bool click;
 
-    private bool dsk;
+    private bool closing;
 
     private bool btnPressed;
 
@@ -224,7 +224,7 @@ public class m3_window_Exit : MonoBehaviour
                 {
                     this.animation.Play("wExit_2");
                     this.darkBack.animation.Play("wExit_back_2");
-                    this.dsk = true;
+                    this.closing = true;
                     this.btnPressed = true;
                     music_sounds_match3.numSoundM3 = 5;
                     m3_window_Exit.wExitMatch3 = 0;
@@ -300,7 +300,6 @@ public class m3_window_Exit : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        bool flag = true;
         this.ray1 = Camera.main.ScreenPointToRay(Input.mousePosition);
         // changeMode is fixed once, on the first frame, from the level number: 1 above level 10,
         // -1 otherwise.
@@ -319,54 +318,42 @@ public class m3_window_Exit : MonoBehaviour
             this.animation.Play("wExit_1");
             this.darkBack.animation.Play("wExit_back_1");
             m3_window_Exit.wExitMatch3 = 2;
-            int num = 0;
-            Vector3 vector = this.exitWindow.transform.localPosition;
-            float num2 = vector.y = (float) num;
-            Vector3 vector2;
-            this.exitWindow.transform.localPosition = vector2 = vector;
-            int num3 = 999;
-            Vector3 vector3 = this.modeWindow.transform.localPosition;
-            float num4 = vector3.y = (float) num3;
-            Vector3 vector4;
-            this.modeWindow.transform.localPosition = vector4 = vector3;
-            int num5 = 999;
-            Vector3 vector5 = this.gModeWindow.transform.localPosition;
-            float num6 = vector5.y = (float) num5;
-            Vector3 vector6;
-            this.gModeWindow.transform.localPosition = vector6 = vector5;
+            Vector3 exitPosition = this.exitWindow.transform.localPosition;
+            exitPosition.y = 0;
+            this.exitWindow.transform.localPosition = exitPosition;
+            Vector3 modePosition = this.modeWindow.transform.localPosition;
+            modePosition.y = 999;
+            this.modeWindow.transform.localPosition = modePosition;
+            Vector3 gameModePosition = this.gModeWindow.transform.localPosition;
+            gameModePosition.y = 999;
+            this.gModeWindow.transform.localPosition = gameModePosition;
             music_sounds_match3.numSoundM3 = 4;
         }
         // A value of 11 moves the whole window to y 80 and opens it straight onto the
         // relaxed/timed panel without playing the wExit_1 animation.
         if (m3_window_Exit.wExitMatch3 == 11)
         {
-            int num7 = 80;
-            Vector3 vector7 = this.transform.position;
-            float num8 = vector7.y = (float) num7;
-            Vector3 vector8;
-            this.transform.position = vector8 = vector7;
+            Vector3 position = this.transform.position;
+            position.y = 80;
+            this.transform.position = position;
             this.darkBack.animation.Play("wExit_back_1");
             m3_window_Exit.wExitMatch3 = 2;
-            int num9 = 999;
-            Vector3 vector9 = this.exitWindow.transform.localPosition;
-            float num10 = vector9.y = (float) num9;
-            Vector3 vector10;
-            this.exitWindow.transform.localPosition = vector10 = vector9;
-            int num11 = 0;
-            Vector3 vector11 = this.modeWindow.transform.localPosition;
-            float num12 = vector11.y = (float) num11;
-            Vector3 vector12;
-            this.modeWindow.transform.localPosition = vector12 = vector11;
+            Vector3 exitPosition = this.exitWindow.transform.localPosition;
+            exitPosition.y = 999;
+            this.exitWindow.transform.localPosition = exitPosition;
+            Vector3 modePosition = this.modeWindow.transform.localPosition;
+            modePosition.y = 0;
+            this.modeWindow.transform.localPosition = modePosition;
             this.modeWindow.animation.Play("studying_1");
             music_sounds_match3.numSoundM3 = 5;
         }
-        Vector3 vector13 = this.transform.position;
+        Vector3 windowPosition = this.transform.position;
         // Once the close animation has carried the window above y 500, the board is unlocked and
-        // the menu accepts input again. dsk ensures this happens once per close.
-        if (vector13.y > 500 && this.dsk == flag)
+        // the menu accepts input again. closing ensures this happens once per close.
+        if (windowPosition.y > 500 && this.closing)
         {
             match3.darkScreenLock = false;
-            this.dsk = false;
+            this.closing = false;
             this.btnPressed = false;
         }
         this.StartCoroutine_Auto(this.BtnClick());
@@ -462,13 +449,13 @@ public class m3_window_Exit : MonoBehaviour
 
     /// <summary>
     /// Sets btnPressed so input stays blocked until Update finds the window above y 500 and
-    /// releases it through dsk.
+    /// releases it through closing.
     /// </summary>
     private void CloseWindow()
     {
         this.animation.Play("wExit_2");
         this.darkBack.animation.Play("wExit_back_2");
-        this.dsk = true;
+        this.closing = true;
         this.btnPressed = true;
         music_sounds_match3.numSoundM3 = 5;
         m3_window_Exit.wExitMatch3 = 0;
