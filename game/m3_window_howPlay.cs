@@ -175,23 +175,21 @@ public class m3_window_howPlay : MonoBehaviour
     /// Each call advances opacityTime by the frame time, so calling it twice in one frame advances
     /// the clock twice. Lerp clamps its factor to 0..1. For example, Lerp(1,0,1*0.5) gives 0.5.
     /// </summary>
-    public virtual float animBlocked ( float n, float m, float v  ){
-        float variable;
+    public virtual float animBlocked ( float from, float to, float speed  ){
+        float opacity;
         
         opacityTime += Time.deltaTime;
-        variable = Mathf.Lerp(n, m, v * opacityTime);
+        opacity = Mathf.Lerp(from, to, speed * opacityTime);
 
-        return variable;
+        return opacity;
     }  
 
     public virtual void Update () {
-        bool variable = true;
-
         ray1 = Camera.main.ScreenPointToRay(Input.mousePosition);
 
         // animLock makes the opening animation and its sound fire once per showing, not on every
         // frame while howPlayHint is true.
-        if (howPlayHint == variable && !animLock) {
+        if (howPlayHint && !animLock) {
             animation.Play("wStats_1");
             animLock = true;
 
