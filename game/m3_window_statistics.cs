@@ -151,24 +151,24 @@ public class m3_window_statistics : MonoBehaviour {
 		crystalElem.renderer.enabled = false;
 	}
 	/// <summary>
-	/// Called once per frame from Update. It waits posCount seconds after the level ends, fills in
-	/// the counters, then counts each category up toward its final value.
+	/// Called once per frame from Update. It waits startDelay seconds after the level ends, fills
+	/// in the counters, then counts each category up toward its final value.
 	/// </summary>
 	public void windowAnim() {
 		
 		if(match3.endLevel == true && !stopAnim) {
 			
-			int posCount;
+			int startDelay;
 			
 			// The start delay is 7 seconds in addMode and 4 otherwise.
-			if(match3.addMode == true) posCount = 7;
-			else posCount = 4;
+			if(match3.addMode == true) startDelay = 7;
+			else startDelay = 4;
 			
 			timeStartAnim += Time.deltaTime;
 			// This setup runs on every frame inside a 0.3 second window, not just once, and on a
 			// long frame that passes over it. The animation and the text are simply set again each
 			// time, and enoughPoints does nothing once newBuy is set.
-			if(timeStartAnim > posCount && timeStartAnim - Time.deltaTime < posCount + 0.3f) {
+			if(timeStartAnim > startDelay && timeStartAnim - Time.deltaTime < startDelay + 0.3f) {
 				gameObject.animation.Play("wStats_1");
 				raysFX1.particleSystem.enableEmission = true;
 				raysFX2.particleSystem.enableEmission = true;
@@ -205,7 +205,7 @@ public class m3_window_statistics : MonoBehaviour {
 				countB3_shad.GetComponent<TextMesh>().text = "x"+PointsStat(4);
 				countB4_shad.GetComponent<TextMesh>().text = "x"+PointsStat(5);
 			}
-			else if(timeStartAnim > posCount + 0.7f) {
+			else if(timeStartAnim > startDelay + 0.7f) {
 				
 				// soundCountOnce goes 0 -> 1 here (count sound), then 1 -> 2 when the first row
 				// finishes (end sound), so each sound is requested only once.
