@@ -88,20 +88,20 @@ public class music_sounds : MonoBehaviour
 
     /// <summary>
     /// This overload always calls Play, even when the setting is 0, because the volume carries the
-    /// muting. A b other than 1 or 2 keeps the previous volume.
+    /// muting. An option other than 1 or 2 keeps the previous volume.
     /// </summary>
-    public void SoundPlay(Transform t, AudioClip c, float a, int b)
+    public void SoundPlay(Transform source, AudioClip clip, float volumeScale, int option)
     {
-        t.audio.Stop();
-        t.audio.clip = c;
+        source.audio.Stop();
+        source.audio.clip = clip;
 
-        if (b == 1)
-            t.audio.volume = window_options.optionsSound * 0.01f * a;
+        if (option == 1)
+            source.audio.volume = window_options.optionsSound * 0.01f * volumeScale;
         else
-            if (b == 2)
-            t.audio.volume = window_options.optionsMusic * 0.01f * a;
+            if (option == 2)
+            source.audio.volume = window_options.optionsMusic * 0.01f * volumeScale;
 
-        t.audio.Play();
+        source.audio.Play();
     }
 
     /// <summary>
