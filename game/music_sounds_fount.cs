@@ -65,30 +65,28 @@ public class music_sounds_fount : MonoBehaviour
     /// <summary>
     /// Playback is skipped when the matching setting is 0, so a muted player never starts the clip.
     /// </summary>
-    public void SoundPlay(Transform t, AudioClip c, float a, int b)
+    public void SoundPlay(Transform source, AudioClip clip, float volumeScale, int option)
     {
-        t.audio.Stop();
-        t.audio.clip = c;
+        source.audio.Stop();
+        source.audio.clip = clip;
 
-        if (b == 1)
+        if (option == 1)
         {
-            t.audio.volume = window_options.optionsSound * 0.01f * a;
+            source.audio.volume = window_options.optionsSound * 0.01f * volumeScale;
             if (window_options.optionsSound > 0)
-                t.audio.Play();
+                source.audio.Play();
         }
         else
-            if (b == 2)
+            if (option == 2)
         {
-            t.audio.volume = window_options.optionsMusic * 0.01f * a;
+            source.audio.volume = window_options.optionsMusic * 0.01f * volumeScale;
             if (window_options.optionsMusic > 0)
-                t.audio.Play();
+                source.audio.Play();
         }
     }
 
     public void sFade()
     {
-        bool b = true;
-
         if (music_sounds.soundFade > 0)
         {
             if (music_sounds.soundFade == 1)
@@ -110,7 +108,7 @@ public class music_sounds_fount : MonoBehaviour
 
         fadeTime += Time.deltaTime;
 
-        if (fadeMode == b)
+        if (fadeMode)
         {
             float alpha = Mathf.Lerp(fadeAmpl.x, fadeAmpl.y, 0.75f * fadeTime);
             // Each layer has its own weight on the sound setting: at 100 with full fade, water

@@ -38,30 +38,28 @@ public class music_sounds_load : MonoBehaviour
     /// Only clickHere uses this method. mech and music play the clips assigned to them on their
     /// sources, not audio2 or audio3.
     /// </summary>
-    public void SoundPlay(Transform t, AudioClip c, float a, int b)
+    public void SoundPlay(Transform source, AudioClip clip, float volumeScale, int option)
     {
-        t.audio.Stop();
-        t.audio.clip = c;
+        source.audio.Stop();
+        source.audio.clip = clip;
 
-        if (b == 1)
+        if (option == 1)
         {
-            t.audio.volume = window_options.optionsSound * 0.01f * a;
+            source.audio.volume = window_options.optionsSound * 0.01f * volumeScale;
             if (window_options.optionsSound > 0)
-                t.audio.Play();
+                source.audio.Play();
         }
         else
-            if (b == 2)
+            if (option == 2)
         {
-            t.audio.volume = window_options.optionsMusic * 0.01f * a;
+            source.audio.volume = window_options.optionsMusic * 0.01f * volumeScale;
             if (window_options.optionsMusic > 0)
-                t.audio.Play();
+                source.audio.Play();
         }
     }
 
     public void sFade()
     {
-        bool b = true;
-
         if (music_sounds.soundFade > 0)
         {
             if (music_sounds.soundFade == 1)
@@ -83,7 +81,7 @@ public class music_sounds_load : MonoBehaviour
 
         fadeTime += Time.deltaTime;
 
-        if (fadeMode == b)
+        if (fadeMode)
         {
             float alpha = Mathf.Lerp(fadeAmpl.x, fadeAmpl.y, 0.75f * fadeTime);
 
