@@ -214,30 +214,30 @@ public void Start ()
 		}
 
 /// <summary>
-/// Stops whatever the channel was playing and swaps in the new clip. b selects the volume setting:
-/// 1 is sound, 2 is music, and any other value only stops and sets the clip. Volume = setting
-/// percent * 0.01 * a, so a setting of 80 with a = 0.5 gives 0.4. With a setting of 0 the clip is
+/// Stops whatever the channel was playing and swaps in the new clip. option selects the volume
+/// setting: 1 is sound, 2 is music, and any other value only stops and sets the clip. Volume =
+/// setting percent * 0.01 * volumeScale, so a setting of 80 with volumeScale = 0.5 gives 0.4. With a setting of 0 the clip is
 /// loaded but never played.
 /// </summary>
-public void SoundPlay (Transform t, AudioClip c, float a, int b)
+public void SoundPlay (Transform source, AudioClip clip, float volumeScale, int option)
 		{
-		t.audio.Stop();
-		t.audio.clip = c;
+		source.audio.Stop();
+		source.audio.clip = clip;
 		
 		
-		if (b == 1)
+		if (option == 1)
 			{
 		
-			t.audio.volume = window_options.optionsSound * 0.01f * a;
+			source.audio.volume = window_options.optionsSound * 0.01f * volumeScale;
 			if (window_options.optionsSound > 0)
-			t.audio.Play();
+			source.audio.Play();
 			}
-		else if (b == 2)
+		else if (option == 2)
 			{
 			
-			t.audio.volume = window_options.optionsMusic * 0.01f * a;
+			source.audio.volume = window_options.optionsMusic * 0.01f * volumeScale;
 			if (window_options.optionsMusic > 0)
-			t.audio.Play();
+			source.audio.Play();
 			}
 		}
 
@@ -294,8 +294,8 @@ public void sFade ()
 			{
 				// The factor 0.55 reaches the target after about 1.8 seconds (1 / 0.55); Lerp
 				// clamps, so the rest of the 3-second window holds the end volume.
-				float aa = Mathf.Lerp (fadeAmpl.x, fadeAmpl.y, 0.55f * fadeTime);
-				music.audio.volume = window_options.optionsMusic * 0.01f * aa;
+				float alpha = Mathf.Lerp (fadeAmpl.x, fadeAmpl.y, 0.55f * fadeTime);
+				music.audio.volume = window_options.optionsMusic * 0.01f * alpha;
 			}
 		
 		if (fadeTime > 3 && fadeMode == 1)
