@@ -68,22 +68,22 @@ public void Start ()
 		music_sounds.soundFade = 1;
 		}
 
-public void SoundPlay (Transform t, AudioClip c, float a, int b)
+public void SoundPlay (Transform source, AudioClip clip, float volumeScale, int option)
 		{
-		t.audio.Stop();
-		t.audio.clip = c;		
+		source.audio.Stop();
+		source.audio.clip = clip;		
 		
-		if (b == 1)
+		if (option == 1)
 			{			
-			t.audio.volume = window_options.optionsSound * 0.01f * a;
+			source.audio.volume = window_options.optionsSound * 0.01f * volumeScale;
 			if (window_options.optionsSound > 0)
-				t.audio.Play();
+				source.audio.Play();
 			}
-		else if (b == 2)
+		else if (option == 2)
 			{			
-			t.audio.volume = window_options.optionsMusic * 0.01f * a;
+			source.audio.volume = window_options.optionsMusic * 0.01f * volumeScale;
 			if (window_options.optionsMusic > 0)
-				t.audio.Play();
+				source.audio.Play();
 			}
 		}
 
@@ -94,7 +94,6 @@ public void SoundPlay (Transform t, AudioClip c, float a, int b)
 /// </summary>
 public void sFade ()
 		{
-		bool b = true;
 		if (music_sounds.soundFade > 0)
 				{
 				if (music_sounds.soundFade == 1)
@@ -116,17 +115,17 @@ public void sFade ()
 		
 		fadeTime += Time.deltaTime;
 		
-		if (fadeMode == b)
+		if (fadeMode)
 			{
 			// Factor 0.75 reaches the target after about 1.33 seconds, inside the 2-second fade
 			// window.
-			float aa = Mathf.Lerp (fadeAmpl.x, fadeAmpl.y, 0.75f * fadeTime);
-			music.audio.volume = window_options.optionsMusic * 0.01f * aa;
-			fire.audio.volume = window_options.optionsSound * 0.01f * aa;
+			float alpha = Mathf.Lerp (fadeAmpl.x, fadeAmpl.y, 0.75f * fadeTime);
+			music.audio.volume = window_options.optionsMusic * 0.01f * alpha;
+			fire.audio.volume = window_options.optionsSound * 0.01f * alpha;
 			
-			clock.audio.volume = 0.1f * window_options.optionsSound * 0.01f * aa;
+			clock.audio.volume = 0.1f * window_options.optionsSound * 0.01f * alpha;
 			
-			fw.audio.volume = 0.07f * window_options.optionsSound * 0.01f * aa;
+			fw.audio.volume = 0.07f * window_options.optionsSound * 0.01f * alpha;
 			}
 		
 		// After the window ends, volumes are no longer rewritten, so a later options change does
