@@ -58,25 +58,26 @@ public class music_sounds_sm : UnityEngine.MonoBehaviour {
 	}
     
 	/// <summary>
-	/// b selects the volume setting: 1 uses optionsSound, 2 uses optionsMusic, any other value
+	/// option selects the volume setting: 1 uses optionsSound, 2 uses optionsMusic, any other value
 	/// leaves the volume unchanged and never plays. The clip is stopped and swapped in every case.
-	/// a scales the 0-100 option to 0-1, so optionsSound 80 with a = 0.3 gives 0.24.
+	/// volumeScale scales the 0-100 option to 0-1, so optionsSound 80 with volumeScale = 0.3 gives
+	/// 0.24.
 	/// </summary>
-	public virtual void SoundPlay(UnityEngine.Transform t, UnityEngine.AudioClip c, float a, int b) {
-        t.audio.Stop();
-        t.audio.clip = c;
+	public virtual void SoundPlay(UnityEngine.Transform source, UnityEngine.AudioClip clip, float volumeScale, int option) {
+        source.audio.Stop();
+        source.audio.clip = clip;
 		// With the option at 0 the clip is assigned but not started, so raising the option later
 		// does not resume it.
-		if (b == 1) {
-			t.audio.volume = window_options.optionsSound * 0.01f * a;
+		if (option == 1) {
+			source.audio.volume = window_options.optionsSound * 0.01f * volumeScale;
 			if (window_options.optionsSound > 0) {
-				t.audio.Play();
+				source.audio.Play();
 			}
 		}
-		else if (b == 2) {
-			t.audio.volume = window_options.optionsMusic * 0.01f * a;
+		else if (option == 2) {
+			source.audio.volume = window_options.optionsMusic * 0.01f * volumeScale;
 			if (window_options.optionsMusic > 0) {
-				t.audio.Play();
+				source.audio.Play();
 			}
 		}
     }
@@ -86,7 +87,6 @@ public class music_sounds_sm : UnityEngine.MonoBehaviour {
     /// request is cleared at once so it starts only one fade.
     /// </summary>
     public virtual void sFade() {
-        bool _true = true;
 		if (music_sounds.soundFade > 0) {
 			if (music_sounds.soundFade == 1) {
 				this.fadeAmpl.x = 0;
@@ -103,7 +103,7 @@ public class music_sounds_sm : UnityEngine.MonoBehaviour {
 			music_sounds.soundFade = 0;
 		}
 		this.fadeTime += UnityEngine.Time.deltaTime;
-		if (this.fadeMode == _true) {
+		if (this.fadeMode) {
 			// Lerp clamps its factor at 1, so at 0.75 per second the fade completes after about
 			// 1.33 s; fadeMode stays on until 2 s, which only holds the end value.
 			this.soundVolume = UnityEngine.Mathf.Lerp(this.fadeAmpl.x, this.fadeAmpl.y, 0.75f * this.fadeTime);
