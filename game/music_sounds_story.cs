@@ -36,7 +36,7 @@ public class music_sounds_story : UnityEngine.MonoBehaviour {
     /// <summary>
     /// Remembers which fade request (1, 2 or 3) is running after soundFade has been cleared.
     /// </summary>
-    private int t;
+    private int fadeRequest;
     private bool stormFading = false;
     private float fadeStormTime = 0;
     private float sVolume;
@@ -66,19 +66,19 @@ public class music_sounds_story : UnityEngine.MonoBehaviour {
 		SoundPlay(music, Maudio1, 0, 2);
 	}
     
-	public virtual void SoundPlay(UnityEngine.Transform t, UnityEngine.AudioClip c, float a, int b) {
-        t.audio.Stop();
-        t.audio.clip = c;
-		if (b == 1) {
-			t.audio.volume = window_options.optionsSound * 0.01f * a;
+	public virtual void SoundPlay(UnityEngine.Transform source, UnityEngine.AudioClip clip, float volumeScale, int option) {
+        source.audio.Stop();
+        source.audio.clip = clip;
+		if (option == 1) {
+			source.audio.volume = window_options.optionsSound * 0.01f * volumeScale;
 			if (window_options.optionsSound > 0) {
-				t.audio.Play();
+				source.audio.Play();
 			}
 		}
-		else if (b == 2) {
-			t.audio.volume = window_options.optionsMusic * 0.01f * a;
+		else if (option == 2) {
+			source.audio.volume = window_options.optionsMusic * 0.01f * volumeScale;
 			if (window_options.optionsMusic > 0) {
-				t.audio.Play();
+				source.audio.Play();
 			}
 		}
     }
@@ -88,7 +88,6 @@ public class music_sounds_story : UnityEngine.MonoBehaviour {
     /// and leaves the ambience volumes as they are.
     /// </summary>
     public virtual void sFade() {
-        bool _true = true;
 		if (music_sounds.soundFade > 0) {
 			if (music_sounds.soundFade == 1) {
 				this.fadeAmpl.x = 0;
@@ -100,14 +99,14 @@ public class music_sounds_story : UnityEngine.MonoBehaviour {
 					this.fadeAmpl.y = 0;
 				}
 			}
-			this.t = music_sounds.soundFade;
+			this.fadeRequest = music_sounds.soundFade;
 			this.fadeTime = 0;
 			this.fadeMode = true;
 			music_sounds.soundFade = 0;
 		}
 		this.fadeTime += UnityEngine.Time.deltaTime;
-		if (this.fadeMode == _true) {
-			if (this.t == 1 || this.t == 3) {
+		if (this.fadeMode) {
+			if (this.fadeRequest == 1 || this.fadeRequest == 3) {
 				this.soundVolume = UnityEngine.Mathf.Lerp(this.fadeAmpl.x, this.fadeAmpl.y, 0.75f * this.fadeTime);
 				env1_cricket.audio.volume = 0.2f * window_options.optionsSound * 0.01f * this.soundVolume;
 				env2_mech.audio.volume = 0.6f * window_options.optionsSound * 0.01f * this.soundVolume;
@@ -121,8 +120,8 @@ public class music_sounds_story : UnityEngine.MonoBehaviour {
 				music.audio.volume = window_options.optionsMusic * 0.01f * this.soundVolume;
 			}
 			else {
-				if (this.fadeMode == _true) {
-					if (this.t == 2) {
+				if (this.fadeMode) {
+					if (this.fadeRequest == 2) {
 						this.soundVolume = UnityEngine.Mathf.Lerp(this.fadeAmpl.x, this.fadeAmpl.y, 0.75f * this.fadeTime);
 						music.audio.volume = window_options.optionsMusic * 0.01f * this.soundVolume;
 					}
@@ -139,8 +138,7 @@ public class music_sounds_story : UnityEngine.MonoBehaviour {
     /// starts the fade from its beginning.
     /// </summary>
     public virtual void stormFade() {
-        bool _true = true;
-		if (this.stormFading == _true) {
+		if (this.stormFading) {
 			this.fadeStormTime += UnityEngine.Time.deltaTime;
 			this.sVolume = UnityEngine.Mathf.Lerp(1, 0, 0.75f * this.fadeStormTime);
 			env1_cricket.audio.volume = 0.2f * window_options.optionsSound * 0.01f * this.sVolume;
@@ -164,10 +162,9 @@ public class music_sounds_story : UnityEngine.MonoBehaviour {
     /// so the pause is fixed until that thunder plays.
     /// </summary>
     public virtual void stormSound() {
-        bool _true = true;
-		if (this.stormRND == _true) {
+		if (this.stormRND) {
 			this.stormRNDtime += UnityEngine.Time.deltaTime;
-			if (this.RNDonce == _true) {
+			if (this.RNDonce) {
 				this.rnd.x = UnityEngine.Random.Range(0, 2.5f);
 				this.rnd.y = UnityEngine.Random.Range(0.4f, 1);
 				this.RNDonce = false;
