@@ -31,33 +31,31 @@ public class mus_surv : MonoBehaviour
     }
 
     /// <summary>
-    /// b chooses the setting: 1 scales by optionsSound, 2 by optionsMusic. Any other value stops
-    /// the source and plays nothing. The settings run 0 to 100, so 50 with a = 1 gives a volume of
-    /// 0.5.
+    /// option chooses the setting: 1 scales by optionsSound, 2 by optionsMusic. Any other value
+    /// stops the source and plays nothing. The settings run 0 to 100, so 50 with volumeScale = 1
+    /// gives a volume of 0.5.
     /// </summary>
-    public void SoundPlay(Transform t, float a, int b)
+    public void SoundPlay(Transform source, float volumeScale, int option)
     {
-        t.audio.Stop();
+        source.audio.Stop();
 
-        if (b == 1)
+        if (option == 1)
         {
-            t.audio.volume = window_options.optionsSound * 0.01f * a;
+            source.audio.volume = window_options.optionsSound * 0.01f * volumeScale;
             if (window_options.optionsSound > 0)
-                t.audio.Play();
+                source.audio.Play();
         }
         else
-            if (b == 2)
+            if (option == 2)
         {
-            t.audio.volume = window_options.optionsMusic * 0.01f * a;
+            source.audio.volume = window_options.optionsMusic * 0.01f * volumeScale;
             if (window_options.optionsMusic > 0)
-                t.audio.Play();
+                source.audio.Play();
         }
     }
 
     public void sFade()
     {
-        bool b = true;
-
         // soundFade is shared with the other sound managers. Any one of them can clear a request
         // here, so only one component reacts to each request.
         if (music_sounds.soundFade > 0)
@@ -81,7 +79,7 @@ public class mus_surv : MonoBehaviour
 
         fadeTime += Time.deltaTime;
 
-        if (fadeMode == b)
+        if (fadeMode)
         {
             // The fade spans (1 - 0) / 0.75, about 1.33 s, since Lerp clamps t to 1. Fading stops
             // after 2 s, so the clamped end volume is still written for a while.
