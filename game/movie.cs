@@ -115,22 +115,22 @@ public class movie : MonoBehaviour {
 		// Hour hand angle: 30 degrees per hour plus half a degree per minute, shifted by the
 		// model's -70 offset. At 3:30 that is -90-70-15 = -175.
 		float z = -30 * clockTime.x-70 - (6 * clockTime.y)/12;
-		Vector3 tempVec0 = clockPointer1.transform.localEulerAngles;
-		tempVec0.z = z;
-		clockPointer1.transform.localEulerAngles = tempVec0;
+		Vector3 hourHandAngles = clockPointer1.transform.localEulerAngles;
+		hourHandAngles.z = z;
+		clockPointer1.transform.localEulerAngles = hourHandAngles;
 		
 		// Minute hand angle: 6 degrees per minute with a +91 offset, so minute 15 gives 1.
 		z = -6 * clockTime.y+91;
-		Vector3 tempVec1 = clockPointer2.transform.localEulerAngles;
-		tempVec1.z = z;
-		clockPointer2.transform.localEulerAngles = tempVec1;
+		Vector3 minuteHandAngles = clockPointer2.transform.localEulerAngles;
+		minuteHandAngles.z = z;
+		clockPointer2.transform.localEulerAngles = minuteHandAngles;
 		
 		//---
 		int y = 2222;
 		// Hidden objects are parked far off screen until step 4 brings them to y = 0.
-		Vector3 tempVec2 = hiddenObjs.transform.position;
-		tempVec2.y = y;
-		hiddenObjs.transform.position = tempVec2;
+		Vector3 hiddenObjsPos = hiddenObjs.transform.position;
+		hiddenObjsPos.y = y;
+		hiddenObjs.transform.position = hiddenObjsPos;
 		//---
 		
 		windy1.particleSystem.enableEmission = false;
@@ -146,22 +146,22 @@ public class movie : MonoBehaviour {
 		BTNnext.renderer.material.mainTexture = (Texture)Resources.Load("story/button_next_blocked");
 		
 		//---
-		int w = 999;
+		y = 999;
 		// The three elements stay off screen until step 4 places them and starts their staggered
 		// animations.
-		Vector3 tempVec3 = elem1.transform.position;
-		tempVec3.y = w;
-		elem1.transform.position = tempVec3;
+		Vector3 elem1Pos = elem1.transform.position;
+		elem1Pos.y = y;
+		elem1.transform.position = elem1Pos;
 		
 		y = 999;
-		Vector3 tempVec4 = elem2.transform.position;
-		tempVec4.y = y;
-		elem2.transform.position = tempVec4;
+		Vector3 elem2Pos = elem2.transform.position;
+		elem2Pos.y = y;
+		elem2.transform.position = elem2Pos;
 		
-		w = 999;
-		Vector3 tempVec5 = elem3.transform.position;
-		tempVec5.y = w;
-		elem3.transform.position = tempVec5;
+		y = 999;
+		Vector3 elem3Pos = elem3.transform.position;
+		elem3Pos.y = y;
+		elem3.transform.position = elem3Pos;
 		//---
 	}
 
@@ -293,46 +293,46 @@ public class movie : MonoBehaviour {
 
 			//---
 			int y = 999;
-			Vector3 tempVec0 = house1_up.transform.position;
-			tempVec0.y = y;
-			house1_up.transform.position = tempVec0;
+			Vector3 house1UpPos = house1_up.transform.position;
+			house1UpPos.y = y;
+			house1_up.transform.position = house1UpPos;
 			
 			y = 999;
-			Vector3 tempVec1 = house2_up.transform.position;
-			tempVec1.y = y;
-			house2_up.transform.position = tempVec1;
+			Vector3 house2UpPos = house2_up.transform.position;
+			house2UpPos.y = y;
+			house2_up.transform.position = house2UpPos;
 			
 			y = 1111;
-			Vector3 tempVec2 = house1.transform.position;
-			tempVec2.y = y;
-			house1.transform.position = tempVec2;
+			Vector3 house1Pos = house1.transform.position;
+			house1Pos.y = y;
+			house1.transform.position = house1Pos;
 
 			y = 999;
-			Vector3 tempVec3 = water.transform.position;
-			tempVec3.y = y;
-			water.transform.position = tempVec3;
+			Vector3 waterPos = water.transform.position;
+			waterPos.y = y;
+			water.transform.position = waterPos;
 
 			y = 999;
-			Vector3 tempVec4 = smoke.transform.position;
-			tempVec4.y = y;
-			smoke.transform.position = tempVec4;
+			Vector3 smokePos = smoke.transform.position;
+			smokePos.y = y;
+			smoke.transform.position = smokePos;
 			
 			int z = 0;
-			Quaternion tempQuatern0 = lamp1.transform.rotation;
+			Quaternion lamp1Rotation = lamp1.transform.rotation;
 			// Only the z component of the quaternion is zeroed; the other components are left as
 			// they are.
-			tempQuatern0.z = z;
-			lamp1.transform.rotation = tempQuatern0;
+			lamp1Rotation.z = z;
+			lamp1.transform.rotation = lamp1Rotation;
 			
 			z = 0;
-			Quaternion tempQuatern1 = lamp2.transform.rotation;
-			tempQuatern1.z = z;
-			lamp2.transform.rotation = tempQuatern1;
+			Quaternion lamp2Rotation = lamp2.transform.rotation;
+			lamp2Rotation.z = z;
+			lamp2.transform.rotation = lamp2Rotation;
 			
 			z = 0;
-			Quaternion tempQuatern2 = lamp3.transform.rotation;
-			tempQuatern2.z = z;
-			lamp3.transform.rotation = tempQuatern2;
+			Quaternion lamp3Rotation = lamp3.transform.rotation;
+			lamp3Rotation.z = z;
+			lamp3.transform.rotation = lamp3Rotation;
 			//---
 
 			cloudL.animation.Play("cloud_out");
@@ -345,24 +345,24 @@ public class movie : MonoBehaviour {
 
 			//---
 			y = 0;
-			Vector3 tempVec5 = hiddenObjs.transform.position;
-			tempVec5.y = y;
-			hiddenObjs.transform.position = tempVec5;
+			Vector3 hiddenObjsPos = hiddenObjs.transform.position;
+			hiddenObjsPos.y = y;
+			hiddenObjs.transform.position = hiddenObjsPos;
 			
 			y = -204;
-			Vector3 tempVec6 = elem1.transform.position;
-			tempVec6.y = y;
-			elem1.transform.position = tempVec6;
+			Vector3 elem1Pos = elem1.transform.position;
+			elem1Pos.y = y;
+			elem1.transform.position = elem1Pos;
 			
 			y = -12;
-			Vector3 tempVec7 = elem2.transform.position;
-			tempVec7.y = y;
-			elem2.transform.position = tempVec7;
+			Vector3 elem2Pos = elem2.transform.position;
+			elem2Pos.y = y;
+			elem2.transform.position = elem2Pos;
 				
 			y = -30;
-			Vector3 tempVec8 = elem3.transform.position;
-			tempVec8.y = y;
-			elem3.transform.position = tempVec8;
+			Vector3 elem3Pos = elem3.transform.position;
+			elem3Pos.y = y;
+			elem3.transform.position = elem3Pos;
 			//---
 
 			elemAnimOnce = 1;
