@@ -35,7 +35,6 @@ public class nextlevel : UnityEngine.MonoBehaviour {
     }
     
 	public virtual void Update() {
-        bool _true = true;
         this.timeFX += UnityEngine.Time.deltaTime;
 		// Level time between 0.45 and 0.6 s switches emission on; its width keeps the start from
 		// depending on one exact frame.
@@ -49,7 +48,7 @@ public class nextlevel : UnityEngine.MonoBehaviour {
 		}
 		// Emission stops only when loading has finished and at least 2 s have passed, so the
 		// effect shows for that long even on fast loads.
-		if (@async.isDone == _true) {
+		if (@async.isDone) {
 			if (this.timeFX > 2) {
 				FXclock1.particleSystem.enableEmission = false;
 				FXclock2.particleSystem.enableEmission = false;
@@ -61,7 +60,7 @@ public class nextlevel : UnityEngine.MonoBehaviour {
 				// every later frame and queues Destroy again each time.
 				if (this.timeFX > 2.3f) {
 					h_darkScreen.ds = true;
-					UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject, 3);
+					UnityEngine.Object.Destroy(this.gameObject, 3);
 				}
 			}
 		}
