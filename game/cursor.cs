@@ -42,8 +42,7 @@ public class cursor : MonoBehaviour
 	
 	public virtual void hideCursorTime ()
 	{
-		var clickDoorBool = true;
-		if (clickDoor == clickDoorBool) {
+		if (clickDoor) {
 			timeHide += Time.deltaTime;
 			if (timeHide > 2.2f) {
 				clickDoor = false;
@@ -53,10 +52,9 @@ public class cursor : MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		var gameCursorBool = true;
 		// 11 and 22 mark the cursor texture already applied, so SetCursor runs only when
 		// gameCursor changes.
-		if (gameCursor == gameCursorBool && lastValueCursor != 11) {
+		if (gameCursor && lastValueCursor != 11) {
 			Cursor.SetCursor (cursorTexture, hotSpot, cursorMode);
 			lastValueCursor = 11;
 		} else if (!gameCursor && lastValueCursor != 22) {
@@ -64,8 +62,8 @@ public class cursor : MonoBehaviour
 			lastValueCursor = 22;
 		}
 		
-		if (gameCursor == gameCursorBool && clickDoor == false) {
-			if (doorOn == gameCursorBool) {
+		if (gameCursor && clickDoor == false) {
+			if (doorOn) {
 				ray1 = Camera.main.ScreenPointToRay (Input.mousePosition);
 				Screen.showCursor = false;
 				// Offsets 11 and -19 line the sprite up with the pointer position.
