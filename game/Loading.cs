@@ -33,24 +33,24 @@ public class Loading : MonoBehaviour
 	
 	public virtual void Start ()
 	{
-		var resX = Screen.resolutions;
+		var resolutions = Screen.resolutions;
 		// Windowed width keeps the largest mode's aspect at 540 rows, e.g. 1920x1080 gives
 		// 540*1920/1080 = 960. Integer division truncates.
-		var width720x540 = (540 * resX[(resX.Length - 1)].width) / resX[(resX.Length - 1)].height;
+		var windowWidth = (540 * resolutions[(resolutions.Length - 1)].width) / resolutions[(resolutions.Length - 1)].height;
 		int width;
 		width = 0;
 		int height;
 		height = 0;
 		// Fullscreen height is capped at 720 with the same aspect, e.g. 1920x1080 gives 1280x720.
 		// Smaller screens use their largest mode as is.
-		switch (resX[(resX.Length - 1)].height >= 720) {
+		switch (resolutions[(resolutions.Length - 1)].height >= 720) {
 		case true:
 			height = 720;
-			width = 720 * resX[(resX.Length - 1)].width / resX[(resX.Length - 1)].height;
+			width = 720 * resolutions[(resolutions.Length - 1)].width / resolutions[(resolutions.Length - 1)].height;
 			break;
 		default:
-			height = resX[resX.Length - 1].height;
-			width = resX[resX.Length - 1].width;
+			height = resolutions[resolutions.Length - 1].height;
+			width = resolutions[resolutions.Length - 1].width;
 			break;
 		}
 		// Element 1 of options entry 4 set to 1 selects fullscreen. Any other value selects the
@@ -58,7 +58,7 @@ public class Loading : MonoBehaviour
 		if (RuntimeServices.EqualityOperator (RuntimeServices.GetSlice (saveGame.optionsList [4], string.Empty, new object[] { 1 }), 1)) {
 			Screen.SetResolution (width, height, true);
 		} else {
-			Screen.SetResolution (width720x540, 540, false);
+			Screen.SetResolution (windowWidth, 540, false);
 		}
 		progressLine = transform.Find ("progressLine");
 		progressLineUp = transform.Find ("progressLine_up_plane");
@@ -89,7 +89,6 @@ public class Loading : MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		var textClickHere = true;
 		if (!(Time.timeSinceLevelLoad <= 5)) {
 			// Over 4 s the bar scale goes from 9.5 to 0. Lerp clamps t, so after 9 s it stays at 0
 			// and the cap sits at x 130.
@@ -138,7 +137,7 @@ public class Loading : MonoBehaviour
 		gear3.transform.Rotate (0, Time.deltaTime * 60, 0);
 		// The prompt pulses only after its intro animation ends, so the scale writes do not fight
 		// it.
-		if ((textAnim == textClickHere) && !clickHere.animation.IsPlaying ("text_anim_clickHere")) {
+		if (textAnim && !clickHere.animation.IsPlaying ("text_anim_clickHere")) {
 			var clickHereScaleX = 506 + 6 * Mathf.Cos ((Time.timeSinceLevelLoad - animTime) * 5);
 			var clickHereScale = clickHere.transform.localScale;
 			clickHereScale.x = clickHereScaleX;
