@@ -24,14 +24,14 @@ public class surveyLink : MonoBehaviour {
 	/// </summary>
 	public virtual void WriteLinkToXml()
 	{
-		String text = "BFsurveyLink.xml";
+		String filename = "BFsurveyLink.xml";
 		var xmlDocument = new XmlDocument();
 		// A null resolver keeps the document from fetching external entities or DTDs on load.
 		xmlDocument.XmlResolver = null;
 		XmlElement documentElement;	
-		if (File.Exists(text))
+		if (File.Exists(filename))
 		{
-			xmlDocument.Load(text);
+			xmlDocument.Load(filename);
 			documentElement = xmlDocument.DocumentElement;
 		}
 		else
@@ -40,9 +40,9 @@ public class surveyLink : MonoBehaviour {
 			xmlDocument.AppendChild(documentElement);
 		}
 		documentElement.RemoveAll();
-		String text2 = "http://www.survey-portal.example";		
-		documentElement.InnerText = text2;		
-		xmlDocument.Save(text);
+		String link = "http://www.survey-portal.example";		
+		documentElement.InnerText = link;		
+		xmlDocument.Save(filename);
 	}
 	
 	/// <summary>
@@ -51,22 +51,22 @@ public class surveyLink : MonoBehaviour {
 	/// </summary>
 	public virtual void LoadLinkFromXml()
 	{
-		String text = "BFsurveyLink.xml";
+		String filename = "BFsurveyLink.xml";
 		var xmlDocument = new XmlDocument();
 		xmlDocument.XmlResolver = null;
-		String text2 = "http://www.survey-portal.example";
-		if (File.Exists(text))
+		String link = "http://www.survey-portal.example";
+		if (File.Exists(filename))
 		{
-			xmlDocument.Load(text);
+			xmlDocument.Load(filename);
 			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(xmlDocument);
 			while (enumerator.MoveNext())
 			{
 				var xmlNode = (XmlNode) enumerator.Current;
-				text2 = xmlNode.InnerText;
+				link = xmlNode.InnerText;
 				UnityRuntimeServices.Update(enumerator, xmlNode);
 			}
 		}
-		Application.OpenURL(text2);
+		Application.OpenURL(link);
 	}
 	
 	public virtual void Update()
