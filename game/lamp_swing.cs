@@ -33,12 +33,12 @@ public void OnMouseEnter () {
 }
 
 public void angleLimit () {
-	float w = 3.5460992f;
+	float limit = 3.5460992f;
 	if (lastAngle > 5 && lastAngle < 180) {
-		lastAngle = w;
+		lastAngle = limit;
 	}
 	else if (lastAngle < 355 && lastAngle >= 180) {
-		lastAngle = 360 - w;
+		lastAngle = 360 - limit;
 	}
 }
 
@@ -65,17 +65,16 @@ public IEnumerator notInteractive () {
 }
 
 public void Update () {
-bool @do = true;
 ray1 = Camera.main.ScreenPointToRay (Input.mousePosition);
-float a;
-if (swing == @do) {
+float angle;
+if (swing) {
 	Xoutput = ray1.origin.x;
 	// Tilt follows cursor travel since entry: 10 world units with magnitude 1 adds 1.2 degrees to
 	// the start angle.
-	a = (Xoutput - Xinput) * 0.12f * magnitude + lastAngle;
-	Vector3 b = transform.eulerAngles;
-	b.z = a;
-	transform.eulerAngles = b;
+	angle = (Xoutput - Xinput) * 0.12f * magnitude + lastAngle;
+	Vector3 angles = transform.eulerAngles;
+	angles.z = angle;
+	transform.eulerAngles = angles;
 }
 else if (swing == false) {
 	// LerpAngle clamps its t, so fading drops from 1 to 0 over two seconds after exit and the lamp
@@ -87,11 +86,10 @@ else if (swing == false) {
 	else if (Xoutput - Xinput < 0) {
 		addAngle = Mathf.LerpAngle(0, -20, (Time.time - timeOut) * 5);
 	}
-	a = 1.41f * fading * lastAngle * Mathf.Sin((Time.time - timeOut) * 5 + 45 * Mathf.PI / 180);
-	float c = a;
-	Vector3 d = transform.eulerAngles;
-	d.z = c;
-	transform.eulerAngles = d;
+	angle = 1.41f * fading * lastAngle * Mathf.Sin((Time.time - timeOut) * 5 + 45 * Mathf.PI / 180);
+	Vector3 angles = transform.eulerAngles;
+	angles.z = angle;
+	transform.eulerAngles = angles;
 }
 }
 }
