@@ -38,7 +38,6 @@ public class h_darkScreen : MonoBehaviour
 
     public virtual void Update()
     {
-        bool result = true;
         float startTime = Time.timeSinceLevelLoad;
         // In the first half second after any load, the one-shot flags are reset so the fade-in can
         // play once in the new scene.
@@ -51,19 +50,19 @@ public class h_darkScreen : MonoBehaviour
         if ((Application.loadedLevelName == "Loading_scene"))
         {
             // The loading scene waits 4.5 seconds before fading in; other scenes wait 0.5 seconds.
-            if (((startTime > 4.5f) && (animOnce == result)) && (ds == result))
+            if ((startTime > 4.5f) && animOnce && ds)
             {
                 animation.Play("dark_screen_animCloser");
                 animOnce = false;
             }
         }
 
-        else if (((startTime > 0.5f) && (animOnce == result)) && (ds == result))
+        else if ((startTime > 0.5f) && animOnce && ds)
         {
             animation.Play("dark_screen_animCloser");
             animOnce = false;
         }
-        if ((sceneExit == result))
+        if (sceneExit)
         {
             animation.CrossFade("dark_screen_animCloserBack", 0.3f);
             // Clearing sceneExit makes the fade-out start once per exit request.
