@@ -34,15 +34,15 @@ public class h_anim_env : MonoBehaviour
 		clockTime = new Vector2(System.DateTime.Now.Hour, System.DateTime.Now.Minute);
 		// Hour hand angle is -30 per hour, offset -70, minus half a degree per minute; e.g. 3:30
 		// gives -90 - 70 - 15 = -175.
-		float tempHA = -30 * clockTime.x - 70 - ((6 * clockTime.y) / 12);
-		Vector3 temp = clockPointer1.transform.localEulerAngles;
-		temp.z = tempHA;
-		clockPointer1.transform.localEulerAngles = temp;
+		float hourAngle = -30 * clockTime.x - 70 - ((6 * clockTime.y) / 12);
+		Vector3 angles = clockPointer1.transform.localEulerAngles;
+		angles.z = hourAngle;
+		clockPointer1.transform.localEulerAngles = angles;
 		// Minute hand angle is -6 per minute plus 91; e.g. 15 minutes gives 1.
-		float tempMA = -6 * clockTime.y + 91;
-		temp = clockPointer2.transform.localEulerAngles;
-		temp.z = tempMA;
-		clockPointer2.transform.localEulerAngles = temp;
+		float minuteAngle = -6 * clockTime.y + 91;
+		angles = clockPointer2.transform.localEulerAngles;
+		angles.z = minuteAngle;
+		clockPointer2.transform.localEulerAngles = angles;
 	}
 	
 	public virtual void Update()
