@@ -82,12 +82,11 @@ public class h_hints_window : MonoBehaviour {
 	public virtual void windowAnim() {
 		// Plays the slide-down when hintsWindow turns true and the slide-up when it turns false.
 		// The sound numbers are read by music_sounds.
-		bool on = true;
-		if (hintsWindow == on && !animWindow) {
+		if (hintsWindow && !animWindow) {
 			animWindow = true;
 			this.animation.Play("w_hints_down");
 			music_sounds.numSound = 7;
-		} else if (!hintsWindow && animWindow == on) {
+		} else if (!hintsWindow && animWindow) {
 			animWindow = false;
 			this.animation.Play("w_hints_up");
 			music_sounds.numSound = 8;
@@ -101,12 +100,11 @@ public class h_hints_window : MonoBehaviour {
 		// Shows the four lines one after another, 0.1 s apart. The first frame of a cycle stops
 		// every line and shadow animation and moves them all to z = 20. Each step then moves one
 		// line to z = -20 and its shadow to z = -15, so the shadow sits 5 units behind its text.
-		bool on = true;
-		if (animTextOnce == on) {
+		if (animTextOnce) {
 			// Time counted since this cycle began. It goes back to 0 only when the fourth line
 			// starts.
 			animTime += Time.deltaTime;
-			if (animTextStop == on) {
+			if (animTextStop) {
 				text01.animation.Stop();
 				text02.animation.Stop();
 				text03.animation.Stop();
@@ -115,70 +113,37 @@ public class h_hints_window : MonoBehaviour {
 				text02_shad.animation.Stop();
 				text03_shad.animation.Stop();
 				text04_shad.animation.Stop();
-				var line1Back = 20;
 				var pos = text01.transform.localPosition;
-				Vector3 newPos;
+				pos.z = 20;
+				text01.transform.localPosition = pos;
 				
-                float zValue = (float)line1Back;
-				pos.z = zValue;
-				newPos = pos;
-				text01.transform.localPosition = newPos;
-				
-                var line2Back = 20;
 				pos = text02.transform.localPosition;
+				pos.z = 20;
+				text02.transform.localPosition = pos;
 				
-                zValue = (float)line2Back;
-				pos.z = zValue;
-				newPos = pos;
-				text02.transform.localPosition = newPos;
-				
-                var line3Back = 20;
 				pos = text03.transform.localPosition;
+				pos.z = 20;
+				text03.transform.localPosition = pos;
 				
-                zValue = (float)line3Back;
-				pos.z = zValue;
-				newPos = pos;
-				text03.transform.localPosition = newPos;
-				
-                var line4Back = 20;
 				pos = text04.transform.localPosition;
+				pos.z = 20;
+				text04.transform.localPosition = pos;
 				
-                zValue = (float)line4Back;
-				pos.z = zValue;
-				newPos = pos;
-				text04.transform.localPosition = newPos;
-				
-                var shadow1Back = 20;
 				pos = text01_shad.transform.localPosition;
+				pos.z = 20;
+				text01_shad.transform.localPosition = pos;
 				
-                zValue = (float)shadow1Back;
-				pos.z = zValue;
-				newPos = pos;
-				text01_shad.transform.localPosition = newPos;
-				
-                var shadow2Back = 20;
 				pos = text02_shad.transform.localPosition;
+				pos.z = 20;
+				text02_shad.transform.localPosition = pos;
 				
-                zValue = (float)shadow2Back;
-				pos.z = zValue;
-				newPos = pos;
-				text02_shad.transform.localPosition = newPos;
-				
-                var shadow3Back = 20;
 				pos = text03_shad.transform.localPosition;
+				pos.z = 20;
+				text03_shad.transform.localPosition = pos;
 				
-                zValue = (float)shadow3Back;
-				pos.z = zValue;
-				newPos = pos;
-				text03_shad.transform.localPosition = newPos;
-				
-                var shadow4Back = 20;
 				pos = text04_shad.transform.localPosition;
-				
-                zValue = (float)shadow4Back;
-				pos.z = zValue;
-				newPos = pos;
-				text04_shad.transform.localPosition = newPos;
+				pos.z = 20;
+				text04_shad.transform.localPosition = pos;
 				animTextStop = false;
 			} 
             
@@ -189,78 +154,46 @@ public class h_hints_window : MonoBehaviour {
 				text01.animation.Play("text_fadeIn");
 				text01_shad.animation.Play("text_fadeIn_half");
 				
-                var line1Front = -20;
 				var pos = text01.transform.localPosition;
+				pos.z = -20;
+				text01.transform.localPosition = pos;
 				
-                float zValue = (float)line1Front;
-				pos.z = zValue;
-				var newPos = pos;
-				text01.transform.localPosition = newPos;
-				
-                var shadow1Front = -15;
 				pos = text01_shad.transform.localPosition;
-				
-                zValue = (float)shadow1Front;
-				pos.z = zValue;
-				newPos = pos;
-				text01_shad.transform.localPosition = newPos;
+				pos.z = -15;
+				text01_shad.transform.localPosition = pos;
 			} else if (!(animTime <= 0.1f) && !(animTime >= 0.2f)) {
 				text02.animation.Play("text_fadeIn");
 				text02_shad.animation.Play("text_fadeIn_half");
 				
-                var line2Front = -20;
 				var pos = text02.transform.localPosition;
+				pos.z = -20;
+				text02.transform.localPosition = pos;
 				
-                float zValue = (float)line2Front;
-				pos.z = zValue;
-				var newPos = pos;
-				text02.transform.localPosition = newPos;
-				
-                var shadow2Front = -15;
 				pos = text02_shad.transform.localPosition;
-				
-                zValue = (float)shadow2Front;
-				pos.z = zValue;
-				newPos = pos;
-				text02_shad.transform.localPosition = newPos;
+				pos.z = -15;
+				text02_shad.transform.localPosition = pos;
 			} else if (!(animTime <= 0.2f) && !(animTime >= 0.3f)) {
 				text03.animation.Play("text_fadeIn");
 				text03_shad.animation.Play("text_fadeIn_half");
 				
-                var line3Front = -20;
 				var pos = text03.transform.localPosition;
+				pos.z = -20;
+				text03.transform.localPosition = pos;
 				
-                float zValue = (float)line3Front;
-				pos.z = zValue;
-				var newPos = pos;
-				text03.transform.localPosition = newPos;
-				
-                var shadow3Front = -15;
 				pos = text03_shad.transform.localPosition;
-				
-                zValue = (float)shadow3Front;
-				pos.z = zValue;
-				newPos = pos;
-				text03_shad.transform.localPosition = newPos;
+				pos.z = -15;
+				text03_shad.transform.localPosition = pos;
 			} else if (!(animTime <= 0.3f)) {
 				text04.animation.Play("text_fadeIn");
 				text04_shad.animation.Play("text_fadeIn_half");
 				
-                var line4Front = -20;
 				var pos = text04.transform.localPosition;
+				pos.z = -20;
+				text04.transform.localPosition = pos;
 				
-                float zValue = (float)line4Front;
-				pos.z = zValue;
-				var newPos = pos;
-				text04.transform.localPosition = newPos;
-				
-                var shadow4Front = -15;
 				pos = text04_shad.transform.localPosition;
-				
-                zValue = (float)shadow4Front;
-				pos.z = zValue;
-				newPos = pos;
-				text04_shad.transform.localPosition = newPos;
+				pos.z = -15;
+				text04_shad.transform.localPosition = pos;
 				// The cycle ends here, on the first frame past 0.3 s.
 				animTextOnce = false;
 				animTextStop = true;
@@ -276,8 +209,7 @@ public class h_hints_window : MonoBehaviour {
 		// Runs only on the frame after a Left or Right press has set changeHint. Each line and its
 		// shadow get the same text. Unused lines get an empty string so text from the previous tip
 		// does not remain.
-		bool on = true;
-		if (numHint == 0 && changeHint == on) {
+		if (numHint == 0 && changeHint) {
 			((TextMesh)text01.GetComponent(typeof(TextMesh))).text = "You can see all";
 			((TextMesh)text02.GetComponent(typeof(TextMesh))).text = "achievements and";
 			((TextMesh)text03.GetComponent(typeof(TextMesh))).text = "their descriptions";
@@ -289,7 +221,7 @@ public class h_hints_window : MonoBehaviour {
 			// Starts the staggered fade-in for the new text in textAnim during this same Update.
 			animTextOnce = true;
 			this.changeHint = false;
-		} else if (numHint == 1 && changeHint == on) {
+		} else if (numHint == 1 && changeHint) {
 			((TextMesh)text01.GetComponent(typeof(TextMesh))).text = "You can set off";
 			((TextMesh)text02.GetComponent(typeof(TextMesh))).text = "fireworks if you have";
 			((TextMesh)text03.GetComponent(typeof(TextMesh))).text = "enough points.";
@@ -300,7 +232,7 @@ public class h_hints_window : MonoBehaviour {
 			((TextMesh)text04_shad.GetComponent(typeof(TextMesh))).text = string.Empty;
 			animTextOnce = true;
 			this.changeHint = false;
-		} else if (numHint == 2 && changeHint == on) {
+		} else if (numHint == 2 && changeHint) {
 			((TextMesh)text01.GetComponent(typeof(TextMesh))).text = "You can change";
 			((TextMesh)text02.GetComponent(typeof(TextMesh))).text = "the cursor in the options";
 			((TextMesh)text03.GetComponent(typeof(TextMesh))).text = "menu.";
@@ -311,7 +243,7 @@ public class h_hints_window : MonoBehaviour {
 			((TextMesh)text04_shad.GetComponent(typeof(TextMesh))).text = string.Empty;
 			animTextOnce = true;
 			this.changeHint = false;
-		} else if (numHint == 3 && changeHint == on) {
+		} else if (numHint == 3 && changeHint) {
 			((TextMesh)text01.GetComponent(typeof(TextMesh))).text = "After you renovate";
 			((TextMesh)text02.GetComponent(typeof(TextMesh))).text = "the first house";
 			((TextMesh)text03.GetComponent(typeof(TextMesh))).text = "you can choose another one";
@@ -322,7 +254,7 @@ public class h_hints_window : MonoBehaviour {
 			((TextMesh)text04_shad.GetComponent(typeof(TextMesh))).text = "in the main menu.";
 			animTextOnce = true;
 			this.changeHint = false;
-		} else if (numHint == 4 && changeHint == on) {
+		} else if (numHint == 4 && changeHint) {
 			((TextMesh)text01.GetComponent(typeof(TextMesh))).text = "The wizard will";
 			((TextMesh)text02.GetComponent(typeof(TextMesh))).text = "make crystals fall";
 			((TextMesh)text03.GetComponent(typeof(TextMesh))).text = "from the sky";
@@ -333,7 +265,7 @@ public class h_hints_window : MonoBehaviour {
 			((TextMesh)text04_shad.GetComponent(typeof(TextMesh))).text = "sometimes.";
 			animTextOnce = true;
 			this.changeHint = false;
-		} else if (numHint == 5 && changeHint == on) {
+		} else if (numHint == 5 && changeHint) {
 			((TextMesh)text01.GetComponent(typeof(TextMesh))).text = "Sometimes you need";
 			((TextMesh)text02.GetComponent(typeof(TextMesh))).text = "to clean up area";
 			((TextMesh)text03.GetComponent(typeof(TextMesh))).text = "around the house.";
@@ -344,7 +276,7 @@ public class h_hints_window : MonoBehaviour {
 			((TextMesh)text04_shad.GetComponent(typeof(TextMesh))).text = string.Empty;
 			animTextOnce = true;
 			this.changeHint = false;
-		} else if (numHint == 6 && changeHint == on) {
+		} else if (numHint == 6 && changeHint) {
 			((TextMesh)text01.GetComponent(typeof(TextMesh))).text = string.Empty;
 			((TextMesh)text02.GetComponent(typeof(TextMesh))).text = "You can";
 			((TextMesh)text03.GetComponent(typeof(TextMesh))).text = "skip mini-games.";
@@ -355,7 +287,7 @@ public class h_hints_window : MonoBehaviour {
 			((TextMesh)text04_shad.GetComponent(typeof(TextMesh))).text = string.Empty;
 			animTextOnce = true;
 			this.changeHint = false;
-		} else if (numHint == 7 && changeHint == on) {
+		} else if (numHint == 7 && changeHint) {
 			((TextMesh)text01.GetComponent(typeof(TextMesh))).text = "When you earn";
 			((TextMesh)text02.GetComponent(typeof(TextMesh))).text = "a new achievement";
 			((TextMesh)text03.GetComponent(typeof(TextMesh))).text = "the door will turn";
@@ -366,7 +298,7 @@ public class h_hints_window : MonoBehaviour {
 			((TextMesh)text04_shad.GetComponent(typeof(TextMesh))).text = "magic blue.";
 			animTextOnce = true;
 			this.changeHint = false;
-		} else if (numHint == 8 && changeHint == on) {
+		} else if (numHint == 8 && changeHint) {
 			((TextMesh)text01.GetComponent(typeof(TextMesh))).text = "You can hide the menu";
 			((TextMesh)text02.GetComponent(typeof(TextMesh))).text = "for a better view";
 			((TextMesh)text03.GetComponent(typeof(TextMesh))).text = "of the house.";
@@ -386,7 +318,6 @@ public class h_hints_window : MonoBehaviour {
 	public virtual void buttons() {
 		// A button's hit area is 100 wide and 50 tall, centred on its world position: x within ±50
 		// and y within ±25, edges excluded.
-		bool on = true;
         
 		// Hover textures change only while no press is held.
 		if (!click) {
@@ -395,7 +326,7 @@ public class h_hints_window : MonoBehaviour {
                 (!(ray1.origin.y <= OK.transform.position.y - 25)) && 
                 (!(ray1.origin.y >= OK.transform.position.y + 25))) {
 				(OK.renderer.material).mainTexture = ((Texture)Resources.Load("windows_options/button_OK_active"));
-				if (soundOnce == on) {
+				if (soundOnce) {
 					music_sounds.numSound = 1;
 					soundOnce = false;
 				}
@@ -411,7 +342,7 @@ public class h_hints_window : MonoBehaviour {
                 (!(ray1.origin.y <= Left.transform.position.y - 25)) &&
                 (!(ray1.origin.y >= Left.transform.position.y + 25))) {
 				(Left.renderer.material).mainTexture = ((Texture)Resources.Load("house_location/textures/gui/window_hints_btn_L_active"));
-				if (soundOnce == on) {
+				if (soundOnce) {
 					music_sounds.numSound = 1;
 					soundOnce = false;
 				}
@@ -427,7 +358,7 @@ public class h_hints_window : MonoBehaviour {
                 (!(ray1.origin.y <= this.Right.transform.position.y - 25)) &&
                 (!(ray1.origin.y >= this.Right.transform.position.y + 25))) {
 				(Right.renderer.material).mainTexture = ((Texture)Resources.Load("house_location/textures/gui/window_hints_btn_R_active"));
-				if (soundOnce == on) {
+				if (soundOnce) {
 					music_sounds.numSound = 1;
 					soundOnce = false;
 				}
