@@ -62,9 +62,9 @@ public class h_studying : MonoBehaviour {
 			studyNow = true;
 			yield break;
 		} else if (study == 2 && gameMode_crystals.gameModeCrystals == 0) {
-			var k2R9 = ((float)Camera.main.pixelWidth/Camera.main.pixelHeight)*9/16;
+			var aspectScale = ((float)Camera.main.pixelWidth/Camera.main.pixelHeight)*9/16;
 			animation.Play("studying_1");
-			transform.position = new Vector3(240*k2R9,220,50);
+			transform.position = new Vector3(240*aspectScale,220,50);
 			arrow.transform.localPosition = new Vector3(240,40,-5);
 			arrow.transform.eulerAngles = new Vector3(0,0,120);
 			buttonOK.transform.position = new Vector3(0,999,0);
@@ -118,29 +118,29 @@ public class h_studying : MonoBehaviour {
 			studyNow = true;
 			yield break;
 		} else if (study == 5) {
-			var vec = new Vector2();
+			var windowPos = new Vector2();
 			int arrowLocalPosY = 0;
 			int arrowDirect = 0;
 			// The hint is placed on the far side of the highlighted cell. For a cell at y 100 the
 			// window sits at y -20 and the arrow points down (180). For a cell at y -50 the window
 			// sits at y 130 and the arrow points up.
 			if (studyPos.y >= 0) {
-			  vec.y = studyPos.y-120;
+			  windowPos.y = studyPos.y-120;
 			  arrowLocalPosY = 70;
 			  arrowDirect = 180;
 	        } else if (studyPos.y < 0) {
-			  vec.y = studyPos.y+180;
+			  windowPos.y = studyPos.y+180;
 			  arrowLocalPosY = -110;
 			  arrowDirect = 0;
 			}
 			animation.Play("studying_1");
-			transform.position = new Vector3(40,vec.y,50);
+			transform.position = new Vector3(40,windowPos.y,50);
 			arrow.transform.localPosition = new Vector3(studyPos.x-40,arrowLocalPosY,45);
 			arrow.transform.eulerAngles = new Vector3(0,0,arrowDirect);
 			buttonOK.transform.localPosition = new Vector3(0,-60,-10);
 			// The spotlight is local to the window, so the window offset is subtracted. For cell y
 			// 100 and window y -20 the local y is 100+20+15 = 135.
-			dark.transform.localPosition = new Vector3(studyPos.x-40,studyPos.y-vec.y+15,70);
+			dark.transform.localPosition = new Vector3(studyPos.x-40,studyPos.y-windowPos.y+15,70);
 			dark.animation.Play("study_darkScreen_1");
 			windowText.transform.localScale = new Vector3(526,1,114);
 			windowText.renderer.material.mainTexture = (Texture2D)Resources.Load("windows_options/study_newCell");
@@ -269,26 +269,26 @@ public class h_studying : MonoBehaviour {
 			sOnce = 0;
 			studyNow = true;
 		} else if (study == 14) {
-			var vecFN = new Vector2();
+			var windowPosFN = new Vector2();
 			int arrowLocalPosYFN = 0;
 			int arrowDirectFN = 0;
 			// Same placement as step 5 with wider offsets for the taller window. For a cell at y
 			// 200 the window sits at y 51 and the spotlight's local y is 200-51+15 = 164.
 			if (studyPosFreeze.y >= 0) {
-			  vecFN.y = studyPosFreeze.y-149;
+			  windowPosFN.y = studyPosFreeze.y-149;
 			  arrowLocalPosYFN = 90;
 			  arrowDirectFN = 180;
 	        } else if (studyPosFreeze.y < 0) {
-			  vecFN.y = studyPosFreeze.y+209;
+			  windowPosFN.y = studyPosFreeze.y+209;
 			  arrowLocalPosYFN = -130;
 			  arrowDirectFN = 0;
 			}
 			animation.Play("studying_1");
-			transform.position = new Vector3(40,vecFN.y,50);
+			transform.position = new Vector3(40,windowPosFN.y,50);
 			arrow.transform.localPosition = new Vector3(studyPosFreeze.x-40,arrowLocalPosYFN,-5);
 			arrow.transform.eulerAngles = new Vector3(0,0,arrowDirectFN);
 			buttonOK.transform.localPosition = new Vector3(0,-88,-10);
-			dark.transform.localPosition = new Vector3(studyPosFreeze.x-40,studyPosFreeze.y-vecFN.y+15,70);
+			dark.transform.localPosition = new Vector3(studyPosFreeze.x-40,studyPosFreeze.y-windowPosFN.y+15,70);
 			dark.animation.Play("study_darkScreen_1");
 			windowText.transform.localScale = new Vector3(526,1,172);
 			windowText.renderer.material.mainTexture = (Texture2D)Resources.Load("windows_options/study_freezeGem");
@@ -348,25 +348,25 @@ public class h_studying : MonoBehaviour {
 			studyNow = true;
 			yield break;
 		} else if (study == 18) {
-			var vecBR = new Vector2();
+			var windowPosBR = new Vector2();
 			int arrowLocalPosYBR = 0;
 			int arrowDirectBR = 0;
 			// Same layout rule as step 14, driven by studyPosBright.
 			if (studyPosBright.y >= 0) {
-			  vecBR.y = studyPosBright.y-149;
+			  windowPosBR.y = studyPosBright.y-149;
 			  arrowLocalPosYBR = 90;
 			  arrowDirectBR = 180;
 	        } else if (studyPosBright.y < 0) {
-			  vecBR.y = studyPosBright.y+209;
+			  windowPosBR.y = studyPosBright.y+209;
 			  arrowLocalPosYBR = -130;
 			  arrowDirectBR = 0;
 			}
 			animation.Play("studying_1");
-			transform.position = new Vector3(40,vecBR.y,50);
+			transform.position = new Vector3(40,windowPosBR.y,50);
 			arrow.transform.localPosition = new Vector3(studyPosBright.x-40,arrowLocalPosYBR,-5);
 			arrow.transform.eulerAngles = new Vector3(0,0,arrowDirectBR);
 			buttonOK.transform.localPosition = new Vector3(0,-60,-10);
-			dark.transform.localPosition = new Vector3(studyPosBright.x-40,studyPosBright.y-vecBR.y+15,70);
+			dark.transform.localPosition = new Vector3(studyPosBright.x-40,studyPosBright.y-windowPosBR.y+15,70);
 			dark.animation.Play("study_darkScreen_1");
 			windowText.transform.localScale = new Vector3(526,1,114);
 			windowText.renderer.material.mainTexture = (Texture2D)Resources.Load("windows_options/study_brightElements");
