@@ -58,7 +58,7 @@ public class h_fireworks_window : MonoBehaviour
 		btn4 = transform.Find("button4");
 		FWpointsCount = ((int)(RuntimeServices.UnboxInt32(RuntimeServices.GetSlice(saveGame.PlayerOptions[9], string.Empty, new object[]{(object) 1}))));
 		FWbrCount = ((int)(RuntimeServices.UnboxInt32(RuntimeServices.GetSlice(saveGame.PlayerOptions[10], string.Empty, new object[]{(object) 1}))));
-		Cfw = ((int)(RuntimeServices.UnboxInt32(RuntimeServices.GetSlice(saveGame.achOptions[15], string.Empty, new object[]{(object) 1}))));
+		Cfw = RuntimeServices.UnboxInt32(RuntimeServices.GetSlice(saveGame.achOptions[15], string.Empty, new object[]{1}));
 		if (Cfw >= 20)
 		{
 			CfwNon = false;
@@ -76,13 +76,13 @@ public class h_fireworks_window : MonoBehaviour
 	{
 		if (FWpointsCount < 100000)
 		{
-			((TextMesh) ((Component) FWacorn).GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition(string.Empty, ((object) (FWpointsCount)));
-			((TextMesh) ((Component) FWacorn_shad).GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition(string.Empty, ((object) (FWpointsCount)));
+			((TextMesh) FWacorn.GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition(string.Empty, FWpointsCount);
+			((TextMesh) FWacorn_shad.GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition(string.Empty, FWpointsCount);
 		}
 		else
 		{
-			((TextMesh) ((Component) FWacorn).GetComponent(typeof(TextMesh))).text = "99999";
-			((TextMesh) ((Component) FWacorn_shad).GetComponent(typeof(TextMesh))).text = "99999";
+			((TextMesh) FWacorn.GetComponent(typeof(TextMesh))).text = "99999";
+			((TextMesh) FWacorn_shad.GetComponent(typeof(TextMesh))).text = "99999";
 		}
 	}
 	
@@ -90,20 +90,19 @@ public class h_fireworks_window : MonoBehaviour
 	{
 		if (FWbrCount < 100000)
 		{
-			((TextMesh) ((Component) FWbr).GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition(string.Empty, ((object) (FWbrCount)));
-			((TextMesh) ((Component) FWbr_shad).GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition(string.Empty, ((object) (FWbrCount)));
+			((TextMesh) FWbr.GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition(string.Empty, FWbrCount);
+			((TextMesh) FWbr_shad.GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition(string.Empty, FWbrCount);
 		}
 		else
 		{
-			((TextMesh) ((Component) FWbr).GetComponent(typeof(TextMesh))).text = "99999";
-			((TextMesh) ((Component) FWbr_shad).GetComponent(typeof(TextMesh))).text = "99999";
+			((TextMesh) FWbr.GetComponent(typeof(TextMesh))).text = "99999";
+			((TextMesh) FWbr_shad.GetComponent(typeof(TextMesh))).text = "99999";
 		}
 	}
 	
 	public virtual void canCreateSpeak()
 	{
-		bool tg = true;
-		if (enoughSpeakOnce == tg)
+		if (enoughSpeakOnce)
 		{
 			if (gameMode_crystals.GMCrystals < 3)
 			{
@@ -122,7 +121,7 @@ public class h_fireworks_window : MonoBehaviour
 				if (gameMode_crystals.GMCrystals < 3 && h_wizard.wizardSpeak == 0)
 				{
 					fwEnough = true;
-					if (speakOnce == tg)
+					if (speakOnce)
 					{
 						h_wizard.wizardSpeak = 7;
 						speakOnce = false;
@@ -136,14 +135,13 @@ public class h_fireworks_window : MonoBehaviour
 	
 	public virtual IEnumerator btnPreessed(int delay)
 	{
-		bool tg = true;
 		click = false;
-		if (EnaughPoints == tg)
+		if (EnaughPoints)
 		{
 			FWwindow = 2;
 			animation.Play("GUI_fw_out");
 			h_menu_shop.menuMoveDown = true;
-			yield return new WaitForSeconds(((float) delay));
+			yield return new WaitForSeconds(delay);
 			h_menu_shop.menuShopLock = false;
 			if (FWwindow != 0)
 			{
@@ -153,23 +151,22 @@ public class h_fireworks_window : MonoBehaviour
 		}
 	}
 	
-	public virtual IEnumerator CreateFW(int num)
+	public virtual IEnumerator CreateFW(int fw)
 	{
-		bool tg = true;
 		string FWfxPath = null;
-		if (num == 1)
+		if (fw == 1)
 		{
 			FWfxPath = "house_location/fw_01";
 		}
 		else
 		{
-			if (num == 2)
+			if (fw == 2)
 			{
 				FWfxPath = "house_location/fw_02";
 			}
 			else
 			{
-				if (num == 3)
+				if (fw == 3)
 				{
 					FWfxPath = "house_location/fw_03";
 				}
@@ -177,13 +174,13 @@ public class h_fireworks_window : MonoBehaviour
 		}
 		Cfw++;
 		RuntimeServices.SetSlice(saveGame.achOptions[15], string.Empty, new object[]{1, Cfw});
-		if (Cfw >= 20 && CfwNon == tg)
+		if (Cfw >= 20 && CfwNon)
 		{
 			RuntimeServices.SetSlice(saveGame.achOptions[6], string.Empty, new object[]{1, 1});
 		}
 		yield return new WaitForSeconds(0.55f);
 		FWfx = ((GameObject) (Resources.Load(FWfxPath)));
-		UnityEngine.Object.Instantiate(((UnityEngine.Object) (FWfx)), new Vector3(((float) 0), ((float) 0), ((float) 0)), Quaternion.Euler(((float) 0), ((float) 0), ((float) 0)));
+		UnityEngine.Object.Instantiate(FWfx, new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0));
 	}
 	
 	public virtual IEnumerator FWBuying(int fw)
@@ -280,13 +277,12 @@ public class h_fireworks_window : MonoBehaviour
 	
 	public virtual void buttons()
 	{
-		bool tg = true;
 		if (!(click))
 		{
 			if (!(ray1.origin.x <= btn1.transform.position.x - 27) && !(ray1.origin.x >= btn1.transform.position.x + 27) && !(ray1.origin.y <= btn1.transform.position.y - 24) && !(ray1.origin.y >= btn1.transform.position.y + 24))
 			{
 				btn1.renderer.material.mainTexture = ((Texture) (Resources.Load("house_location/textures/gui/fireworks_button1_active")));
-				if (soundOnce == tg)
+				if (soundOnce)
 				{
 					music_sounds.numSound = 26;
 					soundOnce = false;
@@ -299,7 +295,7 @@ public class h_fireworks_window : MonoBehaviour
 			if (!(ray1.origin.x <= btn2.transform.position.x - 27) && !(ray1.origin.x >= btn2.transform.position.x + 27) && !(ray1.origin.y <= btn2.transform.position.y - 24) && !(ray1.origin.y >= btn2.transform.position.y + 24))
 			{
 				btn2.renderer.material.mainTexture = ((Texture) (Resources.Load("house_location/textures/gui/fireworks_button2_active")));
-				if (soundOnce == tg)
+				if (soundOnce)
 				{
 					music_sounds.numSound = 26;
 					soundOnce = false;
@@ -312,7 +308,7 @@ public class h_fireworks_window : MonoBehaviour
 			if (!(ray1.origin.x <= btn3.transform.position.x - 27) && !(ray1.origin.x >= btn3.transform.position.x + 27) && !(ray1.origin.y <= btn3.transform.position.y - 24) && !(ray1.origin.y >= btn3.transform.position.y + 24))
 			{
 				btn3.renderer.material.mainTexture = ((Texture) (Resources.Load("house_location/textures/gui/fireworks_button3_active")));
-				if (soundOnce == tg)
+				if (soundOnce)
 				{
 					music_sounds.numSound = 26;
 					soundOnce = false;
@@ -325,7 +321,7 @@ public class h_fireworks_window : MonoBehaviour
 			if (!(ray1.origin.x <= btn4.transform.position.x - 27) && !(ray1.origin.x >= btn4.transform.position.x + 27) && !(ray1.origin.y <= btn4.transform.position.y - 24) && !(ray1.origin.y >= btn4.transform.position.y + 24) && !(BrightHouseFXtime > 0))
 			{
 				btn4.renderer.material.mainTexture = ((Texture) (Resources.Load("house_location/textures/gui/fireworks_button4_active")));
-				if (soundOnce == tg)
+				if (soundOnce)
 				{
 					music_sounds.numSound = 26;
 					soundOnce = false;
@@ -345,7 +341,7 @@ public class h_fireworks_window : MonoBehaviour
 			if (!(ray1.origin.x <= btnCancel.transform.position.x - 45) && !(ray1.origin.x >= btnCancel.transform.position.x + 45) && !(ray1.origin.y <= btnCancel.transform.position.y - 22) && !(ray1.origin.y >= btnCancel.transform.position.y + 22))
 			{
 				btnCancel.renderer.material.mainTexture = ((Texture) (Resources.Load("house_location/textures/gui/fireworks_btn_active")));
-				if (soundOnce == tg)
+				if (soundOnce)
 				{
 					music_sounds.numSound = 1;
 					soundOnce = false;
@@ -443,9 +439,8 @@ public class h_fireworks_window : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool tg = true;
 		ray1 = Camera.main.ScreenPointToRay(Input.mousePosition);
-		if (FWwindow == 1 && animUp == tg)
+		if (FWwindow == 1 && animUp)
 		{
 			animation.Play("GUI_fw_in");
 			animUp = false;
