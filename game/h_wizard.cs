@@ -162,15 +162,13 @@ public class h_wizard : MonoBehaviour
 		wizardSpeak = 0;
 		if (wizardAnims == 1)
 		{
-			int num = 2222;
-			Vector3 vector = transform.position;
-			float num2 = (vector.x = num);
-			Vector3 vector2 = (transform.position = vector);
+			Vector3 position = transform.position;
+			position.x = 2222;
+			transform.position = position;
 		}
-		int num3 = 999;
-		Vector3 vector3 = speakCloud.transform.position;
-		float num4 = (vector3.y = num3);
-		Vector3 vector4 = (speakCloud.transform.position = vector3);
+		Vector3 cloudPosition = speakCloud.transform.position;
+		cloudPosition.y = 999;
+		speakCloud.transform.position = cloudPosition;
 		dreamFX.particleSystem.enableEmission = false;
 		clockFX1.particleSystem.enableEmission = false;
 		clockFX2.particleSystem.enableEmission = false;
@@ -186,39 +184,38 @@ public class h_wizard : MonoBehaviour
 		if (RuntimeServices.EqualityOperator(animOpt[2], 1))
 		{
 			animTime += Time.deltaTime;
-			int num = 0;
 			// Frames advance at 20 per second from animTime. Forward: for range 9..21, animTime
 			// 0.3 gives 9 + 6 = frame 15. Backward ([3] is 1): 21 - 6 = frame 15, so the fade-out
 			// plays the fade-in frames in reverse.
-			num = ((!RuntimeServices.EqualityOperator(animOpt[3], 0)) ? RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Subtraction", animOpt[1], 20 * animTime)) : RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Addition", 20 * animTime, animOpt[0])));
+			int frame = ((!RuntimeServices.EqualityOperator(animOpt[3], 0)) ? RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Subtraction", animOpt[1], 20 * animTime)) : RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Addition", 20 * animTime, animOpt[0])));
 			// A texture loads only when the frame number changes, not on every frame.
-			if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", num, animOpt[0])) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThanOrEqual", num, animOpt[1])) && prevNum != num)
+			if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", frame, animOpt[0])) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThanOrEqual", frame, animOpt[1])) && prevNum != frame)
 			{
-				string text = null;
+				string path = null;
 				// File names use five-digit frame numbers: frame 7 becomes "_00007" and frame 12
 				// becomes "_00012". Frames of 100 or more would get six digits.
-				if (num < 10)
+				if (frame < 10)
 				{
-					object obj = RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", "house_location/textures/wizard/", animOpt[5]), "/"), animOpt[5]), "_0000"), num);
-					if (!(obj is string))
+					object pathObject = RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", "house_location/textures/wizard/", animOpt[5]), "/"), animOpt[5]), "_0000"), frame);
+					if (!(pathObject is string))
 					{
-						obj = RuntimeServices.Coerce(obj, typeof(string));
+						pathObject = RuntimeServices.Coerce(pathObject, typeof(string));
 					}
-					text = (string)obj;
+					path = (string)pathObject;
 				}
 				else
 				{
-					object obj2 = RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", "house_location/textures/wizard/", animOpt[5]), "/"), animOpt[5]), "_000"), num);
-					if (!(obj2 is string))
+					object pathObject = RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", "house_location/textures/wizard/", animOpt[5]), "/"), animOpt[5]), "_000"), frame);
+					if (!(pathObject is string))
 					{
-						obj2 = RuntimeServices.Coerce(obj2, typeof(string));
+						pathObject = RuntimeServices.Coerce(pathObject, typeof(string));
 					}
-					text = (string)obj2;
+					path = (string)pathObject;
 				}
-				wizard.renderer.material.mainTexture = (Texture)Resources.Load(text);
-				prevNum = num;
+				wizard.renderer.material.mainTexture = (Texture)Resources.Load(path);
+				prevNum = frame;
 			}
-			else if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", num, animOpt[0])) || RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", num, animOpt[1])))
+			else if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", frame, animOpt[0])) || RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", frame, animOpt[1])))
 			{
 				if (RuntimeServices.EqualityOperator(animOpt[4], 1))
 				{
@@ -230,25 +227,25 @@ public class h_wizard : MonoBehaviour
 		}
 	}
 
-	public virtual void SoundPlay(AudioClip c, float a)
+	public virtual void SoundPlay(AudioClip clip, float volume)
 	{
-		audio.clip = c;
-		// The options volume is a 0–100 percentage. Scaling by 0.01 and then by a means a 50
-		// setting with a = 0.3 gives 0.15.
-		audio.volume = window_options.optionsSound * 0.01f * a;
+		audio.clip = clip;
+		// The options volume is a 0–100 percentage. Scaling by 0.01 and then by volume means a
+		// 50 setting with volume = 0.3 gives 0.15.
+		audio.volume = window_options.optionsSound * 0.01f * volume;
 		// Stop comes before Play so a clip already playing restarts from the beginning.
 		audio.Stop();
 		audio.Play();
 	}
 
-	public virtual void SoundPlayW(AudioClip c, float a)
+	public virtual void SoundPlayW(AudioClip clip, float volume)
 	{
 		// While the wizard is parked off-screen (x of 999 or more, such as 2222), his own voice
 		// clips stay silent.
 		if (!(transform.position.x >= 999f))
 		{
-			wizard.audio.clip = c;
-			wizard.audio.volume = window_options.optionsSound * 0.01f * a;
+			wizard.audio.clip = clip;
+			wizard.audio.volume = window_options.optionsSound * 0.01f * volume;
 			wizard.audio.Stop();
 			wizard.audio.Play();
 		}
@@ -278,8 +275,8 @@ public class h_wizard : MonoBehaviour
 			Vector3 localPosition = clockFX1.transform.localPosition;
 			// The clock particles swing sideways through 77 units. At 0.8333·π the sine completes
 			// a half cycle in about 1.2 seconds, which matches the cutoff below.
-			float num = (localPosition.x = 77f * Mathf.Sin(movingTime * 0.8333f * Mathf.PI));
-			Vector3 vector = (clockFX1.transform.localPosition = localPosition);
+			localPosition.x = 77f * Mathf.Sin(movingTime * 0.8333f * Mathf.PI);
+			clockFX1.transform.localPosition = localPosition;
 			movingTime += Time.deltaTime;
 			clock1.animation.Play("clockFX");
 			clock2.transform.Rotate(0f, 0f, Time.deltaTime * 300f);
@@ -324,10 +321,9 @@ public class h_wizard : MonoBehaviour
 			}
 			else if (!(speakTime <= 4.5f))
 			{
-				int num = 1999;
 				Vector3 localPosition = speakCloud.transform.localPosition;
-				float num2 = (localPosition.y = num);
-				Vector3 vector = (speakCloud.transform.localPosition = localPosition);
+				localPosition.y = 1999;
+				speakCloud.transform.localPosition = localPosition;
 				wizardSpeak = 0;
 				speakTime = 0f;
 			}
@@ -412,10 +408,9 @@ public class h_wizard : MonoBehaviour
 		// every frame.
 		if (hiddenWizard != 1 && gameMode_hidden.gameModeHidden > 0)
 		{
-			int num = 2222;
-			Vector3 vector = transform.position;
-			float num2 = (vector.x = num);
-			Vector3 vector2 = (transform.position = vector);
+			Vector3 position = transform.position;
+			position.x = 2222;
+			transform.position = position;
 			hiddenWizard = 1;
 		}
 		// State 0 is idle. delay holds off the idle loop for 2 s after an action so that action's
@@ -437,9 +432,9 @@ public class h_wizard : MonoBehaviour
 				beardRnd = true;
 				// The next beard-stroke idle (state 11) is scheduled 15 to 34 s ahead.
 				// Random.Range with ints excludes 35.
-				beardTime = (int)((float)Random.Range(15, 35) + Time.timeSinceLevelLoad);
+				beardTime = (int)(Random.Range(15, 35) + Time.timeSinceLevelLoad);
 			}
-			if (!(Time.timeSinceLevelLoad <= (float)beardTime))
+			if (!(Time.timeSinceLevelLoad <= beardTime))
 			{
 				wizardAnims = 11;
 			}
@@ -463,18 +458,16 @@ public class h_wizard : MonoBehaviour
 				if (Application.loadedLevelName == "house_loc_scene")
 				{
 					fw("wiz_fadeIn", 237, -170, 200);
-					int num = -15;
-					Vector3 vector = transform.position;
-					float num2 = (vector.x = num);
-					Vector3 vector2 = (transform.position = vector);
+					Vector3 position = transform.position;
+					position.x = -15;
+					transform.position = position;
 				}
 				else if (Application.loadedLevelName == "fountain_scene")
 				{
 					fw("wiz_fadeIn", 383, -207, 200);
-					int num3 = 130;
-					Vector3 vector3 = transform.position;
-					float num4 = (vector3.x = num3);
-					Vector3 vector4 = (transform.position = vector3);
+					Vector3 position = transform.position;
+					position.x = 130;
+					transform.position = position;
 				}
 				wizard.renderer.enabled = true;
 				animTime = 0f;
@@ -547,18 +540,16 @@ public class h_wizard : MonoBehaviour
 				if (Application.loadedLevelName == "house_loc_scene")
 				{
 					fw("wiz_fadeOut", 237, -170, 200);
-					int num5 = -15;
-					Vector3 vector5 = transform.position;
-					float num6 = (vector5.x = num5);
-					Vector3 vector6 = (transform.position = vector5);
+					Vector3 position = transform.position;
+					position.x = -15;
+					transform.position = position;
 				}
 				else if (Application.loadedLevelName == "fountain_scene")
 				{
 					fw("wiz_fadeOut", 383, -207, 200);
-					int num7 = 130;
-					Vector3 vector7 = transform.position;
-					float num8 = (vector7.x = num7);
-					Vector3 vector8 = (transform.position = vector7);
+					Vector3 position = transform.position;
+					position.x = 130;
+					transform.position = position;
 				}
 				wizard.renderer.enabled = true;
 				animTime = 0f;
@@ -595,10 +586,9 @@ public class h_wizard : MonoBehaviour
 				// -1 matches no state, so the wizard stays parked at x 2222 until another state
 				// value is set from outside.
 				wizardAnims = -1;
-				int num9 = 2222;
-				Vector3 vector9 = transform.position;
-				float num10 = (vector9.x = num9);
-				Vector3 vector10 = (transform.position = vector9);
+				Vector3 position = transform.position;
+				position.x = 2222;
+				transform.position = position;
 				outTime = 0f;
 				fxOnceOut = true;
 			}
@@ -756,19 +746,18 @@ public class h_wizard : MonoBehaviour
 			animTime = 0f;
 			// Cast to int truncates, so the results are 1 or 2 most of the time and 3 only for
 			// values from 3.0 to 3.3.
-			int num11 = (int)Random.Range(1f, 3.3f);
-			string arg = RuntimeServices.op_Addition("house_location/textures/wizard/Happy0", num11);
-			if (num11 == 1)
+			int happyIndex = (int)Random.Range(1f, 3.3f);
+			if (happyIndex == 1)
 			{
 				fxGlow1.animation.Play("wizard_glow_happy1");
 				SoundPlayW(audio6_happy1, 1f);
 			}
-			else if (num11 == 2)
+			else if (happyIndex == 2)
 			{
 				fxGlow1.animation.Play("wizard_glow_happy2");
 				SoundPlayW(audio7_happy2, 1f);
 			}
-			else if (num11 == 3)
+			else if (happyIndex == 3)
 			{
 				fxGlow1.animation.Play("wizard_glow_happy3");
 				SoundPlayW(audio8_happy3, 1f);
@@ -780,7 +769,7 @@ public class h_wizard : MonoBehaviour
 				1,
 				0,
 				0,
-				RuntimeServices.op_Addition("Happy0", num11)
+				RuntimeServices.op_Addition("Happy0", happyIndex)
 			});
 			wizardAnims = 0;
 			afraidTime = Time.timeSinceLevelLoad;
@@ -1082,9 +1071,8 @@ public class h_wizard : MonoBehaviour
 				{
 					hAchieve = 20;
 				}
-				string text = "house_location/fw_02";
-				GameObject gameObject = (GameObject)Resources.Load(text);
-				Object.Instantiate(gameObject, new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
+				GameObject fireworks = (GameObject)Resources.Load("house_location/fw_02");
+				Object.Instantiate(fireworks, new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
 			}
 		}
 		if (Input.GetMouseButtonDown(0))
@@ -1094,10 +1082,9 @@ public class h_wizard : MonoBehaviour
 			// Clicking within 220×120 units around the speech cloud dismisses it.
 			if (!(ray1.origin.x <= speakCloud.transform.position.x - 110f) && !(ray1.origin.x >= speakCloud.transform.position.x + 110f) && !(ray1.origin.y <= speakCloud.transform.position.y - 60f) && !(ray1.origin.y >= speakCloud.transform.position.y + 60f))
 			{
-				int num12 = 1999;
 				Vector3 localPosition = speakCloud.transform.localPosition;
-				float num13 = (localPosition.y = num12);
-				Vector3 vector11 = (speakCloud.transform.localPosition = localPosition);
+				localPosition.y = 1999;
+				speakCloud.transform.localPosition = localPosition;
 				wizardSpeak = 0;
 				speakTime = 0f;
 			}
