@@ -16,10 +16,9 @@ public class gameMode_hidden_obj : MonoBehaviour
 		{
 			SoundPlay(audio1, 1);
 			gameMode_hidden.objCount--;
-			var tempObjWZ = 300;
-			var tempObjZ = transform.position;
-			tempObjZ.z = tempObjWZ;
-			transform.position = tempObjZ;
+			var position = transform.position;
+			position.z = 300;
+			transform.position = position;
 			renderer.material.SetVector("_Color", new Vector4(1.8f, 1.8f, 1.8f, 1));
 			// Objects narrower than 90 use the first select animation, wider ones the second; a
 			// scale of exactly 90 plays neither.
@@ -38,10 +37,9 @@ public class gameMode_hidden_obj : MonoBehaviour
 		// The wait and the move to y 999 run on every call, even when clickLock skipped the
 		// effect, so the object always ends up off screen.
 		yield return new WaitForSeconds(1.5f);
-		var tempObj = 999;
-		var temp = transform.position;
-		temp.y = tempObj;
-		transform.position = temp;
+		var offScreenPosition = transform.position;
+		offScreenPosition.y = 999;
+		transform.position = offScreenPosition;
 	}
 	
 	public virtual void OnMouseDown()
@@ -53,12 +51,12 @@ public class gameMode_hidden_obj : MonoBehaviour
 		}
 	}
 	
-	public virtual void SoundPlay(AudioClip c, float a)
+	public virtual void SoundPlay(AudioClip clip, float volume)
 	{
-		audio.clip = c;
+		audio.clip = clip;
 		// Volume is the options percentage times the clip factor, e.g. 50 and 1 give 0.5; at 0 the
 		// clip is never played.
-		audio.volume = ((window_options.optionsSound * 0.01f) * a);
+		audio.volume = ((window_options.optionsSound * 0.01f) * volume);
 		if (window_options.optionsSound > 0)
 		{
 			audio.Play();
