@@ -30,13 +30,13 @@ public class gameMode_crystals_obj : MonoBehaviour
 
     public virtual void Start()
     {
-        // The int Range excludes 4, so num is 0..3 and each idle animation has an even chance.
-        int num = UnityEngine.Random.Range(0, 4);
-        if (num < 2)
+        // The int Range excludes 4, so animIndex is 0..3 and each idle animation has an even chance.
+        int animIndex = UnityEngine.Random.Range(0, 4);
+        if (animIndex < 2)
         {
             animation.Play("crystal_anim1");
         }
-        else if (num >= 2)
+        else if (animIndex >= 2)
         {
             animation.Play("crystal_anim2");
         }
@@ -80,11 +80,11 @@ public class gameMode_crystals_obj : MonoBehaviour
         fade = true;
     }
 
-    public virtual void SoundPlay(AudioClip c, float a)
+    public virtual void SoundPlay(AudioClip clip, float volume)
     {
-        audio.clip = c;
-        // optionsSound is a percentage. For example, 80 gives a volume of 0.8 × a.
-        audio.volume = window_options.optionsSound * 0.01f * a;
+        audio.clip = clip;
+        // optionsSound is a percentage. For example, 80 gives a volume of 0.8 × volume.
+        audio.volume = window_options.optionsSound * 0.01f * volume;
         audio.Play();
     }
 
@@ -93,24 +93,23 @@ public class gameMode_crystals_obj : MonoBehaviour
     /// </summary>
     public virtual void bornSound()
     {
-        bool flag = true;
-        if (startOnce == flag)
+        if (startOnce)
         {
             // Int cast of Range(1f, 4.3f) gives 1..4, with 4 only for values from 4.0 up.
-            int num = (int)UnityEngine.Random.Range(1f, 4.3f);
-            if (num == 1)
+            int soundIndex = (int)UnityEngine.Random.Range(1f, 4.3f);
+            if (soundIndex == 1)
             {
                 SoundPlay(audio2, 1f);
             }
-            else if (num == 2)
+            else if (soundIndex == 2)
             {
                 SoundPlay(audio3, 1f);
             }
-            else if (num == 3)
+            else if (soundIndex == 3)
             {
                 SoundPlay(audio4, 1f);
             }
-            else if (num == 4)
+            else if (soundIndex == 4)
             {
                 SoundPlay(audio5, 1f);
             }
