@@ -13,10 +13,10 @@ public class h_button_fountain : MonoBehaviour
 		renderer.material.SetVector("_Color", new Vector4(1, 1, 1, 0.5f));
 		// Scales x 570 by aspect ratio relative to 16:9, so at 16:9 it sits at 570 and at 4:3
 		// about 428.
-		var tempWishPosX = (570 * Camera.main.pixelWidth / Camera.main.pixelHeight) * 9 / 16;
-		var tempWish = transform.position;
-		tempWish.x = tempWishPosX;
-		transform.position = tempWish;
+		var positionX = (570 * Camera.main.pixelWidth / Camera.main.pixelHeight) * 9 / 16;
+		var position = transform.position;
+		position.x = positionX;
+		transform.position = position;
 		int best1wish1Star = default(int);
 		int best2wish1Star = default(int);
 		// The two best values are capped at 24 before comparing; the glow turns on only if the
@@ -54,10 +54,9 @@ public class h_button_fountain : MonoBehaviour
 		{
 			renderer.material.mainTexture = Resources.Load("story/button_next_active") as Texture;
 			renderer.material.SetVector("_Color", new Vector4(1, 1, 1, 0.5f));
-			var tempY1201 = 300;
-			var tempyX1201 = transform.position;
-			tempyX1201.y = tempY1201;
-			transform.position = tempyX1201;
+			var position = transform.position;
+			position.y = 300;
+			transform.position = position;
 		}
 	}
 	
@@ -69,10 +68,9 @@ public class h_button_fountain : MonoBehaviour
 			renderer.material.mainTexture = Resources.Load("story/button_next_pressed") as Texture;
 			// Pressed state drops the button 1 unit below its resting y of 300; exit and release
 			// restore it.
-			var tempY1201 = 299;
-			var tempyX1201 = transform.position;
-			tempyX1201.y = tempY1201;
-			transform.position = tempyX1201;
+			var position = transform.position;
+			position.y = 299;
+			transform.position = position;
 			music_sounds.numSound = 2;
 		}
 	}
@@ -82,10 +80,9 @@ public class h_button_fountain : MonoBehaviour
 		if ((!h_menu_shop.menuShopLock && gameMode_hidden.gameModeHidden == 0) || h_studying.study == 200)
 		{
 			renderer.material.mainTexture = Resources.Load("story/button_next_active") as Texture;
-			var tempY1201 = 300;
-			var tempyX1201 = transform.position;
-			tempyX1201.y = tempY1201;
-			transform.position = tempyX1201;
+			var position = transform.position;
+			position.y = 300;
+			transform.position = position;
 			// Locks the door and menu while the screen darkens and sound fades, then after 2 s
 			// clears the locks, resets the tutorial step to 0 and loads the fountain scene.
 			door.LockDoor = true;
@@ -102,14 +99,14 @@ public class h_button_fountain : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Accumulates frame time, so the fade from n to m completes in 0.5 s; callers must reset
+	/// Accumulates frame time, so the fade from start to end completes in 0.5 s; callers must reset
 	/// blockedTime before each fade.
 	/// </summary>
-	public virtual float animBlocked(float n, float m)
+	public virtual float animBlocked(float start, float end)
 	{
 		float transp = default(float);
 		blockedTime += Time.deltaTime;
-		transp = Mathf.Lerp(n, m, 2 * blockedTime);
+		transp = Mathf.Lerp(start, end, 2 * blockedTime);
 		return transp;
 	}
 	
