@@ -37,12 +37,12 @@ public class h_wantBuy_window : MonoBehaviour
 		// z = -10. Any other value leaves wWantBuyHide unchanged.
 		if (RuntimeServices.EqualityOperator(ItemAt(saveGame.PlayerOptions[15], 1), 0))
 			{
-			int numZ = 10; Vector3 pos = wwb_tick.transform.localPosition; pos.z = numZ; wwb_tick.transform.localPosition = pos;
+			Vector3 pos = wwb_tick.transform.localPosition; pos.z = 10; wwb_tick.transform.localPosition = pos;
 			wWantBuyHide = false;
 			}
 		else if (RuntimeServices.EqualityOperator(ItemAt(saveGame.PlayerOptions[15], 1), 1))
 			{
-			int numZ1 = -10; Vector3 pos1 = wwb_tick.transform.localPosition; pos1.z = numZ1; wwb_tick.transform.localPosition = pos1;
+			Vector3 pos = wwb_tick.transform.localPosition; pos.z = -10; wwb_tick.transform.localPosition = pos;
 			wWantBuyHide = true;
 			}
 	}
@@ -105,8 +105,8 @@ public class h_wantBuy_window : MonoBehaviour
 		else if (ray1.origin.x > wwb_tick.transform.position.x - 14 && ray1.origin.x < wwb_tick.transform.position.x + 14 && ray1.origin.y > wwb_tick.transform.position.y -13 && ray1.origin.y < wwb_tick.transform.position.y +14){
 			// The tick's z sign is its on/off state; each click flips it and writes the matching 0
 			// or 1 back to option 15.
-			if (wwb_tick.localPosition.z < 0) { int numZ = 10; Vector3 pos = wwb_tick.transform.localPosition; pos.z = numZ; wwb_tick.transform.localPosition = pos; wWantBuyHide = false; SetItemAt(saveGame.PlayerOptions[15], 1, 0); }
-			else if (wwb_tick.localPosition.z > 0) { int numZ1 = -10; Vector3 pos1 = wwb_tick.transform.localPosition; pos1.z = numZ1; wwb_tick.transform.localPosition = pos1; wWantBuyHide = true; SetItemAt(saveGame.PlayerOptions[15], 1, 1); }
+			if (wwb_tick.localPosition.z < 0) { Vector3 pos = wwb_tick.transform.localPosition; pos.z = 10; wwb_tick.transform.localPosition = pos; wWantBuyHide = false; SetItemAt(saveGame.PlayerOptions[15], 1, 0); }
+			else if (wwb_tick.localPosition.z > 0) { Vector3 pos = wwb_tick.transform.localPosition; pos.z = -10; wwb_tick.transform.localPosition = pos; wWantBuyHide = true; SetItemAt(saveGame.PlayerOptions[15], 1, 1); }
 			music_sounds.numSound = 3;
 			click = true;
 			} 
@@ -121,7 +121,7 @@ public class h_wantBuy_window : MonoBehaviour
 				{
 				// Closing means parking the window at y = 2222, off view; Update moves it back to
 				// y = 0 when wWantBuy is set to 1 again.
-				int numY = 2222; Vector3 pos1 = transform.position; pos1.y = numY; transform.position = pos1;
+				Vector3 pos = transform.position; pos.y = 2222; transform.position = pos;
 				music_sounds.numSound = 10; 
 				// The window is moved away before this wait, so the 0.4 s delay plays before
 				// wWantBuy becomes 2; until then the shop and door stay locked.
@@ -135,7 +135,7 @@ public class h_wantBuy_window : MonoBehaviour
 				wWantBuy = 2;
 				}
 			else if (ray1.origin.x > wwb_cancel.transform.position.x - 45 && ray1.origin.x < wwb_cancel.transform.position.x + 50 && ray1.origin.y > wwb_cancel.transform.position.y -25 && ray1.origin.y < wwb_cancel.transform.position.y +25) {
-				int numY1 = 2222; Vector3 pos2 = transform.position; pos2.y = numY1; transform.position = pos2;
+				Vector3 pos = transform.position; pos.y = 2222; transform.position = pos;
 				music_sounds.numSound = 10; 			
 				h_menu_shop.menuShopLock = false;
 				door.LockDoor = false;
@@ -200,12 +200,12 @@ public class h_wantBuy_window : MonoBehaviour
 	}
 	public void buyFX (string path)
 	{
-		string add = "house_location/";
-		string p = add + path;
+		string folder = "house_location/";
+		string fullPath = folder + path;
 		// Resources.Load returns null when the prefab path does not exist, and the cast then
-		// leaves o null for Instantiate.
-		GameObject o = (GameObject)Resources.Load(p);
-		Instantiate(o);
+		// leaves prefab null for Instantiate.
+		GameObject prefab = (GameObject)Resources.Load(fullPath);
+		Instantiate(prefab);
 	}
 //-------------------------------------------------------------
 	public void Update () 
@@ -215,7 +215,7 @@ public class h_wantBuy_window : MonoBehaviour
 		StartCoroutine(buttons());
 		if (wWantBuy == 1 && animOnce == true) 
 			{
-			int numY = 0; Vector3 pos2 = transform.position; pos2.y = numY; transform.position = pos2;
+			Vector3 pos = transform.position; pos.y = 0; transform.position = pos;
 			animation.Play("w_wantBuy_1"); 
 			h_menu_shop.menuShopLock = true; 
 			animOnce = false;
