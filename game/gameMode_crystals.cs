@@ -155,26 +155,26 @@ public class gameMode_crystals : MonoBehaviour
     /// </summary>
     public virtual void crystalsBorn()
     {
-        int num = (int)UnityEngine.Random.Range(1f, 3.3f);
-        Vector2 vector = default(Vector2);
+        int crystalIndex = (int)UnityEngine.Random.Range(1f, 3.3f);
+        Vector2 position = default(Vector2);
         if (orderBorn == 0)
         {
             // The int overload of Random.Range excludes its maximum, so x is -210..419 and y is
             // 240..299 in the upper row.
-            vector.x = UnityEngine.Random.Range(-210, 420);
-            vector.y = UnityEngine.Random.Range(240, 300);
+            position.x = UnityEngine.Random.Range(-210, 420);
+            position.y = UnityEngine.Random.Range(240, 300);
             orderBorn = 1;
         }
         else if (orderBorn == 1)
         {
             // The lower row is wider: x is -410..419 and y is 150..239.
-            vector.x = UnityEngine.Random.Range(-410, 420);
-            vector.y = UnityEngine.Random.Range(150, 240);
+            position.x = UnityEngine.Random.Range(-410, 420);
+            position.y = UnityEngine.Random.Range(150, 240);
             orderBorn = 0;
         }
-        string text = RuntimeServices.op_Addition("house_location/crystal0", num);
-        crystal = (GameObject)Resources.Load(text);
-        UnityEngine.Object.Instantiate(crystal, new Vector3(vector.x, vector.y, 200f), Quaternion.Euler(0f, 0f, 0f));
+        string path = RuntimeServices.op_Addition("house_location/crystal0", crystalIndex);
+        crystal = (GameObject)Resources.Load(path);
+        UnityEngine.Object.Instantiate(crystal, new Vector3(position.x, position.y, 200f), Quaternion.Euler(0f, 0f, 0f));
     }
 
     /// <summary>
@@ -240,7 +240,6 @@ public class gameMode_crystals : MonoBehaviour
     /// </summary>
     public virtual void periodMode()
     {
-        bool flag = true;
         if (gameMode_hidden.gameModeHidden > 0 || h_fireworks_window.FWwindow == 2 || h_studying.study == 100 || h_studying.study == 200 || h_studying.study == 300)
         {
             // Time spent in other modes or tutorial steps pushes back only the first 30 s
@@ -257,7 +256,7 @@ public class gameMode_crystals : MonoBehaviour
         }
         // If a window is open when the round is due, the lock stays set and the round starts once
         // the window closes.
-        if (!(Time.timeSinceLevelLoad <= periodModeTime) && periodModeLock == flag && !menu_element.shopElActive && !h_hints_window.hintsWindow && h_fireworks_window.FWwindow == 0 && gameMode_hidden.gameModeHidden == 0)
+        if (!(Time.timeSinceLevelLoad <= periodModeTime) && periodModeLock && !menu_element.shopElActive && !h_hints_window.hintsWindow && h_fireworks_window.FWwindow == 0 && gameMode_hidden.gameModeHidden == 0)
         {
             gameModeCrystals = 1;
             periodModeLock = false;
@@ -270,23 +269,21 @@ public class gameMode_crystals : MonoBehaviour
     /// </summary>
     public virtual void saveGameHere()
     {
-        bool flag = true;
-        if (saveOnce != flag)
+        if (!saveOnce)
         {
             return;
         }
         match3.allPointsCount += countPoints;
         RuntimeServices.SetSlice(saveGame.PlayerOptions[7], string.Empty, new object[2] { 1, match3.allPointsCount });
-        int num = 0;
-        num = RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Addition", pickCrystalCount, RuntimeServices.GetSlice(saveGame.achOptions[14], string.Empty, new object[1] { 1 })));
+        int crystalTotal = RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Addition", pickCrystalCount, RuntimeServices.GetSlice(saveGame.achOptions[14], string.Empty, new object[1] { 1 })));
         // The achievement unlocks once, when the stored crystal total reaches 250, and only if it
         // was still 0.
-        if (num >= 250 && RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(saveGame.achOptions[5], string.Empty, new object[1] { 1 }), 0))
+        if (crystalTotal >= 250 && RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(saveGame.achOptions[5], string.Empty, new object[1] { 1 }), 0))
         {
             RuntimeServices.SetSlice(saveGame.achOptions[5], string.Empty, new object[2] { 1, 1 });
             h_menu_shop.newAcheve = true;
         }
-        RuntimeServices.SetSlice(saveGame.achOptions[14], string.Empty, new object[2] { 1, num });
+        RuntimeServices.SetSlice(saveGame.achOptions[14], string.Empty, new object[2] { 1, crystalTotal });
         pickCrystalCount = 0;
         saveOnce = false;
         saveGame.mustSave = 4;
@@ -294,7 +291,6 @@ public class gameMode_crystals : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag = true;
         if (gameModeCrystals == 1)
         {
             timePeriod += Time.deltaTime;
@@ -311,7 +307,7 @@ public class gameMode_crystals : MonoBehaviour
                     h_menu_shop.menuShopLock = true;
                     buttonSkip.renderer.material.mainTexture = (Texture)Resources.Load("house_location/textures/gui/hidden_skip_pressed");
                 }
-                else if (!(timePeriod <= 6.8f) && clockFXcreate == flag)
+                else if (!(timePeriod <= 6.8f) && clockFXcreate)
                 {
                     StartCoroutine_Auto(clockFX());
                     clockFXcreate = false;
