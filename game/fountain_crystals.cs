@@ -217,16 +217,16 @@ public class fountain_crystals : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Hides slots x..24 and replays the glow and milestone effects for slots 0..x-1. This version
-	/// switches the noLight objects off immediately, whereas a live placement plays their animation
-	/// instead.
+	/// Hides slots placedCount..24 and replays the glow and milestone effects for slots
+	/// 0..placedCount-1. This version switches the noLight objects off immediately, whereas a live
+	/// placement plays their animation instead.
 	/// </summary>
-	public void removeOther(int x){
+	public void removeOther(int placedCount){
 		
-		for(int i = x; i < 25; i++){
+		for(int i = placedCount; i < 25; i++){
 			((Transform)ListCrystals[i]).renderer.enabled = false;
 		}
-		for(int j = 0; j < x; j++){
+		for(int j = 0; j < placedCount; j++){
 			createFX(j, System.Convert.ToInt32(((Transform)ListCrystals[j]).transform.position.x), System.Convert.ToInt32(((Transform)ListCrystals[j]).transform.position.y));
 			
 			// The milestone indices and effect positions here must match those in animCrystal. One
@@ -264,18 +264,18 @@ public class fountain_crystals : MonoBehaviour {
 	}
 	
 	public void createFX(int index, int x, int y){
-		string i = null;
+		string path = null;
 		
 		// Glow style groups by slot index: 0-3, 4-7, 8-10, 11-14, 15-20 and 21-24. Any other index
 		// leaves the path null.
-		if(index <= 3) i = "fountain/glow_type1_01";
-		else if(index > 3 && index <= 7) i = "fountain/glow_type2_01";
-		else if(index > 7 && index <= 10) i = "fountain/glow_type3_01";
-		else if(index > 10 && index <= 14) i = "fountain/glow_type4_01";
-		else if(index > 14 && index <= 20) i = "fountain/glow_type5_01";
-		else if(index > 20 && index <= 24) i = "fountain/glow_type6_01";
+		if(index <= 3) path = "fountain/glow_type1_01";
+		else if(index > 3 && index <= 7) path = "fountain/glow_type2_01";
+		else if(index > 7 && index <= 10) path = "fountain/glow_type3_01";
+		else if(index > 10 && index <= 14) path = "fountain/glow_type4_01";
+		else if(index > 14 && index <= 20) path = "fountain/glow_type5_01";
+		else if(index > 20 && index <= 24) path = "fountain/glow_type6_01";
 		
-		GameObject FX_glow = (GameObject)Resources.Load(i);
+		GameObject FX_glow = (GameObject)Resources.Load(path);
 		// Every glow is spawned at depth 300, whatever depth the crystal has.
 		Instantiate (FX_glow, (Vector3.up * y + Vector3.right * x + Vector3.forward * 300), Quaternion.Euler(0, 0, 0));
 	}
@@ -293,7 +293,6 @@ public class fountain_crystals : MonoBehaviour {
 	/// 1.4 the next crystal begins.
 	/// </summary>
 	public void animCrystal(Transform crystal, int X, int Y, int Z){ 
-		bool Fx = true;
 		movingTime += Time.deltaTime;
 		
 		((Transform)ListCrystals[oldCrystals]).renderer.enabled = true;
@@ -312,7 +311,7 @@ public class fountain_crystals : MonoBehaviour {
 				music_sounds_fount.numSoundF = 8;
 				sOnce = 1;
 			}
-		}else if(movingTime > 0.6f && fxOnce == Fx){
+		}else if(movingTime > 0.6f && fxOnce){
 			
 			createFX(oldCrystals, System.Convert.ToInt32(((Transform)ListCrystals[oldCrystals]).transform.position.x), System.Convert.ToInt32(((Transform)ListCrystals[oldCrystals]).transform.position.y)); 
 			newCrystalFX("fountain/newCrystal", System.Convert.ToInt32(((Transform)ListCrystals[oldCrystals]).transform.position.x), System.Convert.ToInt32(((Transform)ListCrystals[oldCrystals]).transform.position.y), 300, 0, 180, 180);
