@@ -155,16 +155,16 @@ public class achivments : MonoBehaviour
     }
 
     /// <summary>
-    /// Hover alpha, alphaObjects[num] * alphaK[num]. For an unearned slot this is 0.4 * 1.75 = 0.7.
+    /// Hover alpha, alphaObjects[slot] * alphaK[slot]. For an unearned slot this is 0.4 * 1.75 = 0.7.
     /// </summary>
-    private float brightAlpha(int num)
+    private float brightAlpha(int slot)
     {
-        return RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Multiply", alphaK[num], alphaObjects[num]));
+        return RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Multiply", alphaK[slot], alphaObjects[slot]));
     }
 
-    private float baseAlpha(int num)
+    private float baseAlpha(int slot)
     {
-        return RuntimeServices.UnboxSingle(alphaObjects[num]);
+        return RuntimeServices.UnboxSingle(alphaObjects[slot]);
     }
 
     public virtual void newFX(int x, int y)
@@ -175,64 +175,63 @@ public class achivments : MonoBehaviour
     }
 
     /// <summary>
-    /// p is a slot index 0..10; other values do nothing. fx = true also spawns the one-off
+    /// slot is 0..10; other values do nothing. fx = true also spawns the one-off
     /// "room/newAch" burst at the given coordinates. That burst is used only when a trophy is newly
     /// revealed, not when a stored state 2 slot is lit on entry.
     /// </summary>
-    public virtual void posFX(int p, bool fx)
+    public virtual void posFX(int slot, bool fx)
     {
-        bool lp = true;
-        if (p == 0)
+        if (slot == 0)
         {
-            if (fx == lp)
+            if (fx)
                 newFX(256, -99);
             setPositionY(housesFX, -8);
         }
-        else if (p == 1)
+        else if (slot == 1)
         {
-            if (fx == lp)
+            if (fx)
                 newFX(77, -43);
             setPositionY(levels10FX, -16.7f);
         }
-        else if (p == 2)
+        else if (slot == 2)
         {
-            if (fx == lp)
+            if (fx)
                 newFX(-400, 164);
             setPositionY(bombs50FX, 200.6f);
         }
-        else if (p == 3)
+        else if (slot == 3)
         {
-            if (fx == lp)
+            if (fx)
                 newFX(120, -256);
             setPositionY(cleanerFX, -303.4f);
         }
-        else if (p == 4)
+        else if (slot == 4)
         {
-            if (fx == lp)
+            if (fx)
                 newFX(382, -158);
             setPositionY(clockFX, -206.6f);
         }
-        else if (p == 5)
+        else if (slot == 5)
         {
-            if (fx == lp)
+            if (fx)
                 newFX(-304, 284);
             setPositionY(crystalFX, 276);
         }
-        else if (p == 6)
+        else if (slot == 6)
         {
-            if (fx == lp)
+            if (fx)
                 newFX(144, 232);
             setPositionY(fireworkFX, 234);
         }
-        else if (p == 7)
+        else if (slot == 7)
         {
-            if (fx == lp)
+            if (fx)
                 newFX(29, 80);
             setPositionY(houseFX, 92);
         }
-        else if (p == 8)
+        else if (slot == 8)
         {
-            if (fx == lp)
+            if (fx)
                 newFX(373, 147);
             // The lamp effect sits under light_lamp_main, so it is placed by local position rather
             // than world Y like the others.
@@ -240,15 +239,15 @@ public class achivments : MonoBehaviour
             lampPosition.y = -89;
             lampFX.transform.localPosition = lampPosition;
         }
-        else if (p == 9)
+        else if (slot == 9)
         {
-            if (fx == lp)
+            if (fx)
                 newFX(-232, 140);
             setPositionY(moneyFX, 140);
         }
-        else if (p == 10)
+        else if (slot == 10)
         {
-            if (fx == lp)
+            if (fx)
                 newFX(5, -38);
             setPositionY(treeFX, -38);
         }
@@ -261,10 +260,9 @@ public class achivments : MonoBehaviour
     /// as 2 so it never reveals again. States 0 and 2 simply advance allAchieves to the next slot.
     /// Any other stored value matches no branch, so the walk stays on that slot.
     /// </summary>
-    public virtual void checkNewAcheve(string ach, int num, bool first)
+    public virtual void checkNewAcheve(string ach, int slot, bool first)
     {
-        bool a = true;
-        if (RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(saveGame.achOptions[num], string.Empty, new object[] { 1 }), 1) && !first)
+        if (RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(saveGame.achOptions[slot], string.Empty, new object[] { 1 }), 1) && !first)
         {
             // delayTime only grows while a state 1 slot is the current one, and it resets only
             // when a reveal fires. Each new trophy therefore appears a little over 2 seconds after
@@ -275,35 +273,35 @@ public class achivments : MonoBehaviour
                 delayTime = 0;
                 // Setting both the alpha and the multiplier to 1 makes earned trophies fully
                 // opaque. Hovering then leaves them unchanged, since 1 * 1 = 1.
-                alphaObjects[num] = 1;
-                alphaK[num] = 1;
-                posFX(num, fx: true);
+                alphaObjects[slot] = 1;
+                alphaK[slot] = 1;
+                posFX(slot, fx: true);
                 allAchieves++;
                 // Slots 4 (clock) and 6 (fireworks) also switch room sound selections once earned.
                 // This is repeated in the Start branch so already earned slots get the same
                 // sounds.
-                if (num == 4)
+                if (slot == 4)
                     music_sounds_room.numSoundR2 = 8;
-                else if (num == 6)
+                else if (slot == 6)
                     music_sounds_room.numSoundR3 = 7;
                 // Writing 2 here is what keeps this reveal from replaying on the next visit to the
                 // room.
-                RuntimeServices.SetSlice(saveGame.achOptions[num], string.Empty, new object[] { 1, 2 });
+                RuntimeServices.SetSlice(saveGame.achOptions[slot], string.Empty, new object[] { 1, 2 });
             }
         }
-        else if (RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(saveGame.achOptions[num], string.Empty, new object[] { 1 }), 2) && first == a)
+        else if (RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(saveGame.achOptions[slot], string.Empty, new object[] { 1 }), 2) && first)
         {
-            alphaObjects[num] = 1;
-            alphaK[num] = 1;
-            posFX(num, fx: false);
+            alphaObjects[slot] = 1;
+            alphaK[slot] = 1;
+            posFX(slot, fx: false);
             allAchieves++;
-            if (num == 4)
+            if (slot == 4)
                 music_sounds_room.numSoundR2 = 8;
-            else if (num == 6)
+            else if (slot == 6)
                 music_sounds_room.numSoundR3 = 7;
         }
-        else if (RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(saveGame.achOptions[num], string.Empty, new object[] { 1 }), 0)
-                 || RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(saveGame.achOptions[num], string.Empty, new object[] { 1 }), 2))
+        else if (RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(saveGame.achOptions[slot], string.Empty, new object[] { 1 }), 0)
+                 || RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(saveGame.achOptions[slot], string.Empty, new object[] { 1 }), 2))
         {
             // In Start this branch must not count, because allAchieves is reset to 0 right after
             // the Start checks. Update then walks every slot from 0.
@@ -405,8 +403,7 @@ public class achivments : MonoBehaviour
     /// </summary>
     public virtual void mouseOnAchieve()
     {
-        bool a = true;
-        if (audioOnce == a)
+        if (audioOnce)
         {
             music_sounds_room.numSoundR = 5;
             audioOnce = false;
