@@ -167,10 +167,9 @@ public class h_menu_shop : MonoBehaviour
 
     public virtual void study()
     {
-        bool yes = true;
         // The hint runs only once per scene (studyOnce), at least 2.5 seconds after load, outside
         // crystal mode, and only while the hundreds digit of studyCount is still 0.
-        if (window_options.optionsHints == 1 && !(Time.timeSinceLevelLoad <= 2.5f) && gameMode_crystals.gameModeCrystals == 0 && studyOnce == 0 && h_fireworks_window.fwEnough == yes && (studyCount == 1000 || studyCount == 1010 || studyCount == 1011 || studyCount == 1001))
+        if (window_options.optionsHints == 1 && !(Time.timeSinceLevelLoad <= 2.5f) && gameMode_crystals.gameModeCrystals == 0 && studyOnce == 0 && h_fireworks_window.fwEnough && (studyCount == 1000 || studyCount == 1010 || studyCount == 1011 || studyCount == 1001))
         {
             h_studying.study = 1;
             saveStudy(1);
@@ -178,12 +177,12 @@ public class h_menu_shop : MonoBehaviour
         }
     }
 
-    public virtual void saveStudy(int a)
+    public virtual void saveStudy(int step)
     {
-        // studyCount packs four flags as decimal digits after a leading 1; a=1 sets the hundreds
-        // digit, a=2 the tens, a=3 the units, and an already-set digit leaves the value unchanged.
-        // Example: 1010 with a=1 becomes 1110.
-        if (a == 1)
+        // studyCount packs four flags as decimal digits after a leading 1; step=1 sets the
+        // hundreds digit, step=2 the tens, step=3 the units, and an already-set digit leaves the
+        // value unchanged. Example: 1010 with step=1 becomes 1110.
+        if (step == 1)
         {
             if (studyCount == 1000)
             {
@@ -220,7 +219,7 @@ public class h_menu_shop : MonoBehaviour
                 });
             }
         }
-        else if (a == 2)
+        else if (step == 2)
         {
             if (studyCount == 1000)
             {
@@ -255,7 +254,7 @@ public class h_menu_shop : MonoBehaviour
                 });
             }
         }
-        else if (a == 3)
+        else if (step == 3)
         {
             if (studyCount == 1000)
             {
@@ -290,7 +289,7 @@ public class h_menu_shop : MonoBehaviour
                 });
             }
         }
-        // Every branch, including an unmatched a, requests a save through mustSave = 4.
+        // Every branch, including an unmatched step, requests a save through mustSave = 4.
         saveGame.mustSave = 4;
     }
 
@@ -313,16 +312,14 @@ public class h_menu_shop : MonoBehaviour
 
     public virtual void pointsText()
     {
-        bool yes = true;
         pCount = match3.allPointsCount;
-        string text = null;
         // Zero shows as "000", and anything at or above 9999999 is clamped to "9999999" so the
         // counter never grows wider.
-        text = ((pCount != 0) ? (pCount >= 9999999 ? "9999999" : RuntimeServices.op_Addition("", pCount)) : "000");
+        string text = ((pCount != 0) ? (pCount >= 9999999 ? "9999999" : RuntimeServices.op_Addition("", pCount)) : "000");
         // The labels refresh only while no bonus is showing and the panel is above y = -10. The
         // first 0.1 seconds after load always refresh, so the saved total appears even while the
         // panel is off screen.
-        if ((changeTextCount == yes && moneyPlus == 0 && transform.position.y > -10) || !(Time.timeSinceLevelLoad >= 0.1f))
+        if ((changeTextCount && moneyPlus == 0 && transform.position.y > -10) || !(Time.timeSinceLevelLoad >= 0.1f))
         {
             ((TextMesh)pCountText.GetComponent(typeof(TextMesh))).text = text;
             ((TextMesh)pCountText2.GetComponent(typeof(TextMesh))).text = text;
@@ -360,10 +357,10 @@ public class h_menu_shop : MonoBehaviour
     /// blockedTime is shared by all callers. Calling this three times per frame advances it three
     /// times, and the factor 1.2 makes the fade finish in under 0.83 seconds of accumulated time.
     /// </summary>
-    public virtual float animBlocked(float n, float m)
+    public virtual float animBlocked(float start, float end)
     {
         blockedTime += Time.deltaTime;
-        return Mathf.Lerp(n, m, 1.2f * blockedTime);
+        return Mathf.Lerp(start, end, 1.2f * blockedTime);
     }
 
     /// <summary>
@@ -372,10 +369,9 @@ public class h_menu_shop : MonoBehaviour
     /// </summary>
     public virtual void lockedBtn()
     {
-        bool yes = true;
         // darkLockedBtn starts as all zeros, so x is 0 until the unlocked branch has first run.
         // This branch only becomes reachable after that.
-        if (menuShopLock == yes && darkLockedBtn.x > 0.8f)
+        if (menuShopLock && darkLockedBtn.x > 0.8f)
         {
             // timeOnce records which direction is running; 0 means none yet. The timer restarts
             // only when the direction changes.
@@ -413,24 +409,23 @@ public class h_menu_shop : MonoBehaviour
 
     public virtual void Update()
     {
-        bool yes = true;
         // The achievement check runs once per scene after one second, and never in hidden mode or
         // at crystal stage 3 or above.
-        if (checkAcheve == yes && gameMode_hidden.gameModeHidden == 0 && !(Time.timeSinceLevelLoad <= 1) && gameMode_crystals.GMCrystals < 3)
+        if (checkAcheve && gameMode_hidden.gameModeHidden == 0 && !(Time.timeSinceLevelLoad <= 1) && gameMode_crystals.GMCrystals < 3)
         {
             checkNewAcheve("a");
             checkAcheve = false;
         }
         // menuMoveDown and menuMoveUp are one-shot requests from other scripts, cleared here after
         // they play.
-        if (menuMoveDown == yes)
+        if (menuMoveDown)
         {
             animation.Play("GUI_shop_down");
             buttonReturn.animation.Play("GUI_shop_buttonUP1");
             music_sounds.numSound = 15;
             menuMoveDown = false;
         }
-        if (menuMoveUp == yes)
+        if (menuMoveUp)
         {
             animation.Play("GUI_shop_up");
             buttonReturn.animation.Play("GUI_shop_buttonUP2");
@@ -442,7 +437,7 @@ public class h_menu_shop : MonoBehaviour
         // from replaying every frame.
         if (gameMode_crystals.gameModeCrystals == 1 && transform.position.y == -2)
         {
-            if (animOnce == yes)
+            if (animOnce)
             {
                 animation.Play("GUI_shop_down");
                 music_sounds.numSound = 15;
@@ -451,7 +446,7 @@ public class h_menu_shop : MonoBehaviour
         }
         else if (gameMode_crystals.gameModeCrystals == 1 && transform.position.y < -2)
         {
-            if (animOnce == yes)
+            if (animOnce)
             {
                 buttonReturn.animation.Play("GUI_shop_buttonUP2");
                 animOnce = false;
@@ -474,7 +469,7 @@ public class h_menu_shop : MonoBehaviour
         pointsText();
         // One-time award at 75000 points. speakOnce records which awards have already triggered
         // the wizard: 10 means points only, 1 means house only, and 11 or 2 means both.
-        if (pCount >= 75000 && pCountNon == yes)
+        if (pCount >= 75000 && pCountNon)
         {
             RuntimeServices.SetSlice(saveGame.achOptions[9], "", new object[2]
             {
@@ -503,7 +498,7 @@ public class h_menu_shop : MonoBehaviour
         }), 0)) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", RuntimeServices.GetSlice(saveGame.shopOptions[9], "", new object[1]
         {
             EnterYourName.currentHouse + 1
-        }), 0)) && achHouseNon == yes)
+        }), 0)) && achHouseNon)
         {
             RuntimeServices.SetSlice(saveGame.achOptions[7], "", new object[2]
             {
@@ -525,7 +520,7 @@ public class h_menu_shop : MonoBehaviour
                 speakOnce = 2;
             }
         }
-        if (h_fireworks_window.fwEnough == yes)
+        if (h_fireworks_window.fwEnough)
         {
             fwBtnFX1.particleSystem.enableEmission = true;
             fwBtnFX2.particleSystem.enableEmission = true;
@@ -535,7 +530,7 @@ public class h_menu_shop : MonoBehaviour
             fwBtnFX1.particleSystem.enableEmission = false;
             fwBtnFX2.particleSystem.enableEmission = false;
         }
-        if (newBuying == yes)
+        if (newBuying)
         {
             arrowBtnFX1.particleSystem.enableEmission = true;
             arrowBtnFX2.particleSystem.enableEmission = true;
