@@ -43,9 +43,9 @@ public class menu_element : MonoBehaviour{
     /// RuntimeServices because the Array holds objects.
     /// </summary>
     private Array smallButtons = new Array(new object[] {
-        (object)0,
-        (object)0,
-        (object)0
+        0,
+        0,
+        0
     });
     private int curElem = 0;
     /// <summary>
@@ -83,9 +83,9 @@ public class menu_element : MonoBehaviour{
     private float pevIntens = 0.0f;
     private float intensity = 1;
     private Array checkSBA = new Array(new object[] {
-        (object)0,
-        (object)0,
-        (object)0
+        0,
+        0,
+        0
     });
     private int numBuying;
     private int localPrice;
@@ -135,15 +135,14 @@ public class menu_element : MonoBehaviour{
     /// Runs every frame. It picks the texture and hover pulse for the entry's current state.
     /// </summary>
     public virtual void buyLockedTexture (){
-        bool t = true;
         // Applies the locked texture once and marks the state as -1, so this branch does not
         // repeat every frame.
         if (locked == 0) {
-            elem.renderer.material.mainTexture = (Texture)elementTextureLocked;
+            elem.renderer.material.mainTexture = elementTextureLocked;
             locked = -1;
         }
         if (!smallActive && locked > 0) {
-            elem.renderer.material.mainTexture = (Texture)elementTexture;
+            elem.renderer.material.mainTexture = elementTexture;
             // Hover box around the element: x from -38 to +72 and y within ±30 of its position. It
             // is slightly wider than the click-to-open box in Update.
             if (!(!(ray1.origin.x <= (elem.transform.position.x - 38)) && !(ray1.origin.x >= (elem.transform.position.x + 72)) && !(ray1.origin.y <= (elem.transform.position.y - 30)) && !(ray1.origin.y >= (elem.transform.position.y + 30)) && locked > 0 && !smallActive)) {
@@ -158,7 +157,7 @@ public class menu_element : MonoBehaviour{
 
             } else {
                 // Records the hover start so that the pulse always begins at its base value.
-                if (onOverTime == t) {
+                if (onOverTime) {
                     onTime = Time.timeSinceLevelLoad;
                     onOverTime = false;
                 }
@@ -174,16 +173,16 @@ public class menu_element : MonoBehaviour{
 
             }
             if (pevIntens != intensity) {
-                elem.renderer.material.SetVector("_Color", new Vector4(intensity, intensity, intensity, (float)1));
+                elem.renderer.material.SetVector("_Color", new Vector4(intensity, intensity, intensity, 1));
                 pevIntens = intensity;
             }
 
-        } else if (smallActive == t && locked > 0) {
+        } else if (smallActive && locked > 0) {
             // While open, the entry shows the active texture at a fixed brightness of 1.1, and the
             // open sound plays once.
-            elem.renderer.material.mainTexture = (Texture)elementTextureActive;
+            elem.renderer.material.mainTexture = elementTextureActive;
             if (pevIntens != 1.1f) {
-                elem.renderer.material.SetVector("_Color", new Vector4(1.1f, 1.1f, 1.1f, (float)1));
+                elem.renderer.material.SetVector("_Color", new Vector4(1.1f, 1.1f, 1.1f, 1));
                 pevIntens = 1.1f;
             }
             if (soundOnce2 != 5) {
@@ -266,21 +265,21 @@ public class menu_element : MonoBehaviour{
     /// Sets each of the three variant buttons to the active texture (non-zero) or the plain texture
     /// (0).
     /// </summary>
-    private void SBA (int a, int b, int c){
-        if (a == 0) {
-            small1.renderer.material.mainTexture = (Texture)btnsmall2;
+    private void SBA (int active1, int active2, int active3){
+        if (active1 == 0) {
+            small1.renderer.material.mainTexture = btnsmall2;
         } else {
-            small1.renderer.material.mainTexture = (Texture)btnsmall1;
+            small1.renderer.material.mainTexture = btnsmall1;
         }
-        if (b == 0) {
-            small2.renderer.material.mainTexture = (Texture)btnsmall2;
+        if (active2 == 0) {
+            small2.renderer.material.mainTexture = btnsmall2;
         } else {
-            small2.renderer.material.mainTexture = (Texture)btnsmall1;
+            small2.renderer.material.mainTexture = btnsmall1;
         }
-        if (c == 0) {
-            small3.renderer.material.mainTexture = (Texture)btnsmall2;
+        if (active3 == 0) {
+            small3.renderer.material.mainTexture = btnsmall2;
         } else {
-            small3.renderer.material.mainTexture = (Texture)btnsmall1;
+            small3.renderer.material.mainTexture = btnsmall1;
         }
     }
     /// <summary>
@@ -288,35 +287,35 @@ public class menu_element : MonoBehaviour{
     /// preview a variant on hover and to restore the owned one (curElem) afterwards. It does not
     /// save or charge.
     /// </summary>
-    public virtual void chioceElem (int elem){
+    public virtual void chioceElem (int variant){
         if (elementTexture.name == "buy_clock") {
-            menu_element_globals.buyElements[0] = elem;
+            menu_element_globals.buyElements[0] = variant;
         } else if (elementTexture.name == "buy_column") {
-            menu_element_globals.buyElements[1] = elem;
+            menu_element_globals.buyElements[1] = variant;
         } else if (elementTexture.name == "buy_door") {
-            menu_element_globals.buyElements[2] = elem;
+            menu_element_globals.buyElements[2] = variant;
         } else if (elementTexture.name == "buy_elements") {
-            menu_element_globals.buyElements[3] = elem;
+            menu_element_globals.buyElements[3] = variant;
         } else if (elementTexture.name == "buy_flowers") {
-            menu_element_globals.buyElements[4] = elem;
+            menu_element_globals.buyElements[4] = variant;
         } else if (elementTexture.name == "buy_ground") {
-            menu_element_globals.buyElements[5] = elem;
+            menu_element_globals.buyElements[5] = variant;
         } else if (elementTexture.name == "buy_lamps") {
-            menu_element_globals.buyElements[6] = elem;
+            menu_element_globals.buyElements[6] = variant;
         } else if (elementTexture.name == "buy_roof") {
-            menu_element_globals.buyElements[7] = elem;
+            menu_element_globals.buyElements[7] = variant;
         } else if (elementTexture.name == "buy_stairs") {
-            menu_element_globals.buyElements[8] = elem;
+            menu_element_globals.buyElements[8] = variant;
         } else if (elementTexture.name == "buy_steps") {
-            menu_element_globals.buyElements[9] = elem;
+            menu_element_globals.buyElements[9] = variant;
         } else if (elementTexture.name == "buy_walls") {
-            menu_element_globals.buyElements[10] = elem;
+            menu_element_globals.buyElements[10] = variant;
         } else if (elementTexture.name == "buy_window") {
-            menu_element_globals.buyElements[11] = elem;
+            menu_element_globals.buyElements[11] = variant;
         } else if (elementTexture.name == "buy_wps") {
-            menu_element_globals.buyElements[12] = elem;
+            menu_element_globals.buyElements[12] = variant;
         } else if (elementTexture.name == "buy_wps_ground") {
-            menu_element_globals.buyElements[13] = elem;
+            menu_element_globals.buyElements[13] = variant;
         }
     }
     /// <summary>
@@ -475,8 +474,8 @@ public class menu_element : MonoBehaviour{
     public virtual void buyFX (string path){
         if (Time.timeSinceLevelLoad <= 0.5f) {
         } else {
-            string path1 = RuntimeServices.op_Addition("house_location/", path);
-            GameObject fx = (GameObject)Resources.Load(path1);
+            string fullPath = RuntimeServices.op_Addition("house_location/", path);
+            GameObject fx = (GameObject)Resources.Load(fullPath);
             Object.Instantiate(fx);
         }
     }
@@ -485,10 +484,9 @@ public class menu_element : MonoBehaviour{
     /// flags are set.
     /// </summary>
     public virtual void moveAnim (){
-        bool t = true;
-        if (menu_element_globals.MooveAnimL == t) {
+        if (menu_element_globals.MooveAnimL) {
             move.animation.Play("GUI_shop_buy_moveL");
-        } else if (menu_element_globals.MooveAnimR == t) {
+        } else if (menu_element_globals.MooveAnimR) {
             move.animation.Play("GUI_shop_buy_moveR");
         }
     }
@@ -638,8 +636,7 @@ public class menu_element : MonoBehaviour{
     /// its shadow. After the first house it shows half the price, using integer division.
     /// </summary>
     public virtual void priceElem (bool visible, int index){
-        bool t = true;
-        if (visible == t) {
+        if (visible) {
             Vector3 priceShownPos = priceObj.transform.localPosition;
             priceShownPos.y = 58;
             priceObj.transform.localPosition = priceShownPos;
@@ -650,33 +647,31 @@ public class menu_element : MonoBehaviour{
         }
         if (index == 1) {
             if (EnterYourName.currentHouse == 0) {
-                ((TextMesh)(priceText1.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition("", (object)price1);
-                ((TextMesh)(priceText2.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition("", (object)price1);
+                ((TextMesh)(priceText1.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition("", price1);
+                ((TextMesh)(priceText2.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition("", price1);
             } else if (EnterYourName.currentHouse > 0) {
-                ((TextMesh)(priceText1.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition("", (object)(price1 / 2));
-                ((TextMesh)(priceText2.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition("", (object)(price1 / 2));
+                ((TextMesh)(priceText1.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition("", price1 / 2);
+                ((TextMesh)(priceText2.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition("", price1 / 2);
             }
         } else if (index == 2) {
             if (EnterYourName.currentHouse == 0) {
-                ((TextMesh)(priceText1.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition("", (object)price2);
-                ((TextMesh)(priceText2.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition("", (object)price2);
+                ((TextMesh)(priceText1.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition("", price2);
+                ((TextMesh)(priceText2.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition("", price2);
             } else if (EnterYourName.currentHouse > 0) {
-                ((TextMesh)(priceText1.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition("", (object)(price2 / 2));
-                ((TextMesh)(priceText2.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition("", (object)(price2 / 2));
+                ((TextMesh)(priceText1.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition("", price2 / 2);
+                ((TextMesh)(priceText2.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition("", price2 / 2);
             }
         } else if (index == 3) {
             if (EnterYourName.currentHouse == 0) {
-                ((TextMesh)(priceText1.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition("", (object)price3);
-                ((TextMesh)(priceText2.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition("", (object)price3);
+                ((TextMesh)(priceText1.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition("", price3);
+                ((TextMesh)(priceText2.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition("", price3);
             } else if (EnterYourName.currentHouse > 0) {
-                ((TextMesh)(priceText1.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition("", (object)(price3 / 2));
-                ((TextMesh)(priceText2.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition("", (object)(price3 / 2));
+                ((TextMesh)(priceText1.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition("", price3 / 2);
+                ((TextMesh)(priceText2.GetComponent(typeof(TextMesh)))).text = RuntimeServices.op_Addition("", price3 / 2);
             }
         }
     }
     public virtual void Update (){
-        bool t = true;
-        menu_element e = (menu_element)this;
         clickDelay += Time.deltaTime;
         if (!h_menu_shop.menuShopLock) {
             ray1 = Camera.main.ScreenPointToRay(Input.mousePosition);
@@ -725,7 +720,7 @@ public class menu_element : MonoBehaviour{
                             0,
                             0
                         });
-                        e.SBA(0, 0, 0);
+                        SBA(0, 0, 0);
                         shopElActive = false;
                         menu_element_globals.brightElem = 99;
                     } else {
@@ -770,7 +765,7 @@ public class menu_element : MonoBehaviour{
                                 curElem = RuntimeServices.UnboxInt32(menu_element_globals.buyElements[13]);
                             }
                         } else if (ray1.origin.x < (elem.transform.position.x - 38) || (ray1.origin.x > (elem.transform.position.x + 76) || (ray1.origin.y < (elem.transform.position.y - 33) || !(ray1.origin.y <= (elem.transform.position.y + 33))))) {
-                            if (smallActive == t) {
+                            if (smallActive) {
                                 smallActive = false;
                                 shopElActive = false;
                                 smallButtons = new Array(new object[] {
@@ -778,7 +773,7 @@ public class menu_element : MonoBehaviour{
                                     0,
                                     0
                                 });
-                                e.SBA(0, 0, 0);
+                                SBA(0, 0, 0);
                                 chioceElem(curElem);
                                 priceElem(false, 1);
                             }
@@ -788,7 +783,7 @@ public class menu_element : MonoBehaviour{
                 // Variant button column: x from +42 to +76 and y within ±33. It is split into
                 // thirds: +11..+33 is variant 1, -11..+11 is variant 2 and -33..-11 is variant 3.
                 // Hovering previews the variant and shows its price.
-                if ((!(ray1.origin.x <= (elem.transform.position.x + 42)) && !(ray1.origin.x >= (elem.transform.position.x + 76)) && !(ray1.origin.y <= (elem.transform.position.y - 33)) && !(ray1.origin.y >= (elem.transform.position.y + 33))) && smallActive == t) {
+                if ((!(ray1.origin.x <= (elem.transform.position.x + 42)) && !(ray1.origin.x >= (elem.transform.position.x + 76)) && !(ray1.origin.y <= (elem.transform.position.y - 33)) && !(ray1.origin.y >= (elem.transform.position.y + 33))) && smallActive) {
                     if (!(ray1.origin.y <= (elem.transform.position.y + 11))) {
                         if (!(ray1.origin.y >= (elem.transform.position.y + 33))) {
                             chioceElem(1);
@@ -797,7 +792,7 @@ public class menu_element : MonoBehaviour{
                                 0,
                                 0
                             });
-                            e.SBA(1, 0, 0);
+                            SBA(1, 0, 0);
                             priceElem(true, 1);
                             if (soundOnce != 1) {
                                 music_sounds.numSound = 12;
@@ -812,7 +807,7 @@ public class menu_element : MonoBehaviour{
                                 1,
                                 0
                             });
-                            e.SBA(0, 1, 0);
+                            SBA(0, 1, 0);
                             priceElem(true, 2);
                             if (soundOnce != 2) {
                                 music_sounds.numSound = 12;
@@ -827,7 +822,7 @@ public class menu_element : MonoBehaviour{
                                 0,
                                 1
                             });
-                            e.SBA(0, 0, 1);
+                            SBA(0, 0, 1);
                             priceElem(true, 3);
                             if (soundOnce != 3) {
                                 music_sounds.numSound = 12;
@@ -847,20 +842,20 @@ public class menu_element : MonoBehaviour{
                             0,
                             0
                         });
-                        e.SBA(0, 0, 0);
+                        SBA(0, 0, 0);
                         priceElem(false, 1);
                         music_sounds.numSound = 13;
                         soundOnce = 11;
                         soundOnce2 = 0;
                     }
                 } else if (ray1.origin.x < (elem.transform.position.x + 42) || (ray1.origin.x > (elem.transform.position.x + 76) || (ray1.origin.y < (elem.transform.position.y - 33) || !(ray1.origin.y <= (elem.transform.position.y + 33))))) {
-                    if (smallActive == t) {
+                    if (smallActive) {
                         smallButtons = new Array(new object[] {
                             0,
                             0,
                             0
                         });
-                        e.SBA(0, 0, 0);
+                        SBA(0, 0, 0);
                         chioceElem(curElem);
                         priceElem(false, 1);
                         soundOnce = 0;
@@ -872,7 +867,7 @@ public class menu_element : MonoBehaviour{
             if (!(Time.timeSinceLevelLoad >= 0.2f)) {
                 brightBuy();
             }
-            if (smallActive == t) {
+            if (smallActive) {
                 glow.GetComponent<ParticleSystem>().enableEmission = true;
             } else {
                 glow.GetComponent<ParticleSystem>().enableEmission = false;
@@ -891,7 +886,7 @@ public class menu_element : MonoBehaviour{
             // 0.2 s after any window activity, lock states are re-evaluated so a purchase can
             // unlock other entries. The finished states 4 and 20 are then cleared back to 0.
             checkNewTime += Time.deltaTime;
-            if (checkNew == t && !(checkNewTime <= 0.2f)) {
+            if (checkNew && !(checkNewTime <= 0.2f)) {
                 buyLocked();
                 checkNew = false;
                 if (h_wantBuy_window.wWantBuy == 4 || h_wantBuy_window.wWantBuy == 20) {
@@ -904,7 +899,7 @@ public class menu_element : MonoBehaviour{
             }
             // A newly unlocked entry (position above 3, after the first 2 s) is announced by the
             // wizard after a further 2-second delay, and only once.
-            if (firstLocked != locked && locked >= 0 && speakOnce == t && !(Time.timeSinceLevelLoad <= 2) && curPos > 3) {
+            if (firstLocked != locked && locked >= 0 && speakOnce && !(Time.timeSinceLevelLoad <= 2) && curPos > 3) {
                 newDelay += Time.deltaTime;
                 if (!(newDelay <= 2)) {
                     h_wizard.wizardSpeak = 5;
