@@ -14,10 +14,9 @@ public class sm_start_buton : MonoBehaviour {
 	private int sOnce;
 
 public void OnMouseOver () {
-	bool yes = true;
 	// OnMouseOver fires every frame, so agreeOnce keeps the wizard cue and hover sound to one per
 	// entry until exit resets it.
-	if (window_options.optionsLock == false && Time.timeSinceLevelLoad > 2 && agreeOnce == yes) {
+	if (window_options.optionsLock == false && Time.timeSinceLevelLoad > 2 && agreeOnce) {
 		sm_wizard.startWiz = 1;
 		agreeOnce = false;
 		renderer.material.mainTexture = (Texture)Resources.Load("startmenu/textures/buttons/start_active");
@@ -90,20 +89,19 @@ public void Main () {
 /// Each call adds another frame delta, so three calls per frame run the colour fade roughly three
 /// times faster.
 /// </summary>
-public float animBlocked (float n, float m)
+public float animBlocked (float from, float to)
 {
 	float darkLock;
 	blockedTime += Time.deltaTime;
-	darkLock = Mathf.Lerp(n, m, blockedTime);
+	darkLock = Mathf.Lerp(from, to, blockedTime);
 	return (darkLock);
 }
 
 public void Update ()
 {
-	bool yes = true;
 	// timeOnce remembers the last direction (1 dimming, 2 brightening) so blockedTime resets only
 	// when the direction flips.
-	if (window_options.optionsLock == yes && darkLockedBtn.x > 0.8f) {
+	if (window_options.optionsLock && darkLockedBtn.x > 0.8f) {
 		if (timeOnce == 2 || timeOnce == 0) {
 			blockedTime = 0;
 			timeOnce = 1;
