@@ -42,13 +42,11 @@ public void Start () {
 	// Starts in the intro state, with the figure at y 2222 and the eyes at y -999 until the intro
 	// places them.
 	startWiz = 3;
-	int a = 2222;
 	Vector3 position = transform.position;
-	position.y = a;
+	position.y = 2222;
 	transform.position = position;
-	int b = -999;
 	Vector3 eyesPosition = wizardEyes.transform.localPosition;
-	eyesPosition.y = b;
+	eyesPosition.y = -999;
 	wizardEyes.transform.localPosition = eyesPosition;
 	
 	h_wizard.wizardAnims = 1;
@@ -65,28 +63,28 @@ public void fw (string path) {
 public void animTexture () {
 	if (animOpt[2] == 1) {
 		animTime += Time.deltaTime;
-		int num;
+		int frame;
 		if (animOpt[3] == 0) {
 			// Frames advance at 25 per second, so the 35 to 48 range lasts about half a second.
-			num = System.Convert.ToInt32(25*animTime + animOpt[0]);
+			frame = System.Convert.ToInt32(25*animTime + animOpt[0]);
 		}
 		else {
-			num = System.Convert.ToInt32(animOpt[1] - 25*animTime);
+			frame = System.Convert.ToInt32(animOpt[1] - 25*animTime);
 		}
 		// prevNum avoids reloading the same texture on frames that round to the same number.
-		if (num >= animOpt[0] && num <= animOpt[1] && prevNum != num) {
-			string a;
+		if (frame >= animOpt[0] && frame <= animOpt[1] && prevNum != frame) {
+			string texturePath;
 			// Pads the frame number to five digits, e.g. 7 gives 00007 and 35 gives 00035.
-			if (num < 10) {
-				a = "startMenu/textures/wizard/MainMenu_0000"+num;
+			if (frame < 10) {
+				texturePath = "startMenu/textures/wizard/MainMenu_0000"+frame;
 			}
 			else {
-				a = "startMenu/textures/wizard/MainMenu_000"+num;
+				texturePath = "startMenu/textures/wizard/MainMenu_000"+frame;
 			}
-			wizard.renderer.material.mainTexture = (Texture)Resources.Load(a);
-			prevNum = num;
+			wizard.renderer.material.mainTexture = (Texture)Resources.Load(texturePath);
+			prevNum = frame;
 		}
-		else if (num < animOpt[0] || num > animOpt[1]) {
+		else if (frame < animOpt[0] || frame > animOpt[1]) {
 			if (animOpt[4] == 1) {
 				wizard.renderer.enabled = false;
 			}
@@ -97,7 +95,6 @@ public void animTexture () {
 }
 
 public void Update () {
-	bool yes = true;
 	if (startWiz == 0) {
 		timeEyes += Time.deltaTime;
 		if (timeEyes > 2 && once == false) {
@@ -142,7 +139,7 @@ public void Update () {
 		shadow1.animation.Play("fadeShadow2");
 		shadow2.animation.Play("fadeShadow2");
 		glowFX1.animation.Play("glow_in");
-		if (FXonce == yes) {
+		if (FXonce) {
 			fw("FXfadeIn");
 			FXonce = false;
 		}
