@@ -23,13 +23,11 @@ public class window_exit : MonoBehaviour
 	void Update()
 	{
 
-		bool lk = true; 
-		
 		ray1 = Camera.main.ScreenPointToRay (Input.mousePosition);
 		
 		// wExit is a one-shot trigger set elsewhere; clearing it here keeps the opening animation
 		// from restarting every frame.
-		if (wExit == lk)
+		if (wExit)
 		{
 			animation.Play("wExit_1");
 			darkBack.animation.Play("wExit_back_1");
