@@ -66,71 +66,49 @@ public  class window_options : MonoBehaviour
         saveGame.mustLoad = 1;
         // A slider handle's local x runs from -100 (value 0) to 0 (value 100), so the local x is
         // value minus 100. For example, a music value of 70 puts the handle at x = -30.
-        int num = optionsMusic - 100;
-        Vector3 localPosition = music.transform.localPosition;
-        int num2;
-        Vector3 vector3;
-        int num3;
-        Vector3 vector4;
-        int num4;
-        Vector3 vector5;
-        int num5;
-        Vector3 vector6;
-        int num6;
-        Vector3 vector7;
-        int num7;
-        Vector3 vector8;
-        int num8;
-        Vector3 vector9;
-        float num9 = (localPosition.x = num);
-        Vector3 vector10 = (music.transform.localPosition = localPosition);
-        num2 = optionsSound - 100;
-        vector3 = sounds.transform.localPosition;
-        float num10 = (vector3.x = num2);
-        Vector3 vector11 = (sounds.transform.localPosition = vector3);
+        Vector3 musicPosition = music.transform.localPosition;
+        musicPosition.x = optionsMusic - 100;
+        music.transform.localPosition = musicPosition;
+        Vector3 soundsPosition = sounds.transform.localPosition;
+        soundsPosition.x = optionsSound - 100;
+        sounds.transform.localPosition = soundsPosition;
         // Tick boxes show state through local z: 10 for off (0) and -10 for on (1). Any other
         // stored value leaves the box where it is.
         if (optionsHints == 0)
         {
-            num3 = 10;
-            vector4 = showHints.transform.localPosition;
-            float num11 = (vector4.z = num3);
-            Vector3 vector12 = (showHints.transform.localPosition = vector4);
+            Vector3 localPosition = showHints.transform.localPosition;
+            localPosition.z = 10;
+            showHints.transform.localPosition = localPosition;
         }
         else if (optionsHints == 1)
         {
-            num4 = -10;
-            vector5 = showHints.transform.localPosition;
-            float num12 = (vector5.z = num4);
-            Vector3 vector13 = (showHints.transform.localPosition = vector5);
+            Vector3 localPosition = showHints.transform.localPosition;
+            localPosition.z = -10;
+            showHints.transform.localPosition = localPosition;
         }
         if (fullScrnMode == 0)
         {
-            num5 = 10;
-            vector6 = fullScrn.transform.localPosition;
-            float num13 = (vector6.z = num5);
-            Vector3 vector14 = (fullScrn.transform.localPosition = vector6);
+            Vector3 localPosition = fullScrn.transform.localPosition;
+            localPosition.z = 10;
+            fullScrn.transform.localPosition = localPosition;
         }
         else if (fullScrnMode == 1)
         {
-            num6 = -10;
-            vector7 = fullScrn.transform.localPosition;
-            float num14 = (vector7.z = num6);
-            Vector3 vector15 = (fullScrn.transform.localPosition = vector7);
+            Vector3 localPosition = fullScrn.transform.localPosition;
+            localPosition.z = -10;
+            fullScrn.transform.localPosition = localPosition;
         }
         if (specialCursorMode == 0)
         {
-            num7 = 10;
-            vector8 = specialCursor.transform.localPosition;
-            float num15 = (vector8.z = num7);
-            Vector3 vector16 = (specialCursor.transform.localPosition = vector8);
+            Vector3 localPosition = specialCursor.transform.localPosition;
+            localPosition.z = 10;
+            specialCursor.transform.localPosition = localPosition;
         }
         else if (specialCursorMode == 1)
         {
-            num8 = -10;
-            vector9 = specialCursor.transform.localPosition;
-            float num16 = (vector9.z = num8);
-            Vector3 vector17 = (specialCursor.transform.localPosition = vector9);
+            Vector3 localPosition = specialCursor.transform.localPosition;
+            localPosition.z = -10;
+            specialCursor.transform.localPosition = localPosition;
         }
         resolutions = Screen.resolutions;
         // Windowed mode is 540 pixels high and keeps the aspect of the last entry in
@@ -152,16 +130,16 @@ public  class window_options : MonoBehaviour
     }
 
     /// <summary>
-    /// Argument order differs from the list slots: c (full screen) goes to slot 4 and d (hints)
-    /// goes to slot 3. Start reads full screen and cursor back from slots 4 and 5. Only index 1 of
+    /// Argument order differs from the list slots: fullScreen goes to slot 4 and hints goes to
+    /// slot 3. Start reads full screen and cursor back from slots 4 and 5. Only index 1 of
     /// each entry is written.
     /// </summary>
-    public virtual void  SavePrefsGame ( int a ,   int b ,   int c ,   int d ,   int e  ){
-        RuntimeServices.SetSlice(saveGame.optionsList[1], string.Empty, new object[] { 1, a });
-        RuntimeServices.SetSlice(saveGame.optionsList[2], string.Empty, new object[] { 1, b });
-        RuntimeServices.SetSlice(saveGame.optionsList[4], string.Empty, new object[] { 1, c });
-        RuntimeServices.SetSlice(saveGame.optionsList[3], string.Empty, new object[] { 1, d });
-        RuntimeServices.SetSlice(saveGame.optionsList[5], string.Empty, new object[] { 1, e });
+    public virtual void  SavePrefsGame ( int music ,   int sound ,   int fullScreen ,   int hints ,   int cursorMode  ){
+        RuntimeServices.SetSlice(saveGame.optionsList[1], string.Empty, new object[] { 1, music });
+        RuntimeServices.SetSlice(saveGame.optionsList[2], string.Empty, new object[] { 1, sound });
+        RuntimeServices.SetSlice(saveGame.optionsList[4], string.Empty, new object[] { 1, fullScreen });
+        RuntimeServices.SetSlice(saveGame.optionsList[3], string.Empty, new object[] { 1, hints });
+        RuntimeServices.SetSlice(saveGame.optionsList[5], string.Empty, new object[] { 1, cursorMode });
         // Flags the options list to be written out.
         saveGame.mustSave = 1;
     }
@@ -218,23 +196,17 @@ public  class window_options : MonoBehaviour
     /// field is changed from outside this window.
     /// </summary>
     public virtual void  ScrnTickPos (){
-        int num;
-        Vector3 vector;
-        int num2;
-        Vector3 vector2;
         if (fullScrnMode == 0)
         {
-            num = 10;
-            vector = fullScrn.transform.localPosition;
-            float num3 = (vector.z = num);
-            Vector3 vector3 = (fullScrn.transform.localPosition = vector);
+            Vector3 localPosition = fullScrn.transform.localPosition;
+            localPosition.z = 10;
+            fullScrn.transform.localPosition = localPosition;
         }
         else if (fullScrnMode == 1)
         {
-            num2 = -10;
-            vector2 = fullScrn.transform.localPosition;
-            float num4 = (vector2.z = num2);
-            Vector3 vector4 = (fullScrn.transform.localPosition = vector2);
+            Vector3 localPosition = fullScrn.transform.localPosition;
+            localPosition.z = -10;
+            fullScrn.transform.localPosition = localPosition;
         }
     }
 
@@ -243,24 +215,18 @@ public  class window_options : MonoBehaviour
     /// either branch.
     /// </summary>
     public virtual void  showHintsTick (){
-        int num;
-        Vector3 vector;
-        int num2;
-        Vector3 vector2;
         if (optionsHints == 1)
         {
-            num = 10;
-            vector = showHints.transform.localPosition;
-            float num3 = (vector.z = num);
-            Vector3 vector3 = (showHints.transform.localPosition = vector);
+            Vector3 localPosition = showHints.transform.localPosition;
+            localPosition.z = 10;
+            showHints.transform.localPosition = localPosition;
             optionsHints = 0;
         }
         else if (optionsHints == 0)
         {
-            num2 = -10;
-            vector2 = showHints.transform.localPosition;
-            float num4 = (vector2.z = num2);
-            Vector3 vector4 = (showHints.transform.localPosition = vector2);
+            Vector3 localPosition = showHints.transform.localPosition;
+            localPosition.z = -10;
+            showHints.transform.localPosition = localPosition;
             optionsHints = 1;
         }
         music_sounds_sm.numSoundSM = 3;
@@ -270,25 +236,19 @@ public  class window_options : MonoBehaviour
     /// Also switches the game cursor on or off at once, before the options are saved.
     /// </summary>
     public virtual void  specialCursorTick (){
-        int num;
-        Vector3 vector;
-        int num2;
-        Vector3 vector2;
         if (specialCursorMode == 1)
         {
-            num = 10;
-            vector = specialCursor.transform.localPosition;
-            float num3 = (vector.z = num);
-            Vector3 vector3 = (specialCursor.transform.localPosition = vector);
+            Vector3 localPosition = specialCursor.transform.localPosition;
+            localPosition.z = 10;
+            specialCursor.transform.localPosition = localPosition;
             specialCursorMode = 0;
             cursor.gameCursor = false;
         }
         else if (specialCursorMode == 0)
         {
-            num2 = -10;
-            vector2 = specialCursor.transform.localPosition;
-            float num4 = (vector2.z = num2);
-            Vector3 vector4 = (specialCursor.transform.localPosition = vector2);
+            Vector3 localPosition = specialCursor.transform.localPosition;
+            localPosition.z = -10;
+            specialCursor.transform.localPosition = localPosition;
             specialCursorMode = 1;
             cursor.gameCursor = true;
         }
@@ -299,9 +259,9 @@ public  class window_options : MonoBehaviour
     /// The pointer must lie strictly inside the box around the target's world position.
     /// </summary>
     bool IsOver ( Transform target ,   float halfWidth ,   float halfHeight  ){
-        Vector3 p = target.position;
-        return ray1.origin.x > p.x - halfWidth && ray1.origin.x < p.x + halfWidth
-            && ray1.origin.y > p.y - halfHeight && ray1.origin.y < p.y + halfHeight;
+        Vector3 position = target.position;
+        return ray1.origin.x > position.x - halfWidth && ray1.origin.x < position.x + halfWidth
+            && ray1.origin.y > position.y - halfHeight && ray1.origin.y < position.y + halfHeight;
     }
 
     /// <summary>
@@ -309,9 +269,9 @@ public  class window_options : MonoBehaviour
     /// IsOver, so the button texture stays as it was.
     /// </summary>
     bool IsAway ( Transform target ,   float halfWidth ,   float halfHeight  ){
-        Vector3 p = target.position;
-        return ray1.origin.x < p.x - halfWidth || ray1.origin.x > p.x + halfWidth
-            || ray1.origin.y < p.y - halfHeight || ray1.origin.y > p.y + halfHeight;
+        Vector3 position = target.position;
+        return ray1.origin.x < position.x - halfWidth || ray1.origin.x > position.x + halfWidth
+            || ray1.origin.y < position.y - halfHeight || ray1.origin.y > position.y + halfHeight;
     }
 
     /// <summary>
@@ -319,7 +279,6 @@ public  class window_options : MonoBehaviour
     /// current pointer ray.
     /// </summary>
     public virtual IEnumerator BTNs (){
-        bool boolTemp = true;
         // Hover textures are not updated while a press is held, so the pressed texture stays until
         // release.
         if (!click)
@@ -489,7 +448,7 @@ public  class window_options : MonoBehaviour
                 music_sounds_sm.numSoundSM = 8;
             }
             // After a sound slider drag, a sample sound is played at the new level.
-            if (soundsMode == boolTemp) music_sounds_sm.numSoundSM = 1;
+            if (soundsMode) music_sounds_sm.numSoundSM = 1;
             // Any release ends a press and both slider drags, wherever the pointer is.
             click = false;
             musicMode = false;
@@ -499,14 +458,13 @@ public  class window_options : MonoBehaviour
     }
 
     public virtual void  Update (){
-        bool boolTemp = true;
         // The ray origin's x and y serve as the pointer's world position for all hit tests and
         // drags.
         ray1 = Camera.main.ScreenPointToRay(Input.mousePosition);
         StartCoroutine_Auto(BTNs());
         ScrnTickPos();
         windowAnim();
-        if (musicMode == boolTemp)
+        if (musicMode)
         {
             // While dragging, the handle follows the pointer only inside the 100-unit band that
             // ends at this window's x. The value is read back as 100 plus the handle's local x, so
@@ -514,55 +472,49 @@ public  class window_options : MonoBehaviour
             // is set to exactly 0 or 100.
             if (ray1.origin.x <= transform.position.x && ray1.origin.x >= transform.position.x - 100)
             {
-                float num = ray1.origin.x;
                 Vector3 position = music.transform.position;
-                float num2 = (position.x = num);
-                Vector3 vector = (music.transform.position = position);
+                position.x = ray1.origin.x;
+                music.transform.position = position;
                 // The cast truncates toward zero, so a local x of -30.7 stores 69.
                 optionsMusic = (int)(100 + music.transform.localPosition.x);
             }
             else if (ray1.origin.x < transform.position.x - 100)
             {
-                int num3 = -100;
                 Vector3 localPosition = music.transform.localPosition;
-                float num4 = (localPosition.x = num3);
-                Vector3 vector2 = (music.transform.localPosition = localPosition);
+                localPosition.x = -100;
+                music.transform.localPosition = localPosition;
                 optionsMusic = 0;
             }
             else if (ray1.origin.x > transform.position.x)
             {
-                int num5 = 0;
-                Vector3 localPosition2 = music.transform.localPosition;
-                float num6 = (localPosition2.x = num5);
-                Vector3 vector3 = (music.transform.localPosition = localPosition2);
+                Vector3 localPosition = music.transform.localPosition;
+                localPosition.x = 0;
+                music.transform.localPosition = localPosition;
                 optionsMusic = 100;
             }
         }
-        if (soundsMode == boolTemp)
+        if (soundsMode)
         {
             // Same mapping as the music slider, applied to the sound handle.
             if (ray1.origin.x <= transform.position.x && ray1.origin.x >= transform.position.x - 100)
             {
-                float num7 = ray1.origin.x;
-                Vector3 position2 = sounds.transform.position;
-                float num8 = (position2.x = num7);
-                Vector3 vector4 = (sounds.transform.position = position2);
+                Vector3 position = sounds.transform.position;
+                position.x = ray1.origin.x;
+                sounds.transform.position = position;
                 optionsSound = (int)(100 + sounds.transform.localPosition.x);
             }
             else if (ray1.origin.x < transform.position.x - 100)
             {
-                int num9 = -100;
-                Vector3 localPosition3 = sounds.transform.localPosition;
-                float num10 = (localPosition3.x = num9);
-                Vector3 vector5 = (sounds.transform.localPosition = localPosition3);
+                Vector3 localPosition = sounds.transform.localPosition;
+                localPosition.x = -100;
+                sounds.transform.localPosition = localPosition;
                 optionsSound = 0;
             }
             else if (ray1.origin.x > transform.position.x)
             {
-                int num11 = 0;
-                Vector3 localPosition4 = sounds.transform.localPosition;
-                float num12 = (localPosition4.x = num11);
-                Vector3 vector6 = (sounds.transform.localPosition = localPosition4);
+                Vector3 localPosition = sounds.transform.localPosition;
+                localPosition.x = 0;
+                sounds.transform.localPosition = localPosition;
                 optionsSound = 100;
             }
         }
