@@ -109,43 +109,43 @@ public partial class window_myHouses : MonoBehaviour {
 	public virtual void changeLength()
 	{
 		// Half the length, rounded down; only even lengths go on to the repeat check.
-		int num = (int)(this.newName.Length * 0.5f);
-		int num2 = 0;
-		var empty = String.Empty;
-		var empty2 = String.Empty;
-		if (num * 2 == this.newName.Length)
+		int half = (int)(this.newName.Length * 0.5f);
+		int matches = 0;
+		var prefix = String.Empty;
+		var shortName = String.Empty;
+		if (half * 2 == this.newName.Length)
 		{
-			int length;
+			int compareLength;
 			if (this.moreLength > 1)
 			{
-				length = (int)((this.newName.Length + this.moreLength) * 0.5f);
+				compareLength = (int)((this.newName.Length + this.moreLength) * 0.5f);
 			}
 			else
 			{
-				length = num;
+				compareLength = half;
 			}
-			for (int i = 0; i < length; i++)
+			for (int i = 0; i < compareLength; i++)
 			{
-				if (i + length <= this.newName.Length)
+				if (i + compareLength <= this.newName.Length)
 				{
-					if (this.newName[i] == this.newName[i + length])
+					if (this.newName[i] == this.newName[i + compareLength])
 					{
-						num2++;
+						matches++;
 					}
 				}
 				else
 				{
-					num2++;            
+					matches++;            
 				}
 			}
 			// The prefix is kept only when every compared position matched.
-			if (num2 == length)
+			if (matches == compareLength)
 			{
-				for (int j = 0; j < length; j++)
+				for (int j = 0; j < compareLength; j++)
 				{
-					empty = empty + this.newName[j];
+					prefix = prefix + this.newName[j];
 				}				
-				this.newName = empty;				
+				this.newName = prefix;				
 			}
 		}		
 		// Caps the name at 10 characters, applied after any collapse.
@@ -153,9 +153,9 @@ public partial class window_myHouses : MonoBehaviour {
 		{
 			for (int k = 0; k < 10; k++)
 			{
-				empty2 = empty2 + this.newName[k];
+				shortName = shortName + this.newName[k];
 			}
-			this.newName = empty2;			
+			this.newName = shortName;			
 		}		
 	}
 	
@@ -167,27 +167,21 @@ public partial class window_myHouses : MonoBehaviour {
 	{
 		if (EnterYourName.currentHouse == 0)
 		{
-			int x = -170;
-			Vector3 vector = this.activeName.transform.localPosition;
-			int x2;
-			vector.x = x2 = x;
-			var vector2 = this.activeName.transform.localPosition = vector;
+			Vector3 position = this.activeName.transform.localPosition;
+			position.x = -170;
+			this.activeName.transform.localPosition = position;
 		}
 		else if (EnterYourName.currentHouse == 1)
 		{
-			int x3 = 0;
-			Vector3 vector3 = this.activeName.transform.localPosition;
-			int x4;
-			vector3.x = x4 = x3;
-			var vector4 = this.activeName.transform.localPosition = vector3;
+			Vector3 position = this.activeName.transform.localPosition;
+			position.x = 0;
+			this.activeName.transform.localPosition = position;
 		}
 		else if (EnterYourName.currentHouse == 2)
 		{
-			int x5 = 170;
-			Vector3 vector5 = this.activeName.transform.localPosition;
-			int x6;
-			vector5.x = x6 = x5;
-			var vector6 = this.activeName.transform.localPosition = vector5;
+			Vector3 position = this.activeName.transform.localPosition;
+			position.x = 170;
+			this.activeName.transform.localPosition = position;
 		}
 	}
 	
@@ -263,11 +257,9 @@ public partial class window_myHouses : MonoBehaviour {
 				this.darkBack.animation.Play("wExit_back_2");
 				window_options.optionsLock = false;			
 				// Moves the prompt to y = 1111, off screen, to hide it instead of disabling it.
-				int x = 1111;
-				Vector3 vector = this.windowName.transform.position;
-				int y;
-				vector.y = y = x;
-				var vector2 = this.windowName.transform.position = vector;
+				Vector3 position = this.windowName.transform.position;
+				position.y = 1111;
+				this.windowName.transform.position = position;
 				this.enterNameLock = false;
 				music_sounds_sm.numSoundSM = 6;
 				// The name goes to the house whose prompt opened, the current one: slot 2 for
@@ -441,11 +433,9 @@ public partial class window_myHouses : MonoBehaviour {
 				// closing the window.
 				if (object.Equals(((Array)saveGame.PlayerOptions[2])[1], "Need Name"))
 				{
-					int x = -210;
-					Vector3 vector = this.windowName.transform.position;
-					int x2;
-					vector.y = x2 = x;
-					var vector2 = this.windowName.transform.position = vector;
+					Vector3 position = this.windowName.transform.position;
+					position.y = -210;
+					this.windowName.transform.position = position;
 					this.enterNameLock = true;
 					music_sounds_sm.numSoundSM = 9;
 				}
@@ -468,11 +458,9 @@ public partial class window_myHouses : MonoBehaviour {
 				this.myHouse3.renderer.material.mainTexture = (Texture)Resources.Load("windows_options/button_MyHouses");
 				if (object.Equals(((Array)saveGame.PlayerOptions[3])[1], "Need Name"))
 				{
-					int x3 = -210;
-					Vector3 vector3 = this.windowName.transform.position;
-					int x4;
-					vector3.y = x4 = x3;
-					var vector4 = this.windowName.transform.position = vector3;
+					Vector3 position = this.windowName.transform.position;
+					position.y = -210;
+					this.windowName.transform.position = position;
 					this.enterNameLock = true;
 					music_sounds_sm.numSoundSM = 9;
 				}
@@ -498,11 +486,10 @@ public partial class window_myHouses : MonoBehaviour {
 	/// </summary>
 	public virtual void Update()
 	{
-		bool flag = true;
 		// All hit tests use this ray's origin. This relies on the main camera being orthographic,
 		// so the origin lies under the cursor.
 		this.ray1 = Camera.main.ScreenPointToRay(Input.mousePosition);
-		if (window_myHouses.wHouses == flag)
+		if (window_myHouses.wHouses)
 		{
 			this.LockedTex();
 			this.windowH.animation.Play("wExit_1");
