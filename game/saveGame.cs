@@ -81,7 +81,7 @@ public class saveGame : MonoBehaviour {
 		XmlNode root = null;
 
 		XmlElement main;
-		XmlElement achievements;
+		XmlElement players;
 		XmlElement last;
 		
 		if (File.Exists(path))
@@ -111,30 +111,30 @@ public class saveGame : MonoBehaviour {
 		
 		root.AppendChild(main);
 		
-		achievements = xmlDocument.CreateElement("players");
+		players = xmlDocument.CreateElement("players");
 		
 		// Always writes exactly ten player slots, player0 to player9; LoadOptionsXml reads back
 		// exactly ten.
 		for (int i = 0; i < 10; i ++){
 			
-			string sample;
+			string playerName;
 			
 				myAttribute = xmlDocument.CreateAttribute("player"+i);
 				
 			// If the list is empty it becomes ten "noName" entries, so later passes of this loop
 			// read from the filled list.
 			if (PlayerList10.length > 0){
-				sample = (string)PlayerList10[i];
+				playerName = (string)PlayerList10[i];
 			} else {
-				sample = "noName";
+				playerName = "noName";
 				PlayerList10 = new Array(new object[]{"noName","noName","noName","noName","noName","noName","noName","noName","noName","noName"});
 			}
 			
-				myAttribute.Value = sample;
-				achievements.SetAttributeNode(myAttribute);
+				myAttribute.Value = playerName;
+				players.SetAttributeNode(myAttribute);
 		}
 		
-		root.AppendChild(achievements);
+		root.AppendChild(players);
 		
 		last = xmlDocument.CreateElement("last");
 		
@@ -204,9 +204,9 @@ public class saveGame : MonoBehaviour {
 		// rows, "door2" is at 2 + 14 = 16.
 		for (int j = 1; j < 4; j ++){
 			for (int i = 0; i < shopOptions.length; i++){
-				string sample;
-				sample = ((Array)shopOptions[i])[0].ToString() + j;
-				myAttribute = xmlDocument.CreateAttribute(sample);
+				string attributeName;
+				attributeName = ((Array)shopOptions[i])[0].ToString() + j;
+				myAttribute = xmlDocument.CreateAttribute(attributeName);
 				myAttribute.Value = ((Array)shopOptions[i])[j].ToString();
 				shop.SetAttributeNode(myAttribute);
 				
@@ -248,17 +248,17 @@ public class saveGame : MonoBehaviour {
 			XmlNode nody = root.SelectSingleNode("main");
 			XmlAttributeCollection lista = nody.Attributes;
 			
-			string santa;
+			string value;
 			
 			for (int i = 2; i < PlayerOptions.length; i++){ //from 2 - because name is skip
 			
 					// Attributes are read by position, not by name; the file must hold them in the
 					// same order as the table, or values land in the wrong rows.
-					santa = lista[i-2].Value;
+					value = lista[i-2].Value;
 				if (i < 4){
-					((Array)PlayerOptions[i])[1] = Convert.ToString(santa);
+					((Array)PlayerOptions[i])[1] = Convert.ToString(value);
 				} else {
-					((Array)PlayerOptions[i])[1] = Convert.ToUInt32(santa);
+					((Array)PlayerOptions[i])[1] = Convert.ToUInt32(value);
 				}
 				
 			}
@@ -270,9 +270,9 @@ public class saveGame : MonoBehaviour {
 			
 			for (int j = 1; j < 4; j ++){
 				for (int i = 0; i < shopOptions.length; i++){
-					int loga = i+(j-1)*shopOptions.length;
-					santa = lista[loga].Value;
-					((Array)shopOptions[i])[j] = Convert.ToUInt32(santa);
+					int index = i+(j-1)*shopOptions.length;
+					value = lista[index].Value;
+					((Array)shopOptions[i])[j] = Convert.ToUInt32(value);
 				}
 			}
 							
@@ -281,8 +281,8 @@ public class saveGame : MonoBehaviour {
 			
 			for (int i = 0; i < achOptions.length; i++){
 				
-				santa = lista[i].Value;
-				((Array)achOptions[i])[1] = Convert.ToUInt32(santa);
+				value = lista[i].Value;
+				((Array)achOptions[i])[1] = Convert.ToUInt32(value);
 					
 			}
 
@@ -305,14 +305,14 @@ public class saveGame : MonoBehaviour {
 			XmlNode nody = root.SelectSingleNode("options");
 			XmlAttributeCollection lista = nody.Attributes;
 			
-			string santa;
+			string value;
 			
 			// Option values are read by position, so their order must match optionsList.
 			for (int i = 1; i < optionsList.length; i++){ //from 1 - because name is skip
 			
-					santa = lista[i-1].Value;
+					value = lista[i-1].Value;
 				
-					((Array)optionsList[i])[1] = Convert.ToUInt32(santa);
+					((Array)optionsList[i])[1] = Convert.ToUInt32(value);
 				
 			}
 			
@@ -321,22 +321,22 @@ public class saveGame : MonoBehaviour {
 			
 			for (int i = 0; i < 10; i ++){
 					
-				santa = lista[i].Value;
+				value = lista[i].Value;
 				
-				string santaConv = Convert.ToString(santa);
+				string playerName = Convert.ToString(value);
 				
 				// Push adds to whatever the list already holds; loading twice would give more than
 				// ten entries.
-				PlayerList10.Push(santaConv);
+				PlayerList10.Push(playerName);
 					
 			}
 			
 			nody = root.SelectSingleNode("last");
 			lista = nody.Attributes;
 				
-			santa = lista[0].Value;
+			value = lista[0].Value;
 				
-			lastData[1] = santa;
+			lastData[1] = value;
 
 		} else {
 			
