@@ -116,7 +116,7 @@ public partial class EnterYourName : MonoBehaviour
 
 	private int firstStart=0;
 
-	private int fpl=0;
+	private int firstPlayerList=0;
 
 	/// <summary>
 	/// Finds the child objects by path, so renaming anything in the hierarchy breaks these lookups.
@@ -174,46 +174,46 @@ public partial class EnterYourName : MonoBehaviour
 		// Collapses a name typed twice in a row: for an even length, if the first half equals the
 		// second half only the first half is kept. Example: "AnnaAnna" has length 8, so half is 4;
 		// every character i equals character i + 4, so the name becomes "Anna".
-		int length = (int)(newName.Length * 0.5f);
-		int num1 = 0;
-		string text1 = string.Empty;
-		string text2 = string.Empty;
-		int num;
-		if(length * 2 == newName.Length)
+		int half = (int)(newName.Length * 0.5f);
+		int matches = 0;
+		string prefix = string.Empty;
+		string shortName = string.Empty;
+		int compareLength;
+		if(half * 2 == newName.Length)
 		{
 			// When moreLength is above 1 the comparison window widens to (length + moreLength) /
 			// 2. Positions past the end of the name count as matches.
 			if(moreLength > 1)
 			{
-				num = (int)((newName.Length + moreLength) * 0.5f);
+				compareLength = (int)((newName.Length + moreLength) * 0.5f);
 			}
 			else
 			{
-				num = length;
+				compareLength = half;
 			}
-			for(int i = 0; i < num; i++)
+			for(int i = 0; i < compareLength; i++)
 			{
-				if(i + num <= newName.Length)
+				if(i + compareLength <= newName.Length)
 				{
-					if(newName[i] == newName[i + num])
+					if(newName[i] == newName[i + compareLength])
 					{
-						num1++;
+						matches++;
 					}
 				}
 				else
 				{
-					num1++;
+					matches++;
 				}
 			}
 			// The name is cut only when every compared position matched. A single mismatch leaves
 			// the name unchanged.
-			if(num1 == num)
+			if(matches == compareLength)
 			{
-				for(int j = 0; j < num; j++)
+				for(int j = 0; j < compareLength; j++)
 				{
-					text1 = text1 + newName[j];
+					prefix = prefix + newName[j];
 				}
-				newName = text1;
+				newName = prefix;
 			}
 		}
 		// Names are capped at ten characters after the doubling check. Example: "Christopher" (11
@@ -222,9 +222,9 @@ public partial class EnterYourName : MonoBehaviour
 		{
 			for(int k = 0; k < 10; k++)
 			{
-				text2 = text2 + newName[k];
+				shortName = shortName + newName[k];
 			}
-			newName = text2;
+			newName = shortName;
 		}
 	}
 
@@ -232,21 +232,21 @@ public partial class EnterYourName : MonoBehaviour
 	/// Returns true only when no "&lt;name&gt;.xml" exists in persistentDataPath. A clash also sets
 	/// the duplicate-name warning (code 1) as a side effect.
 	/// </summary>
-	public virtual bool checkFileExist(string s)
+	public virtual bool checkFileExist(string name)
 	{
-		string text1 = Application.persistentDataPath + "/" + s + ".xml";
-		int num;
-		if(File.Exists(text1))
+		string path = Application.persistentDataPath + "/" + name + ".xml";
+		int nameFree;
+		if(File.Exists(path))
 		{
 			warningsAnim = 1;
 			checkLock = true;
-			num = 0;
+			nameFree = 0;
 		}
 		else
 		{
-			num = 1;
+			nameFree = 1;
 		}
-		return num != 0;
+		return nameFree != 0;
 	}
 
 	/// <summary>
@@ -420,7 +420,6 @@ public partial class EnterYourName : MonoBehaviour
 	/// </summary>
 	public virtual void writeList()
 	{
-		bool b = true;
 		textPlayer1.GetComponent<TextMesh>().text = (string)saveGame.PlayerList10[0];
 		textPlayer2.GetComponent<TextMesh>().text = (string)saveGame.PlayerList10[1];
 		textPlayer3.GetComponent<TextMesh>().text = (string)saveGame.PlayerList10[2];
@@ -431,7 +430,7 @@ public partial class EnterYourName : MonoBehaviour
 		textPlayer8.GetComponent<TextMesh>().text = (string)saveGame.PlayerList10[7];
 		textPlayer9.GetComponent<TextMesh>().text = (string)saveGame.PlayerList10[8];
 		textPlayer10.GetComponent<TextMesh>().text = (string)saveGame.PlayerList10[9];
-		if(firstLook == b)
+		if(firstLook)
 		{
 			NameList.Push(textPlayer1.GetComponent<TextMesh>().text);
 			NameList.Push(textPlayer2.GetComponent<TextMesh>().text);
@@ -465,19 +464,19 @@ public partial class EnterYourName : MonoBehaviour
 
 	/// <summary>
 	/// Sets nameActive to the 1-based row (1 to 10) holding currentName. nameActive is left
-	/// unchanged when no row matches. Setting num1 to 20 ends the loop at the first match.
+	/// unchanged when no row matches. Setting i to 20 ends the loop at the first match.
 	/// </summary>
 	public virtual void activeName()
 	{
-		int num1 = 0;
-		while(num1 < 10)
+		int i = 0;
+		while(i < 10)
 		{
-			if(object.Equals(currentName, NameList[num1]))
+			if(object.Equals(currentName, NameList[i]))
 			{
-				nameActive = num1 + 1;
-				num1 = 20;
+				nameActive = i + 1;
+				i = 20;
 			}
-			num1++;
+			i++;
 		}
 	}
 
@@ -485,26 +484,26 @@ public partial class EnterYourName : MonoBehaviour
 	/// Returns false on the first character found in the forbidden set. It also sets warning code 3
 	/// and checkLock, so the name window stays open.
 	/// </summary>
-	public virtual bool blackList(string s)
+	public virtual bool blackList(string name)
 	{
-		string text1 = ".,\\<>/?'|;:*&^%$#@`~+-[]{}";
-		int length = s.Length;
-		int num1 = 0;
-		while(num1 < length)
+		string forbidden = ".,\\<>/?'|;:*&^%$#@`~+-[]{}";
+		int length = name.Length;
+		int i = 0;
+		while(i < length)
 		{
-			int length2 = text1.Length;
-			int num3 = 0;
-			while(num3 < length2)
+			int forbiddenLength = forbidden.Length;
+			int j = 0;
+			while(j < forbiddenLength)
 			{
-				if(s[num1] == text1[num3])
+				if(name[i] == forbidden[j])
 				{
 					warningsAnim = 3;
 					checkLock = true;
 					return false;
 				}
-				num3++;
+				j++;
 			}
-			num1++;
+			i++;
 		}
 		return true;
 	}
@@ -517,9 +516,8 @@ public partial class EnterYourName : MonoBehaviour
 	/// </summary>
 	public virtual void newPlayerName()
 	{
-		bool b1 = true;
-		bool b2 = true;
-		int num1 = 0;
+		bool nameOk = true;
+		int freeSlot = 0;
 		lastSpace(newName);
 		for(int i = 1; i < 11; i++)
 		{
@@ -527,14 +525,14 @@ public partial class EnterYourName : MonoBehaviour
 			// it after this method returns, so it must not be reset inside the loop.
 			if(object.Equals(saveGame.PlayerList10[i - 1], "noName") && choiceLock != true)
 			{
-				num1 = i;
+				freeSlot = i;
 				choiceLock = true;
 			}
 			// "noName" is the empty-slot marker throughout the save data. Accepting it as a real
 			// name would make the profile look like an empty slot.
 			if(object.Equals(newName, saveGame.PlayerList10[i - 1]) || newName == "noName")
 			{
-				b2 = false;
+				nameOk = false;
 				checkLock = true;
 				warningsAnim = 1;
 			}
@@ -543,21 +541,21 @@ public partial class EnterYourName : MonoBehaviour
 		// warning text.
 		if(newName == string.Empty || newName == "Enter Name")
 		{
-			b2 = false;
+			nameOk = false;
 			checkLock = true;
 		}
-		if(b2 == b1)
+		if(nameOk)
 		{
-			b2 = blackList(newName);
+			nameOk = blackList(newName);
 		}
-		if(b2 == b1)
+		if(nameOk)
 		{
-			b2 = checkFileExist(newName);
+			nameOk = checkFileExist(newName);
 		}
-		// num1 stays 0 when the list is full. In that case even a valid name is not stored.
-		if(b2 == b1 && num1 != 0)
+		// freeSlot stays 0 when the list is full. In that case even a valid name is not stored.
+		if(nameOk && freeSlot != 0)
 		{
-			nameActive = num1;
+			nameActive = freeSlot;
 			// With slot one still empty there is no player yet, so the new profile becomes the
 			// current player straight away.
 			if(object.Equals(saveGame.PlayerList10[0], "noName"))
@@ -569,12 +567,12 @@ public partial class EnterYourName : MonoBehaviour
 					welcomeChange = true;
 				}
 			}
-			saveGame.PlayerList10[num1 - 1] = newName;
-			Vector3 vector1 = windowAll.transform.position;
+			saveGame.PlayerList10[freeSlot - 1] = newName;
+			Vector3 position = windowAll.transform.position;
 			// A y of 1111 moves the name window off screen. The window is shown again by setting y
 			// back to 200.
-			vector1.y = 1111;
-			windowAll.transform.position = vector1;
+			position.y = 1111;
+			windowAll.transform.position = position;
 			music_sounds_sm.numSoundSM = 10;
 			windowName = false;
 			selectName = newName;
@@ -593,21 +591,20 @@ public partial class EnterYourName : MonoBehaviour
 	/// </summary>
 	public virtual void canCreateNewPlayer()
 	{
-		bool b = true;
-		bool b1 = false;
+		bool hasFreeSlot = false;
 		for(int i = 1; i < 11; i++)
 		{
 			if(object.Equals(saveGame.PlayerList10[i - 1], "noName"))
 			{
-				b1 = true;
+				hasFreeSlot = true;
 				i = 20;
 			}
 		}
-		if(b1 == b)
+		if(hasFreeSlot)
 		{
-			Vector3 vector1 = windowAll.transform.position;
-			vector1.y = 200;
-			windowAll.transform.position = vector1;
+			Vector3 position = windowAll.transform.position;
+			position.y = 200;
+			windowAll.transform.position = position;
 			music_sounds_sm.numSoundSM = 9;
 			windowName = true;
 			newName = "Enter Name";
@@ -617,7 +614,7 @@ public partial class EnterYourName : MonoBehaviour
 		}
 		else
 		{
-			if(!b1)
+			if(!hasFreeSlot)
 			{
 				warningsAnim = 2;
 			}
@@ -637,8 +634,8 @@ public partial class EnterYourName : MonoBehaviour
 			{
 				for(int j = i; j < 10; j++)
 				{
-					string text1 = (string)saveGame.PlayerList10[j];
-					saveGame.PlayerList10[j - 1] = text1;
+					string name = (string)saveGame.PlayerList10[j];
+					saveGame.PlayerList10[j - 1] = name;
 					if(j + 1 == 10)
 					{
 						saveGame.PlayerList10[9] = "noName";
@@ -916,9 +913,9 @@ public partial class EnterYourName : MonoBehaviour
 			}
 			if(ray1.origin.x > delOk.transform.position.x - 50 && ray1.origin.x < delOk.transform.position.x + 50 && ray1.origin.y > delOk.transform.position.y - 25 && ray1.origin.y < delOk.transform.position.y + 25)
 			{
-				Vector3 vector1 = windowDelete.transform.position;
-				vector1.y = 999;
-				windowDelete.transform.position = vector1;
+				Vector3 position = windowDelete.transform.position;
+				position.y = 999;
+				windowDelete.transform.position = position;
 				playerListLock = false;
 				// The name is queued for deletion before selectName is cleared, because this is
 				// the last point where it still holds the name.
@@ -936,9 +933,9 @@ public partial class EnterYourName : MonoBehaviour
 			}
 			if(ray1.origin.x > delCancel.transform.position.x - 50 && ray1.origin.x < delCancel.transform.position.x + 50 && ray1.origin.y > delCancel.transform.position.y - 25 && ray1.origin.y < delCancel.transform.position.y + 25)
 			{
-				Vector3 vector2 = windowDelete.transform.position;
-				vector2.y = 999;
-				windowDelete.transform.position = vector2;
+				Vector3 position = windowDelete.transform.position;
+				position.y = 999;
+				windowDelete.transform.position = position;
 				playerListLock = false;
 			}
 			if(playerListLock != true)
@@ -996,9 +993,9 @@ public partial class EnterYourName : MonoBehaviour
 							// index used at the delete OK step valid.
 							if(ray1.origin.x > minus.transform.position.x - 26 && ray1.origin.x < minus.transform.position.x + 26 && ray1.origin.y > minus.transform.position.y - 20 && ray1.origin.y < minus.transform.position.y + 20 && nameActive != 0)
 							{
-								Vector3 vector3 = windowDelete.transform.position;
-								vector3.y = 200;
-								windowDelete.transform.position = vector3;
+								Vector3 position = windowDelete.transform.position;
+								position.y = 200;
+								windowDelete.transform.position = position;
 								music_sounds_sm.numSoundSM = 9;
 								playerListLock = true;
 							}
@@ -1103,26 +1100,26 @@ public partial class EnterYourName : MonoBehaviour
 	{
 		if(playerListLock != true)
 		{
-			Vector3 vector1 = activeText.transform.localPosition;
+			Vector3 rowPosition = activeText.transform.localPosition;
 			// The highlight moves 27 units down per row. Example: row 3 gives y = 120 - 81 = 39,
 			// and row 0 gives 120.
-			vector1.y = 120 - nameActive * 27;
-			activeText.transform.localPosition = vector1;
+			rowPosition.y = 120 - nameActive * 27;
+			activeText.transform.localPosition = rowPosition;
 			// With no selection, or with an empty row selected, the highlight is pushed to z 15.
 			// Otherwise it is brought to z -15.
 			if(nameActive == 0 || nameActive > 0 && selectName == "noName")
 			{
-				Vector3 vector2 = activeText.transform.localPosition;
-				vector2.z = 15;
-				activeText.transform.localPosition = vector2;
+				Vector3 position = activeText.transform.localPosition;
+				position.z = 15;
+				activeText.transform.localPosition = position;
 			}
 			else
 			{
 				if(nameActive > 0 && selectName != "noName")
 				{
-					Vector3 vector3 = activeText.transform.localPosition;
-					vector3.z = -15;
-					activeText.transform.localPosition = vector3;
+					Vector3 position = activeText.transform.localPosition;
+					position.z = -15;
+					activeText.transform.localPosition = position;
 				}
 			}
 		}
@@ -1136,133 +1133,133 @@ public partial class EnterYourName : MonoBehaviour
 	{
 		if(textPlayer1.GetComponent<TextMesh>().text == "noName")
 		{
-			Vector3 vector1 = textPlayer1.transform.localPosition;
-			vector1.z = 10;
-			textPlayer1.transform.localPosition = vector1;
+			Vector3 position = textPlayer1.transform.localPosition;
+			position.z = 10;
+			textPlayer1.transform.localPosition = position;
 		}
 		else
 		{
-			Vector3 vector2 = textPlayer1.transform.localPosition;
-			vector2.z = -10;
-			textPlayer1.transform.localPosition = vector2;
+			Vector3 position = textPlayer1.transform.localPosition;
+			position.z = -10;
+			textPlayer1.transform.localPosition = position;
 		}
 		if(textPlayer2.GetComponent<TextMesh>().text == "noName")
 		{
-			Vector3 vector3 = textPlayer2.transform.localPosition;
-			vector3.z = 10;
-			textPlayer2.transform.localPosition = vector3;
+			Vector3 position = textPlayer2.transform.localPosition;
+			position.z = 10;
+			textPlayer2.transform.localPosition = position;
 		}
 		else
 		{
-			Vector3 vector4 = textPlayer2.transform.localPosition;
-			vector4.z = -10;
-			textPlayer2.transform.localPosition = vector4;
+			Vector3 position = textPlayer2.transform.localPosition;
+			position.z = -10;
+			textPlayer2.transform.localPosition = position;
 		}
 		if(textPlayer3.GetComponent<TextMesh>().text == "noName")
 		{
-			Vector3 vector5 = textPlayer3.transform.localPosition;
-			vector5.z = 10;
-			textPlayer3.transform.localPosition = vector5;
+			Vector3 position = textPlayer3.transform.localPosition;
+			position.z = 10;
+			textPlayer3.transform.localPosition = position;
 		}
 		else
 		{
-			Vector3 vector6 = textPlayer3.transform.localPosition;
-			vector6.z = -10;
-			textPlayer3.transform.localPosition = vector6;
+			Vector3 position = textPlayer3.transform.localPosition;
+			position.z = -10;
+			textPlayer3.transform.localPosition = position;
 		}
 		if(textPlayer4.GetComponent<TextMesh>().text == "noName")
 		{
-			Vector3 vector7 = textPlayer4.transform.localPosition;
-			vector7.z = 10;
-			textPlayer4.transform.localPosition = vector7;
+			Vector3 position = textPlayer4.transform.localPosition;
+			position.z = 10;
+			textPlayer4.transform.localPosition = position;
 		}
 		else
 		{
-			Vector3 vector8 = textPlayer4.transform.localPosition;
-			vector8.z = -10;
-			textPlayer4.transform.localPosition = vector8;
+			Vector3 position = textPlayer4.transform.localPosition;
+			position.z = -10;
+			textPlayer4.transform.localPosition = position;
 		}
 		if(textPlayer5.GetComponent<TextMesh>().text == "noName")
 		{
-			Vector3 vector9 = textPlayer5.transform.localPosition;
-			vector9.z = 10;
-			textPlayer5.transform.localPosition = vector9;
+			Vector3 position = textPlayer5.transform.localPosition;
+			position.z = 10;
+			textPlayer5.transform.localPosition = position;
 		}
 		else
 		{
-			Vector3 vector10 = textPlayer5.transform.localPosition;
-			vector10.z = -10;
-			textPlayer5.transform.localPosition = vector10;
+			Vector3 position = textPlayer5.transform.localPosition;
+			position.z = -10;
+			textPlayer5.transform.localPosition = position;
 		}
 		if(textPlayer6.GetComponent<TextMesh>().text == "noName")
 		{
-			Vector3 vector11 = textPlayer6.transform.localPosition;
-			vector11.z = 10;
-			textPlayer6.transform.localPosition = vector11;
+			Vector3 position = textPlayer6.transform.localPosition;
+			position.z = 10;
+			textPlayer6.transform.localPosition = position;
 		}
 		else
 		{
-			Vector3 vector12 = textPlayer6.transform.localPosition;
-			vector12.z = -10;
-			textPlayer6.transform.localPosition = vector12;
+			Vector3 position = textPlayer6.transform.localPosition;
+			position.z = -10;
+			textPlayer6.transform.localPosition = position;
 		}
 		if(textPlayer7.GetComponent<TextMesh>().text == "noName")
 		{
-			Vector3 vector13 = textPlayer7.transform.localPosition;
-			vector13.z = 10;
-			textPlayer7.transform.localPosition = vector13;
+			Vector3 position = textPlayer7.transform.localPosition;
+			position.z = 10;
+			textPlayer7.transform.localPosition = position;
 		}
 		else
 		{
-			Vector3 vector14 = textPlayer7.transform.localPosition;
-			vector14.z = -10;
-			textPlayer7.transform.localPosition = vector14;
+			Vector3 position = textPlayer7.transform.localPosition;
+			position.z = -10;
+			textPlayer7.transform.localPosition = position;
 		}
 		if(textPlayer8.GetComponent<TextMesh>().text == "noName")
 		{
-			Vector3 vector15 = textPlayer8.transform.localPosition;
-			vector15.z = 10;
-			textPlayer8.transform.localPosition = vector15;
+			Vector3 position = textPlayer8.transform.localPosition;
+			position.z = 10;
+			textPlayer8.transform.localPosition = position;
 		}
 		else
 		{
-			Vector3 vector16 = textPlayer8.transform.localPosition;
-			vector16.z = -10;
-			textPlayer8.transform.localPosition = vector16;
+			Vector3 position = textPlayer8.transform.localPosition;
+			position.z = -10;
+			textPlayer8.transform.localPosition = position;
 		}
 		if(textPlayer9.GetComponent<TextMesh>().text == "noName")
 		{
-			Vector3 vector17 = textPlayer9.transform.localPosition;
-			vector17.z = 10;
-			textPlayer9.transform.localPosition = vector17;
+			Vector3 position = textPlayer9.transform.localPosition;
+			position.z = 10;
+			textPlayer9.transform.localPosition = position;
 		}
 		else
 		{
-			Vector3 vector18 = textPlayer9.transform.localPosition;
-			vector18.z = -10;
-			textPlayer9.transform.localPosition = vector18;
+			Vector3 position = textPlayer9.transform.localPosition;
+			position.z = -10;
+			textPlayer9.transform.localPosition = position;
 		}
 		if(textPlayer10.GetComponent<TextMesh>().text == "noName")
 		{
-			Vector3 vector19 = textPlayer10.transform.localPosition;
-			vector19.z = 10;
-			textPlayer10.transform.localPosition = vector19;
+			Vector3 position = textPlayer10.transform.localPosition;
+			position.z = 10;
+			textPlayer10.transform.localPosition = position;
 		}
 		else
 		{
-			Vector3 vector20 = textPlayer10.transform.localPosition;
-			vector20.z = -10;
-			textPlayer10.transform.localPosition = vector20;
+			Vector3 position = textPlayer10.transform.localPosition;
+			position.z = -10;
+			textPlayer10.transform.localPosition = position;
 		}
 	}
 
 	/// <summary>
 	/// For the first 1.2 seconds after the level loads, optionsLock stays on. After that,
-	/// firstStart and fpl latch by 1.3 seconds so their one-time branches cannot fire later.
+	/// firstStart and firstPlayerList latch by 1.3 seconds so their one-time branches cannot
+	/// fire later.
 	/// </summary>
 	public virtual void Update()
 	{
-		bool b = true;
 		ray1 = Camera.main.ScreenPointToRay(Input.mousePosition);
 		lengthtime += Time.deltaTime;
 		if(Time.timeSinceLevelLoad < 1.2f)
@@ -1285,9 +1282,9 @@ public partial class EnterYourName : MonoBehaviour
 		// marks it as shown.
 		if(Time.timeSinceLevelLoad > 1.2f && object.Equals(saveGame.PlayerList10[0], "noName") && firstPlay == 0)
 		{
-			Vector3 vector1 = windowAll.transform.position;
-			vector1.y = 200;
-			windowAll.transform.position = vector1;
+			Vector3 position = windowAll.transform.position;
+			position.y = 200;
+			windowAll.transform.position = position;
 			music_sounds_sm.numSoundSM = 9;
 			windowName = true;
 			firstPlay = 1;
@@ -1295,21 +1292,21 @@ public partial class EnterYourName : MonoBehaviour
 		}
 		// Profiles exist but no last player is stored, so the player list drops down once and
 		// makes the player pick a profile.
-		if(Time.timeSinceLevelLoad > 1.2f && !object.Equals(saveGame.PlayerList10[0], "noName") && object.Equals(saveGame.lastData[1], "noName") && fpl == 0)
+		if(Time.timeSinceLevelLoad > 1.2f && !object.Equals(saveGame.PlayerList10[0], "noName") && object.Equals(saveGame.lastData[1], "noName") && firstPlayerList == 0)
 		{
 			windowPlayers.animation.Play("win_players_down");
 			music_sounds_sm.numSoundSM = 5;
 			window_options.optionsLock = true;
-			fpl = 1;
+			firstPlayerList = 1;
 		}
 		else
 		{
-			if(Time.timeSinceLevelLoad > 1.3f && fpl == 0)
+			if(Time.timeSinceLevelLoad > 1.3f && firstPlayerList == 0)
 			{
-				fpl = 1;
+				firstPlayerList = 1;
 			}
 		}
-		if(welcomeChange == b)
+		if(welcomeChange)
 		{
 			welcomeText.GetComponent<TextMesh>().text = "Welcome, " + currentName;
 			newName = "Enter Name";
