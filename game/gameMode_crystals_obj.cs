@@ -80,11 +80,11 @@ public class gameMode_crystals_obj : MonoBehaviour
         fade = true;
     }
 
-    public virtual void SoundPlay(AudioClip clip, float volume)
+    public virtual void SoundPlay(AudioClip clip, float volumeScale)
     {
         audio.clip = clip;
-        // optionsSound is a percentage. For example, 80 gives a volume of 0.8 × volume.
-        audio.volume = window_options.optionsSound * 0.01f * volume;
+        // optionsSound is a percentage. For example, 80 gives a volume of 0.8 × volumeScale.
+        audio.volume = window_options.optionsSound * 0.01f * volumeScale;
         audio.Play();
     }
 

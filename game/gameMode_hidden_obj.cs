@@ -51,12 +51,12 @@ public class gameMode_hidden_obj : MonoBehaviour
 		}
 	}
 	
-	public virtual void SoundPlay(AudioClip clip, float volume)
+	public virtual void SoundPlay(AudioClip clip, float volumeScale)
 	{
 		audio.clip = clip;
 		// Volume is the options percentage times the clip factor, e.g. 50 and 1 give 0.5; at 0 the
 		// clip is never played.
-		audio.volume = ((window_options.optionsSound * 0.01f) * volume);
+		audio.volume = ((window_options.optionsSound * 0.01f) * volumeScale);
 		if (window_options.optionsSound > 0)
 		{
 			audio.Play();

@@ -99,14 +99,14 @@ public class h_button_fountain : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Accumulates frame time, so the fade from start to end completes in 0.5 s; callers must reset
+	/// Accumulates frame time, so the fade from "from" to "to" completes in 0.5 s; callers must reset
 	/// blockedTime before each fade.
 	/// </summary>
-	public virtual float animBlocked(float start, float end)
+	public virtual float animBlocked(float from, float to)
 	{
 		float transp = default(float);
 		blockedTime += Time.deltaTime;
-		transp = Mathf.Lerp(start, end, 2 * blockedTime);
+		transp = Mathf.Lerp(from, to, 2 * blockedTime);
 		return transp;
 	}
 	

@@ -357,10 +357,10 @@ public class h_menu_shop : MonoBehaviour
     /// blockedTime is shared by all callers. Calling this three times per frame advances it three
     /// times, and the factor 1.2 makes the fade finish in under 0.83 seconds of accumulated time.
     /// </summary>
-    public virtual float animBlocked(float start, float end)
+    public virtual float animBlocked(float from, float to)
     {
         blockedTime += Time.deltaTime;
-        return Mathf.Lerp(start, end, 1.2f * blockedTime);
+        return Mathf.Lerp(from, to, 1.2f * blockedTime);
     }
 
     /// <summary>

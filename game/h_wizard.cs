@@ -227,25 +227,25 @@ public class h_wizard : MonoBehaviour
 		}
 	}
 
-	public virtual void SoundPlay(AudioClip clip, float volume)
+	public virtual void SoundPlay(AudioClip clip, float volumeScale)
 	{
 		audio.clip = clip;
-		// The options volume is a 0–100 percentage. Scaling by 0.01 and then by volume means a
-		// 50 setting with volume = 0.3 gives 0.15.
-		audio.volume = window_options.optionsSound * 0.01f * volume;
+		// The options volume is a 0–100 percentage. Scaling by 0.01 and then by volumeScale means
+		// a 50 setting with volumeScale = 0.3 gives 0.15.
+		audio.volume = window_options.optionsSound * 0.01f * volumeScale;
 		// Stop comes before Play so a clip already playing restarts from the beginning.
 		audio.Stop();
 		audio.Play();
 	}
 
-	public virtual void SoundPlayW(AudioClip clip, float volume)
+	public virtual void SoundPlayW(AudioClip clip, float volumeScale)
 	{
 		// While the wizard is parked off-screen (x of 999 or more, such as 2222), his own voice
 		// clips stay silent.
 		if (!(transform.position.x >= 999f))
 		{
 			wizard.audio.clip = clip;
-			wizard.audio.volume = window_options.optionsSound * 0.01f * volume;
+			wizard.audio.volume = window_options.optionsSound * 0.01f * volumeScale;
 			wizard.audio.Stop();
 			wizard.audio.Play();
 		}
