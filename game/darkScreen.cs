@@ -22,7 +22,7 @@ public class darkScreen : MonoBehaviour
 	/// </summary>
 	public static float pauseTime;
 	/// <summary>
-	/// Time spent while h_darkScreen.ds is false. It shifts the start sequence so it begins after
+	/// Time spent while h_darkScreen.fadeInAllowed is false. It shifts the start sequence so it begins after
 	/// that fade.
 	/// </summary>
 	private float pauseLoad;
@@ -33,7 +33,7 @@ public class darkScreen : MonoBehaviour
 	public static bool timeLevelOut;
 	private bool click;
 	private int soundOnceBtn;
-	private Ray pointerRay;
+	private Ray ray1;
 	private bool soundOnce;
 	private int pauseHere;
 	
@@ -55,23 +55,23 @@ public class darkScreen : MonoBehaviour
 	{
 		if (!click) {
 			// The pause button hit box is 80 x 40 world units around its centre.
-			if (!(pointerRay.origin.x <= btnPause.transform.position.x - 40) && !(pointerRay.origin.x >= btnPause.transform.position.x + 40) && !(pointerRay.origin.y <= btnPause.transform.position.y - 20) && !(pointerRay.origin.y >= btnPause.transform.position.y + 20)) {
+			if (!(ray1.origin.x <= btnPause.transform.position.x - 40) && !(ray1.origin.x >= btnPause.transform.position.x + 40) && !(ray1.origin.y <= btnPause.transform.position.y - 20) && !(ray1.origin.y >= btnPause.transform.position.y + 20)) {
 				btnPause.renderer.material.mainTexture = Resources.Load ("match3/gui/btn_pause_active") as Texture;
 				if (soundOnceBtn != 1) {
 					music_sounds_match3.numSoundM3 = 1;
 					soundOnceBtn = 1;
 				}
-			} else if (pointerRay.origin.x < btnPause.transform.position.x - 40 || pointerRay.origin.x > btnPause.transform.position.x + 40 || pointerRay.origin.y < btnPause.transform.position.y - 20 || !(pointerRay.origin.y <= btnPause.transform.position.y + 20)) {
+			} else if (ray1.origin.x < btnPause.transform.position.x - 40 || ray1.origin.x > btnPause.transform.position.x + 40 || ray1.origin.y < btnPause.transform.position.y - 20 || !(ray1.origin.y <= btnPause.transform.position.y + 20)) {
 				btnPause.renderer.material.mainTexture = Resources.Load ("match3/gui/btn_pause") as Texture;
 				soundOnceBtn = 0;
 			}
 		}
 		
 		if (Input.GetMouseButtonDown (0)) {
-			if (!(pointerRay.origin.x <= btnPause.transform.position.x - 40)) {
-				if (!(pointerRay.origin.x >= btnPause.transform.position.x + 40)) {
-					if (!(pointerRay.origin.y <= btnPause.transform.position.y - 20)) {
-						if (!(pointerRay.origin.y >= btnPause.transform.position.y + 20)) {
+			if (!(ray1.origin.x <= btnPause.transform.position.x - 40)) {
+				if (!(ray1.origin.x >= btnPause.transform.position.x + 40)) {
+					if (!(ray1.origin.y <= btnPause.transform.position.y - 20)) {
+						if (!(ray1.origin.y >= btnPause.transform.position.y + 20)) {
 							btnPause.renderer.material.mainTexture = Resources.Load ("match3/gui/btn_pause_pressed") as Texture;
 							click = true;
 							music_sounds_match3.numSoundM3 = 2;
@@ -84,10 +84,10 @@ public class darkScreen : MonoBehaviour
 		// Pause arms only when press and release both land on the button. Releasing elsewhere only
 		// clears click.
 		if (Input.GetMouseButtonUp (0) && click) {
-			if (!(pointerRay.origin.x <= btnPause.transform.position.x - 40)) {
-				if (!(pointerRay.origin.x >= btnPause.transform.position.x + 40)) {
-					if (!(pointerRay.origin.y <= btnPause.transform.position.y - 20)) {
-						if (!(pointerRay.origin.y >= btnPause.transform.position.y + 20)) {
+			if (!(ray1.origin.x <= btnPause.transform.position.x - 40)) {
+				if (!(ray1.origin.x >= btnPause.transform.position.x + 40)) {
+					if (!(ray1.origin.y <= btnPause.transform.position.y - 20)) {
+						if (!(ray1.origin.y >= btnPause.transform.position.y + 20)) {
 							btnPause.renderer.material.mainTexture = Resources.Load ("match3/gui/btn_pause") as Texture;
 							pauseHere = 1;
 						}
@@ -101,13 +101,13 @@ public class darkScreen : MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		pointerRay = Camera.main.ScreenPointToRay (Input.mousePosition);
+		ray1 = Camera.main.ScreenPointToRay (Input.mousePosition);
 		var now = Time.timeSinceLevelLoad;
 		if (match3.darkScreenLock) {
 			pauseTime += Time.deltaTime;
 		}
 		
-		if (!h_darkScreen.ds) {
+		if (!h_darkScreen.fadeInAllowed) {
 			pauseLoad += Time.deltaTime;
 		}
 		

@@ -7,7 +7,7 @@ public class h_darkScreen : MonoBehaviour
     [System.NonSerialized]
     public static bool sceneExit;
     [System.NonSerialized]
-    public static bool ds;
+    public static bool fadeInAllowed;
     [System.NonSerialized]
     public static bool fadeLock;
     private bool animOnce=true;
@@ -26,7 +26,7 @@ public class h_darkScreen : MonoBehaviour
     }
     public virtual void Start()
     {
-        ds = true;
+        fadeInAllowed = true;
 
         // When this option value is zero or less, the screen is never drawn, although the
         // animations still play.
@@ -50,14 +50,14 @@ public class h_darkScreen : MonoBehaviour
         if ((Application.loadedLevelName == "Loading_scene"))
         {
             // The loading scene waits 4.5 seconds before fading in; other scenes wait 0.5 seconds.
-            if ((startTime > 4.5f) && animOnce && ds)
+            if ((startTime > 4.5f) && animOnce && fadeInAllowed)
             {
                 animation.Play("dark_screen_animCloser");
                 animOnce = false;
             }
         }
 
-        else if ((startTime > 0.5f) && animOnce && ds)
+        else if ((startTime > 0.5f) && animOnce && fadeInAllowed)
         {
             animation.Play("dark_screen_animCloser");
             animOnce = false;

@@ -17,7 +17,7 @@ public class nextlevel : UnityEngine.MonoBehaviour {
 	}
     
 	public virtual void Start() {
-		h_darkScreen.ds = false;
+		h_darkScreen.fadeInAllowed = false;
 		FXclock1 = transform.Find("p_glow");
 		FXclock2 = transform.Find("p_glow/p_clock");
 		FXclock3 = transform.Find("p_glow/p_pointer");
@@ -56,10 +56,10 @@ public class nextlevel : UnityEngine.MonoBehaviour {
 				FXclock4.particleSystem.enableEmission = false;
 				FXclock5.particleSystem.enableEmission = false;
 				FXclock6.particleSystem.enableEmission = false;
-				// Past 2.3 s, ds is set and the object is queued for removal in 3 s; this runs on
+				// Past 2.3 s, fadeInAllowed is set and the object is queued for removal in 3 s; this runs on
 				// every later frame and queues Destroy again each time.
 				if (this.timeFX > 2.3f) {
-					h_darkScreen.ds = true;
+					h_darkScreen.fadeInAllowed = true;
 					UnityEngine.Object.Destroy(this.gameObject, 3);
 				}
 			}
