@@ -36,7 +36,7 @@ public partial class match3 : MonoBehaviour
  {
 	// New cells are only added while the board holds at least one cell and fewer than half of
 	// cellsCount. timeLock makes the timer start once for each such stretch.
-	if (cellList > 0 && cellList < (cellsCount/2)){
+	if (cellsLeft > 0 && cellsLeft < (cellsCount/2)){
 		if (timeLock == false){
 			timeStart = Time.timeSinceLevelLoad;
 			timeLock = true;
@@ -82,12 +82,12 @@ public partial class match3 : MonoBehaviour
 			
 			oncePlus = 1;
 			//update new value range меен€етс€ количество клеток дл€ определени€ конца игры
-			cellList = cellCounter;
+			cellsLeft = cellCounter;
 			h_studying.studyPos = new Vector2(col*spacing + offsetX, row*spacing + offsetY);
 		}
 
 	}
-	else if(cellList >= cellsCount/2)
+	else if(cellsLeft >= cellsCount/2)
 		timeLock = false;
  }
  //cell creation

@@ -23,7 +23,7 @@ public partial class match3 : MonoBehaviour
 					// blockers 450.
 					cellSprite = Resources.Load("match3/cell") as GameObject;
 					((Array)cellArray[x])[y] = Instantiate(cellSprite, new Vector3(x * spacing + offsetX, y * spacing + offsetY, 550), Quaternion.Euler(90, 180, 0)) as GameObject;
-					cellList++;
+					cellsLeft++;
 					if (Equals(((IList)levels.currentLevelcell[x])[y], "cell3")) {
 						cellSprite = Resources.Load("match3/cellDark") as GameObject;
 						((Array)cellDarkArray[x])[y] = Instantiate(cellSprite, new Vector3(x * spacing + offsetX, y * spacing + offsetY, 545), Quaternion.Euler(90, 180, 0)) as GameObject;
@@ -188,9 +188,9 @@ public partial class match3 : MonoBehaviour
 				else
 					currentSymb = gemsLevel + 3;
 			}
-			// A symbol is counted only when cellList is 0 and the matched gem equals the current
+			// A symbol is counted only when cellsLeft is 0 and the matched gem equals the current
 			// target.
-			if (cellList == 0 && Equals(allGems[currentSymb], ((Array)grid[col])[row])) {
+			if (cellsLeft == 0 && Equals(allGems[currentSymb], ((Array)grid[col])[row])) {
 				allSymbols++;
 			}
 		}

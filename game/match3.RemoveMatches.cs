@@ -105,7 +105,7 @@ public partial class match3 : MonoBehaviour{
 							music_sounds_match3.numSoundM3=17;
 							cellSoundSet=1;
 						}
-						cellList--;
+						cellsLeft--;
 					}
 					else if(!isSet(slotAt(cellArray[x],y))) {
 						int inBombList=0;

@@ -119,7 +119,7 @@ public partial class match3 : MonoBehaviour
 					// stady ON
 					h_studying.study = 5;
 					darkScreenLock = true;
-					cellList += 1;
+					cellsLeft += 1;
 					studyOnce = 1;
 					studyCellFirst = 1;
 					((Array)saveGame.PlayerOptions[28])[1] = 1;
@@ -159,7 +159,7 @@ public partial class match3 : MonoBehaviour
 		/// moves run out, bright mode when brightCount is used up.
 		/// </summary>
 		public virtual void TheEnd(){
-			if (cellList <= 0 && allSymbols == -1  && MoveCountMode == false && addModeBright == false){
+			if (cellsLeft <= 0 && allSymbols == -1  && MoveCountMode == false && addModeBright == false){
 				endLevelDelay += UnityEngine.Time.deltaTime;
 				// Short delay lets falling and removed cells settle before the board is recounted.
 				if (endLevelDelay > 0.08f){
@@ -168,8 +168,8 @@ public partial class match3 : MonoBehaviour
 							// checkCell counts non-null cells and is reset after use so the next
 							// recount starts from zero.
 							if ((UnityEngine.Object)((Array)cellArray[gx])[gy] != null) checkCell++;}}
-					cellList = checkCell;
-					if (cellList == 0){
+					cellsLeft = checkCell;
+					if (cellsLeft == 0){
 							// When the board is empty the counters saved last level pick the next
 							// phase: 3 in counter 16 refills the board, 4 or more in counter 21
 							// starts bright mode, otherwise allSymbols 16 ends the level.
@@ -393,6 +393,6 @@ public partial class match3 : MonoBehaviour
 			}
 			
 			// Glow marks the last few cells, below 4.
-			if (cellList < 4) cellGlow = true; else cellGlow = false;
+			if (cellsLeft < 4) cellGlow = true; else cellGlow = false;
 		}
 }

@@ -184,7 +184,7 @@ public partial class match3 : MonoBehaviour
         this.isDropping = false;
         this.isSwapping = false;
         this.lookBombs = true;
-        this.cellsCount = this.cellList;
+        this.cellsCount = this.cellsLeft;
         match3.pointsCount = 0;
         match3.pointsStatistics = new UnityScript.Lang.Array(new object[] {0, 0, 0, 0, 0, 0, 0, 0});
         // The all-time score is loaded before getStatistics, which reads further counters from the
@@ -393,7 +393,7 @@ public partial class match3 : MonoBehaviour
     private bool isDropping;
     private bool isSwapping;
     private bool isDragging;
-    private int cellList;
+    private int cellsLeft;
     private bool lookBombs;
     private int cellsCount;
     [NonSerialized]
