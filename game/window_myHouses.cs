@@ -269,7 +269,8 @@ public partial class window_myHouses : MonoBehaviour {
 					((TextMesh)this.name02.GetComponent(typeof(TextMesh))).text = this.newName;
 					((Array)saveGame.PlayerOptions[2])[1] = this.newName;
 					this.newName = "Enter Name";
-					// A value of 4 in mustSave asks the save code to write the options out.
+					// A value of 4 in mustSave asks the save code to write the player file, which holds
+					// the name.
 					saveGame.mustSave = 4;
 				}
 				else if (EnterYourName.currentHouse == 2)
