@@ -56,8 +56,8 @@ public class h_fireworks_window : MonoBehaviour
 		FWbr = transform.Find("countBright");
 		FWbr_shad = transform.Find("countBright_shad");
 		btn4 = transform.Find("button4");
-		FWpointsCount = ((int)(RuntimeServices.UnboxInt32(RuntimeServices.GetSlice(saveGame.PlayerOptions[9], string.Empty, new object[]{(object) 1}))));
-		FWbrCount = ((int)(RuntimeServices.UnboxInt32(RuntimeServices.GetSlice(saveGame.PlayerOptions[10], string.Empty, new object[]{(object) 1}))));
+		FWpointsCount = RuntimeServices.UnboxInt32(RuntimeServices.GetSlice(saveGame.PlayerOptions[9], string.Empty, new object[]{1}));
+		FWbrCount = RuntimeServices.UnboxInt32(RuntimeServices.GetSlice(saveGame.PlayerOptions[10], string.Empty, new object[]{1}));
 		Cfw = RuntimeServices.UnboxInt32(RuntimeServices.GetSlice(saveGame.achOptions[15], string.Empty, new object[]{1}));
 		if (Cfw >= 20)
 		{
@@ -185,8 +185,7 @@ public class h_fireworks_window : MonoBehaviour
 	
 	public virtual IEnumerator FWBuying(int fw)
 	{
-		bool tg = true;
-		if (buyingOnce == tg)
+		if (buyingOnce)
 		{
 			if (fw == 1)
 			{

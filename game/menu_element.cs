@@ -496,7 +496,6 @@ public class menu_element : MonoBehaviour{
     /// variant. If no button is flagged, numBuying and localPrice keep their previous values.
     /// </summary>
     public virtual void elBuying (int wwb){
-        bool t = true;
         if (RuntimeServices.EqualityOperator(smallButtons[0], 1) && EnterYourName.currentHouse == 0) {
             numBuying = 1;
             localPrice = price1;
@@ -554,7 +553,7 @@ public class menu_element : MonoBehaviour{
         // A purchase needs enough points. It also needs the window to be hidden or this to be the
         // confirmed call, and a variant not already owned.
         if (match3.allPointsCount >= localPrice) {
-            if (h_wantBuy_window.wWantBuyHide == t || wwb == 1) {
+            if (h_wantBuy_window.wWantBuyHide || wwb == 1) {
                 if (already == 0) {
                     h_wizard.wizardAnims = 5;
                     h_wantBuy_window.wWantBuy = 4;
