@@ -134,9 +134,9 @@ public  class window_options : MonoBehaviour
     /// slot 3. Start reads full screen and cursor back from slots 4 and 5. Only index 1 of
     /// each entry is written.
     /// </summary>
-    public virtual void  SavePrefsGame ( int music ,   int sound ,   int fullScreen ,   int hints ,   int cursorMode  ){
-        RuntimeServices.SetSlice(saveGame.optionsList[1], string.Empty, new object[] { 1, music });
-        RuntimeServices.SetSlice(saveGame.optionsList[2], string.Empty, new object[] { 1, sound });
+    public virtual void  SavePrefsGame ( int musicVolume ,   int soundVolume ,   int fullScreen ,   int hints ,   int cursorMode  ){
+        RuntimeServices.SetSlice(saveGame.optionsList[1], string.Empty, new object[] { 1, musicVolume });
+        RuntimeServices.SetSlice(saveGame.optionsList[2], string.Empty, new object[] { 1, soundVolume });
         RuntimeServices.SetSlice(saveGame.optionsList[4], string.Empty, new object[] { 1, fullScreen });
         RuntimeServices.SetSlice(saveGame.optionsList[3], string.Empty, new object[] { 1, hints });
         RuntimeServices.SetSlice(saveGame.optionsList[5], string.Empty, new object[] { 1, cursorMode });
